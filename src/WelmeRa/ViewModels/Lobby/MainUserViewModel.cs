@@ -8,7 +8,6 @@ using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
 using System.Runtime.CompilerServices;
 using System.Collections.Concurrent;
-using Plugin.SimpleAudioPlayer;
 using System.Net.Sockets;
 using System.Net;
 using System.Linq;
@@ -509,6 +508,8 @@ namespace WelmeRa.ViewModels.Lobby
                     }
                     else
                     {
+                        Tapped = false;
+                        IsBusy = false;
                         InvalidLoginMsg("Буруу нэвтрэх, дахин оролдоно уу!");
                     }
                 }
@@ -516,6 +517,8 @@ namespace WelmeRa.ViewModels.Lobby
             }
             catch (Exception m)
             {
+                Tapped = false;
+                IsBusy = false;
                 InvalidLoginMsg("Интернет холболт байхгүй.");
                 ModCommon.TraceLog("Error Login-OnOpenLobby " + m.Message.ToString());
             }
@@ -742,6 +745,7 @@ namespace WelmeRa.ViewModels.Lobby
                                 else
                                 {
                                 Tapped = false;
+                                IsBusy = false;
                                 switch (values[2])
                                 {
                                     case "(#)":

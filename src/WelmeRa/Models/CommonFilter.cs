@@ -1,0 +1,7 @@
+namespace WelmeRa.Models
+{
+    public class CommonFilter
+    {
+        public int SkinId { get; set; }
+    }
+}

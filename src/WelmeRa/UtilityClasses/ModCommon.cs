@@ -1,0 +1,103 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace WelmeRa.UtilityClasses
+{
+    public static class ModCommon
+    {
+        #region Server settings
+        // Plain settings: the defaults point at this machine, the start arguments and the tests set them.
+        public static string IP_ADDRESS = "127.0.0.1";
+        public static int PORT = 7001;
+        public static string BaseURL = "http://127.0.0.1:7080";
+
+        // Game servers by type, filled from IPPORTLIST.
+        public static string TEXASIP_ADDRESS, TEXASPORT;
+        public static string TEXASRITIP_ADDRESS, TEXASRITPORT;
+        public static string OMAHAIP_ADDRESS, OMAHAPORT;
+        public static string OMAHARITIP_ADDRESS, OMAHARITPORT;
+        public static string OMAHA5IP_ADDRESS, OMAHA5PORT;
+        public static string OMAHA5RITIP_ADDRESS, OMAHA5RITPORT;
+        public static string OMAHAHILOIP_ADDRESS, OMAHAHILOPORT;
+        public static string OMAHACAPADOIP_ADDRESS, OMAHACAPADOPORT;
+        public static string SHORTDECKTEXASIP_ADDRESS, SHORTDECKTEXASPORT;
+        #endregion
+
+        #region Device and version
+        public static string CurrentVersion = "1.0";
+        public static string AndroidVersion;
+        public static string IOSVersion;
+        public static bool IsIOSApproved;
+        public static bool IsVersionChecked;
+        public static string MyIPAddress = "";
+        public static string DeviceIMEI = "";
+        public static string OS = "";
+        public static string CurrentDevice = "";
+        public static bool IsDefaultValuesLoaded;
+        #endregion
+
+        #region Player and lobby state
+        public static bool IsPlayMoneyUser { get; set; }
+        public static bool IsChatBan;
+        public static int myVIPLevel;
+        public static string BlockTableChat;
+        public static string AllowWatcherChat;
+        public static string allowBelowMinRealodCredit;
+        public static int MaxTableOpenCount;
+        public static SharedTimer CreditInfoTimer;
+        #endregion
+
+        public static void TraceLog(string message)
+        {
+            try
+            {
+                Debug.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + message);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public static async Task LoadDefaults()
+        {
+            try
+            {
+                OS = Device.RuntimePlatform;
+                CurrentDevice = DeviceInfo.Name;
+                DeviceIMEI = DeviceInfo.Name;
+                await GetMyIPAddress();
+                IsDefaultValuesLoaded = true;
+            }
+            catch (Exception ex)
+            {
+                TraceLog("Error ModCommon-LoadDefaults " + ex.Message);
+            }
+        }
+
+        /// <summary>The address this device is seen under on its network (loopback when it has no other).</summary>
+        public static Task GetMyIPAddress()
+        {
+            try
+            {
+                MyIPAddress = NetworkInterface.GetAllNetworkInterfaces()
+                    .Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                    .SelectMany(n => n.GetIPProperties().UnicastAddresses)
+                    .Select(a => a.Address)
+                    .FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork)?.ToString() ?? IPAddress.Loopback.ToString();
+            }
+            catch (Exception ex)
+            {
+                MyIPAddress = IPAddress.Loopback.ToString();
+                TraceLog("Error ModCommon-GetMyIPAddress " + ex.Message);
+            }
+            return Task.CompletedTask;
+        }
+    }
+}

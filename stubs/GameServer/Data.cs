@@ -1,0 +1,63 @@
+// The stand-in's state, read from data.json and changed by the requests it answers.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace GameServer
+{
+    public class Data
+    {
+        public static readonly JsonSerializerOptions Json = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, WriteIndented = true };
+
+        public AppVersion AppVersion { get; set; }
+        public double BadBeatJackpot { get; set; }
+        public List<string> GameTypes { get; set; } = new List<string>();
+        public List<Player> Players { get; set; } = new List<Player>();
+        public List<Table> Tables { get; set; } = new List<Table>();
+
+        public static Data Load(string path) => JsonSerializer.Deserialize<Data>(File.ReadAllText(path), Json);
+
+        public Player Player(string email) => Players.FirstOrDefault(p => string.Equals(p.Email, email?.Trim(), System.StringComparison.OrdinalIgnoreCase));
+    }
+
+    public class AppVersion
+    {
+        public string AndroidVersion { get; set; }
+        public string IOSVersion { get; set; }
+        public string IsAppInMaintanance { get; set; }
+        public bool IsAndroidInReview { get; set; }
+        public bool IsIOSInReview { get; set; }
+    }
+
+    public class Player
+    {
+        public long UserId { get; set; }
+        public string Email { get; set; }
+        public string Password { get; set; }
+        public string Nickname { get; set; }
+        /// <summary>R real money, P play money.</summary>
+        public string SignUpType { get; set; }
+        /// <summary>A active, N not activated, S suspended.</summary>
+        public string Status { get; set; }
+        public bool EmailVerified { get; set; }
+        public string City { get; set; }
+        public string Country { get; set; }
+        public int VIPLevel { get; set; }
+        public double Chips { get; set; }
+        public double PlayChips { get; set; }
+        public double TourneyChips { get; set; }
+        public double VIPChips { get; set; }
+        public double Bonus { get; set; }
+        public double InGameChips { get; set; }
+    }
+
+    public class Table
+    {
+        public string TableId { get; set; }
+        public string TableName { get; set; }
+        public string GameType { get; set; }
+        public string Blinds { get; set; }
+        public int MaxPlayers { get; set; }
+    }
+}

@@ -1,0 +1,140 @@
+// The lobby line protocol: one tab-separated command a line, each way.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace GameServer
+{
+    public class LobbySession
+    {
+        readonly Server server;
+        readonly TcpClient client;
+        readonly StreamWriter writer;
+        readonly object writeGate = new object();
+
+        public Player Player { get; private set; }
+        public string OS { get; private set; }
+
+        public LobbySession(Server server, TcpClient client)
+        {
+            this.server = server;
+            this.client = client;
+            writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
+        }
+
+        public async Task Run()
+        {
+            try
+            {
+                using (var reader = new StreamReader(client.GetStream(), Encoding.UTF8))
+                {
+                    string line;
+                    while ((line = await reader.ReadLineAsync()) != null)
+                    {
+                        if (line.Trim().Length == 0)
+                            continue;
+                        server.Log("lobby <- " + line);
+                        lock (server.Gate)
+                            Handle(line.TrimEnd('\r').Split('\t'));
+                    }
+                }
+            }
+            catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException || ex is SocketException)
+            {
+            }
+            finally
+            {
+                server.Drop(this);
+                client.Dispose();
+            }
+        }
+
+        public void Send(params string[] fields)
+        {
+            var line = string.Join("\t", fields);
+            server.Log("lobby -> " + line);
+            try
+            {
+                lock (writeGate)
+                    writer.WriteLine(line);
+            }
+            catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException || ex is InvalidOperationException)
+            {
+            }
+        }
+
+        public void Close() => client.Dispose();
+
+        static string N(double value) => value.ToString(CultureInfo.InvariantCulture);
+
+        void Handle(string[] v)
+        {
+            string Arg(int i) => i < v.Length ? v[i] : "";
+            switch (v[0])
+            {
+                case "OS":
+                    OS = Arg(1);
+                    break;
+                case "LOGIN":
+                    Login(Arg(1), Arg(2));
+                    break;
+                case "CREDITINFO":
+                    if (Player != null)
+                        SendCredit();
+                    break;
+                case "CURRTIME":
+                    Send("CURRTIME", DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+                    break;
+                case "LOGINDETAILS":
+                    server.LoginDetails.Add(string.Join("\t", v.Skip(1)));
+                    break;
+                case "LOGOUT":
+                    if (Player != null && string.Equals(Player.Email, Arg(1), StringComparison.OrdinalIgnoreCase))
+                        Player = null;
+                    break;
+                default:
+                    server.Log("lobby: no answer for " + v[0]);
+                    break;
+            }
+        }
+
+        void Login(string email, string password)
+        {
+            var player = server.Data.Player(email);
+            if (player == null || player.Password != password)
+            {
+                Send("USERINFO", "FAIL", "(#)");
+                return;
+            }
+            if (player.Status == "N")
+            {
+                Send("USERINFO", "FAIL", "NO(#)");
+                return;
+            }
+            if (player.Status == "S")
+            {
+                Send("USERINFO", "FAIL", "SUP(#)");
+                return;
+            }
+            Player = player;
+            Send("USERINFO", "OK", player.Nickname, "1", player.SignUpType, player.Email, player.UserId.ToString(CultureInfo.InvariantCulture), player.EmailVerified ? "1" : "0");
+            Send("USERSIGNUPTYPE", player.SignUpType);
+            Send("PLAYERINFO", string.Join("#", player.Nickname, player.City, player.VIPLevel.ToString(CultureInfo.InvariantCulture), player.Country));
+            SendCredit();
+            Send("PLAYERCOUNT", server.OnlineCount().ToString(CultureInfo.InvariantCulture));
+            Send("TABLECOUNT", server.Data.Tables.Count.ToString(CultureInfo.InvariantCulture));
+            Send("BADBEATVALUE", N(server.Data.BadBeatJackpot));
+            Send("IPPORTLIST", string.Join("&", server.Data.GameTypes.Select(t => $"127.0.0.1-{server.TablePort}-{t}")));
+        }
+
+        public void SendCredit()
+        {
+            var p = Player;
+            Send("CREDITINFO", p.Email, N(p.Chips), N(p.PlayChips), N(p.TourneyChips), N(p.VIPChips), N(p.Bonus), "0", N(p.InGameChips));
+        }
+    }
+}

@@ -1,0 +1,157 @@
+// The game server stand-in: the lobby and table line protocols on TCP and the web API on HTTP, all on 127.0.0.1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace GameServer
+{
+    public class Server : IDisposable
+    {
+        public Data Data { get; }
+        /// <summary>Held while a request reads or changes the state.</summary>
+        public object Gate { get; } = new object();
+        public int LobbyPort { get; private set; }
+        public int TablePort { get; private set; }
+        public int WebPort { get; private set; }
+        public Action<string> Log { get; set; } = _ => { };
+        /// <summary>The LOGINDETAILS lines received, newest last.</summary>
+        public List<string> LoginDetails { get; } = new List<string>();
+
+        readonly List<LobbySession> sessions = new List<LobbySession>();
+        TcpListener lobby, table;
+        HttpListener web;
+        Web api;
+
+        public Server(string dataPath)
+        {
+            Data = Data.Load(dataPath);
+        }
+
+        /// <summary>Starts listening; a port of 0 takes a free one.</summary>
+        public Server Start(int lobbyPort = 0, int tablePort = 0, int webPort = 0)
+        {
+            lobby = Listen(lobbyPort);
+            LobbyPort = ((IPEndPoint)lobby.LocalEndpoint).Port;
+            table = Listen(tablePort);
+            TablePort = ((IPEndPoint)table.LocalEndpoint).Port;
+            WebPort = webPort != 0 ? webPort : FreePort();
+            web = new HttpListener();
+            web.Prefixes.Add($"http://127.0.0.1:{WebPort}/");
+            web.Start();
+            api = new Web(this);
+            _ = AcceptLobby();
+            _ = AcceptTable();
+            _ = ServeWeb();
+            return this;
+        }
+
+        static TcpListener Listen(int port)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            return listener;
+        }
+
+        static int FreePort()
+        {
+            var probe = Listen(0);
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        async Task AcceptLobby()
+        {
+            try
+            {
+                while (true)
+                {
+                    var session = new LobbySession(this, await lobby.AcceptTcpClientAsync());
+                    lock (Gate)
+                        sessions.Add(session);
+                    _ = session.Run();
+                }
+            }
+            catch (Exception ex) when (ex is ObjectDisposedException || ex is SocketException)
+            {
+            }
+        }
+
+        async Task AcceptTable()
+        {
+            try
+            {
+                while (true)
+                {
+                    var client = await table.AcceptTcpClientAsync();
+                    _ = Task.Run(async () =>
+                    {
+                        using (client)
+                        using (var reader = new StreamReader(client.GetStream(), Encoding.UTF8))
+                        {
+                            string line;
+                            try
+                            {
+                                while ((line = await reader.ReadLineAsync()) != null)
+                                    Log("table: no answer for " + line);
+                            }
+                            catch (IOException)
+                            {
+                            }
+                        }
+                    });
+                }
+            }
+            catch (Exception ex) when (ex is ObjectDisposedException || ex is SocketException)
+            {
+            }
+        }
+
+        async Task ServeWeb()
+        {
+            try
+            {
+                while (web.IsListening)
+                {
+                    var context = await web.GetContextAsync();
+                    _ = Task.Run(() => api.Answer(context));
+                }
+            }
+            catch (Exception ex) when (ex is ObjectDisposedException || ex is HttpListenerException || ex is InvalidOperationException)
+            {
+            }
+        }
+
+        public void Drop(LobbySession session)
+        {
+            lock (Gate)
+                sessions.Remove(session);
+        }
+
+        public int OnlineCount()
+        {
+            lock (Gate)
+                return sessions.Count(s => s.Player != null);
+        }
+
+        public IEnumerable<LobbySession> Sessions()
+        {
+            lock (Gate)
+                return sessions.ToList();
+        }
+
+        public void Dispose()
+        {
+            lobby?.Stop();
+            table?.Stop();
+            web?.Close();
+            foreach (var session in Sessions())
+                session.Close();
+        }
+    }
+}

@@ -1,0 +1,364 @@
+// The phone's screen and touch: prints the page on top and drives it by x:Name, as a finger would.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Plugin.Toast;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace Phone
+{
+    public class Phone : IDisposable
+    {
+        static bool registered;
+
+        public UiThread Ui { get; } = new UiThread();
+        public WelmeRa.App App { get; private set; }
+        /// <summary>Every toast shown, oldest first.</summary>
+        public List<string> Toasts { get; } = new List<string>();
+        /// <summary>The app has closed itself.</summary>
+        public bool Closed { get; private set; }
+
+        readonly List<(DateTime At, string Text)> shownToasts = new List<(DateTime, string)>();
+        Page appearedRoot, appearedPage;
+
+        /// <summary>What the launcher does: the platform first, then new App(), its first page and OnStart.</summary>
+        public static Phone Start()
+        {
+            var phone = new Phone();
+            phone.Ui.AfterWork = phone.SyncAppearing;
+            phone.Ui.Invoke(() =>
+            {
+                Device.PlatformServices = new PlatformServices(phone.Ui, phone.Close);
+                Device.Info = new PhoneDeviceInfo();
+                Device.SetIdiom(TargetIdiom.Phone);
+                if (!registered)
+                {
+                    DependencyService.Register<ISystemResourcesProvider, SystemResources>();
+                    registered = true;
+                }
+                CrossToastPopUp.Current = new Toaster(phone);
+                phone.App = new WelmeRa.App();
+                phone.SyncAppearing();
+                phone.App.SendStart();
+            });
+            return phone;
+        }
+
+        public void Sleep() => Ui.Invoke(() => App.SendSleep());
+
+        public void Resume() => Ui.Invoke(() => App.SendResume());
+
+        void Close()
+        {
+            Closed = true;
+        }
+
+        public void Dispose() => Ui.Stop();
+
+        #region Screen
+        /// <summary>The page on top: the top popup, else the top modal page, else the main page's current page.</summary>
+        public Page TopPage() => Ui.Invoke(() => Innermost(RootPage()));
+
+        Page RootPage()
+        {
+            var main = Application.Current?.MainPage;
+            return main?.Navigation.ModalStack.LastOrDefault() ?? main;
+        }
+
+        static Page Innermost(Page page)
+        {
+            while (page is IPageContainer<Page> container && container.CurrentPage != null)
+                page = container.CurrentPage;
+            return page;
+        }
+
+        void SyncAppearing()
+        {
+            var root = RootPage();
+            var page = Innermost(root);
+            if (root != appearedRoot)
+            {
+                appearedRoot?.SendDisappearing();
+                appearedRoot = root;
+                appearedPage = page;
+                root?.SendAppearing();
+            }
+            else if (page != appearedPage)
+            {
+                appearedPage?.SendDisappearing();
+                appearedPage = page;
+                page?.SendAppearing();
+            }
+        }
+
+        public string Screen() => Ui.Invoke(Render);
+
+        string Render()
+        {
+            var sb = new StringBuilder();
+            var root = RootPage();
+            var page = Innermost(root);
+            if (page == null)
+                return "(no page)\n";
+            sb.Append("== ").Append(page.GetType().Name);
+            if (!string.IsNullOrEmpty(page.Title))
+                sb.Append(" \"").Append(page.Title).Append('"');
+            sb.AppendLine();
+            for (Element p = page; p != null; p = p.Parent)
+                if (p is TabbedPage tabs && tabs.Children.Count > 0)
+                    sb.AppendLine("tabs: " + string.Join(" ", tabs.Children.Select((c, i) => $"[{i}]{(c == tabs.CurrentPage ? "*" : "")} {c.Title}")));
+            foreach (var (element, depth) in Visible(page, 0))
+            {
+                if (element == page)
+                    continue;
+                sb.Append(new string(' ', depth * 2)).Append(element.GetType().Name);
+                if (!string.IsNullOrEmpty(element.StyleId))
+                    sb.Append(" #").Append(element.StyleId);
+                var text = TextOf(element);
+                if (text != null)
+                    sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
+                sb.AppendLine();
+            }
+            lock (shownToasts)
+                foreach (var toast in shownToasts.Where(t => DateTime.UtcNow - t.At < TimeSpan.FromSeconds(3.5)))
+                    sb.AppendLine("[toast] " + toast.Text);
+            return sb.ToString();
+        }
+
+        /// <summary>The visible elements under root that carry a name or a text, with their depth; list rows follow their list.</summary>
+        IEnumerable<(Element, int)> Visible(Element root, int depth)
+        {
+            if (root is VisualElement ve && (!ve.IsVisible || ve.Opacity <= 0))
+                yield break;
+            var shown = root is Page || !string.IsNullOrEmpty(root.StyleId) || TextOf(root) != null;
+            if (shown)
+                yield return (root, depth);
+            var inner = shown ? depth + 1 : depth;
+            foreach (var child in Children(root))
+                foreach (var item in Visible(child, inner))
+                    yield return item;
+        }
+
+        static IEnumerable<Element> Children(Element element)
+        {
+            if (element is ListView list)
+            {
+                var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+                for (int i = 0; i < cells.Count; i++)
+                    yield return cells[i];
+                yield break;
+            }
+            if (element is ViewCell cell)
+            {
+                if (cell.View != null)
+                    yield return cell.View;
+                yield break;
+            }
+            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+                yield return child;
+        }
+
+        static string TextOf(Element element)
+        {
+            switch (element)
+            {
+                case Label label: return label.Text ?? label.FormattedText?.ToString();
+                case Button button: return button.Text;
+                case Entry entry: return string.IsNullOrEmpty(entry.Text) ? "[" + entry.Placeholder + "]" : entry.IsPassword ? new string('•', entry.Text.Length) : entry.Text;
+                case Editor editor: return string.IsNullOrEmpty(editor.Text) ? "[" + editor.Placeholder + "]" : editor.Text;
+                case SearchBar search: return search.Text;
+                case Image image: return SourceOf(image.Source);
+                case ImageButton imageButton: return SourceOf(imageButton.Source);
+                case Switch toggle: return toggle.IsToggled ? "on" : "off";
+                case CheckBox check: return check.IsChecked ? "[x]" : "[ ]";
+                case Picker picker: return picker.SelectedItem?.ToString() ?? "[" + picker.Title + "]";
+                case Slider slider: return slider.Value.ToString(CultureInfo.InvariantCulture);
+                case ProgressBar progress: return progress.Progress.ToString("P0", CultureInfo.InvariantCulture);
+                case ActivityIndicator busy: return busy.IsRunning ? "busy" : null;
+                case WebView web: return web.Source is UrlWebViewSource url ? url.Url : web.Source is HtmlWebViewSource ? "(html)" : null;
+                case TextCell textCell: return textCell.Text;
+                default: return null;
+            }
+        }
+
+        static string SourceOf(ImageSource source)
+        {
+            switch (source)
+            {
+                case null: return null;
+                case FileImageSource file: return file.File;
+                case UriImageSource uri: return uri.Uri?.ToString();
+                default: return source.GetType().Name;
+            }
+        }
+        #endregion
+
+        #region Touch
+        public Element Find(string name) => Ui.Invoke(() =>
+            Visible(Innermost(RootPage()), 0).Select(v => v.Item1).FirstOrDefault(e => e.StyleId == name)
+            ?? throw new InvalidOperationException("nothing named " + name + " on the screen"));
+
+        public void Tap(string name) => Ui.Invoke(() =>
+        {
+            var element = Find(name);
+            if (element is IButtonController button)
+            {
+                button.SendClicked();
+                return;
+            }
+            for (var view = element as View; view != null; view = view.Parent as View)
+            {
+                var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
+                if (taps.Count > 0)
+                {
+                    foreach (var tap in taps)
+                        tap.SendTapped(view);
+                    return;
+                }
+            }
+            throw new InvalidOperationException(name + " does not take a tap");
+        });
+
+        public void Type(string name, string text) => Ui.Invoke(() =>
+        {
+            switch (Find(name))
+            {
+                case InputView input: input.Text = text; break;
+                default: throw new InvalidOperationException(name + " takes no text");
+            }
+        });
+
+        public void Pick(string name, int index) => Ui.Invoke(() => ((Picker)Find(name)).SelectedIndex = index);
+
+        public void Toggle(string name) => Ui.Invoke(() =>
+        {
+            switch (Find(name))
+            {
+                case Switch toggle: toggle.IsToggled = !toggle.IsToggled; break;
+                case CheckBox check: check.IsChecked = !check.IsChecked; break;
+                default: throw new InvalidOperationException(name + " does not toggle");
+            }
+        });
+
+        public void Row(string name, int index) => Ui.Invoke(() =>
+        {
+            switch (Find(name))
+            {
+                case ListView list:
+                    list.NotifyRowTapped(index, ((ITemplatedItemsView<Cell>)list).TemplatedItems[index]);
+                    break;
+                default: throw new InvalidOperationException(name + " has no rows");
+            }
+        });
+
+        public void Slide(string name, double value) => Ui.Invoke(() => ((Slider)Find(name)).Value = value);
+
+        public void Tab(int index) => Ui.Invoke(() =>
+        {
+            for (Element p = Innermost(RootPage()); p != null; p = p.Parent)
+                if (p is TabbedPage tabs)
+                {
+                    tabs.CurrentPage = tabs.Children[index];
+                    return;
+                }
+            throw new InvalidOperationException("no tabs on the screen");
+        });
+
+        /// <summary>The hardware back button: the page on top may take it, else the top modal page or pushed page goes.</summary>
+        public void Back() => Ui.Invoke(() =>
+        {
+            var main = Application.Current.MainPage;
+            var modal = main.Navigation.ModalStack.LastOrDefault();
+            if (modal != null)
+            {
+                if (!modal.SendBackButtonPressed())
+                    main.Navigation.PopModalAsync();
+                return;
+            }
+            main.SendBackButtonPressed();
+        });
+        #endregion
+
+        /// <summary>Waits until the screen satisfies the condition; false when it does not within the time.</summary>
+        public bool WaitFor(Func<string, bool> condition, int milliseconds = 5000)
+        {
+            var until = DateTime.UtcNow.AddMilliseconds(milliseconds);
+            while (true)
+            {
+                if (condition(Screen()))
+                    return true;
+                if (DateTime.UtcNow > until)
+                    return false;
+                Thread.Sleep(25);
+            }
+        }
+
+        public bool WaitFor(string text, int milliseconds = 5000) => WaitFor(s => s.Contains(text), milliseconds);
+
+        /// <summary>One command line of the console: runs it and answers with the screen once it settles.</summary>
+        public string Execute(string line)
+        {
+            var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+                return Screen();
+            try
+            {
+                string Arg(int i) => parts.Length > i ? parts[i] : throw new InvalidOperationException("usage: " + parts[0] + " needs more");
+                switch (parts[0])
+                {
+                    case "tap": Tap(Arg(1)); break;
+                    case "type": Type(Arg(1), parts.Length > 2 ? parts[2] : ""); break;
+                    case "pick": Pick(Arg(1), int.Parse(Arg(2))); break;
+                    case "toggle": Toggle(Arg(1)); break;
+                    case "row": Row(Arg(1), int.Parse(Arg(2))); break;
+                    case "slide": Slide(Arg(1), double.Parse(Arg(2), CultureInfo.InvariantCulture)); break;
+                    case "tab": Tab(int.Parse(Arg(1))); break;
+                    case "back": Back(); break;
+                    case "wait": Thread.Sleep(int.Parse(Arg(1))); break;
+                    case "show": break;
+                    default: return "unknown command: " + parts[0] + "\n";
+                }
+            }
+            catch (Exception ex)
+            {
+                return "error: " + (ex.InnerException ?? ex).Message + "\n";
+            }
+            return Settled();
+        }
+
+        string Settled()
+        {
+            var last = Screen();
+            for (int i = 0; i < 30; i++)
+            {
+                Thread.Sleep(100);
+                var now = Screen();
+                if (now == last && i >= 2)
+                    break;
+                last = now;
+            }
+            return last;
+        }
+
+        sealed class Toaster : IToastPopUp
+        {
+            readonly Phone phone;
+
+            public Toaster(Phone phone) => this.phone = phone;
+
+            public void ShowToastMessage(string message)
+            {
+                lock (phone.shownToasts)
+                {
+                    phone.Toasts.Add(message);
+                    phone.shownToasts.Add((DateTime.UtcNow, message));
+                }
+            }
+        }
+    }
+}
