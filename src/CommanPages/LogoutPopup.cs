@@ -8,7 +8,6 @@ using Xamarin.Essentials;
 using WelmeRa.Views.ActionButton;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using Plugin.Geolocator;
 using Rg.Plugins.Popup.Enums;
 
 namespace WelmeRa.Views.CommanPages

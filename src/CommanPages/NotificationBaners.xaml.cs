@@ -6,6 +6,7 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using WelmeRa.UtilityClasses;
 using WelmeRa.ViewModels.CommanPages;
+using WelmeRa.Views.CocossharpGameTable.POPUPPAGES;
 using TouchEffect.EventArgs;
 using Xamarin.Forms.Xaml;
 
@@ -14,7 +15,7 @@ namespace WelmeRa.Views.CommanPages
    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NotificationBaners : PopupPage
     {
-        public event PopupCloseEvent PopupClose;
+        public event PopupCloseDelegate PopupClose;
         readonly CommonPagesViewModel vm = new CommonPagesViewModel();
         public NotificationBaners()
         {

@@ -1,6 +1,8 @@
 using System.Linq;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using WelmeRa.UtilityClasses;
+using WelmeRa.Views.CommanPages;
 
 namespace WelmeRa.Views.Lobby
 {
@@ -14,6 +16,13 @@ namespace WelmeRa.Views.Lobby
                 return;
             foreach (var tab in Children.Where(c => c.StyleId == "TabCashier").ToList())
                 Children.Remove(tab);
+        }
+
+        /// <summary>Back on the lobby asks whether to close the app.</summary>
+        protected override bool OnBackButtonPressed()
+        {
+            PopupNavigation.Instance.PushAsync(new CloseApplicationPopup());
+            return true;
         }
     }
 }

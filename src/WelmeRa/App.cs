@@ -1,6 +1,9 @@
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using WelmeRa.UtilityClasses;
 using WelmeRa.ViewModels.Lobby;
+using WelmeRa.Views.CommanPages;
 using WelmeRa.Views.Lobby;
 using WelmeRa.Views.LOGIN;
 
@@ -16,6 +19,8 @@ namespace WelmeRa
         public static double DisplayScaleY;
         public static double BarHeight;
 
+        private PopupPage noInternetPopup;
+
         public App()
         {
             objMainUserViewModel = new MainUserViewModel();
@@ -25,10 +30,42 @@ namespace WelmeRa
             DisplayScaleX = Device.Info.ScaledScreenSize.Width;
             DisplayScaleY = Device.Info.ScaledScreenSize.Height;
             MainPage = new LoginPage(new MainTabPage());
+            SubscribeMessages();
+        }
+
+        /// <summary>The session view model's messages that the app answers with its common pages.</summary>
+        private void SubscribeMessages()
+        {
+            MessagingCenter.Subscribe<App, string>(this, "UpdateAppVesion", (sender, mode) =>
+                Device.BeginInvokeOnMainThread(() => PopupNavigation.Instance.PushAsync(new UpdateAppVersion(mode))));
+            MessagingCenter.Subscribe<App, string>(this, "ShowLogoutPage", (sender, fromCase) =>
+                Device.BeginInvokeOnMainThread(() => PopupNavigation.Instance.PushAsync(new LogoutPopup(fromCase))));
+            MessagingCenter.Subscribe<App>(this, "AddNoInternetConnection", (sender) =>
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (noInternetPopup == null)
+                    {
+                        noInternetPopup = new PopupPage { Content = new NoInternetView(), CloseWhenBackgroundIsClicked = false };
+                        PopupNavigation.Instance.PushAsync(noInternetPopup);
+                    }
+                }));
+            MessagingCenter.Subscribe<App>(this, "RemoveNoInternetConnection", (sender) =>
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (noInternetPopup != null)
+                    {
+                        PopupNavigation.Instance.RemovePageAsync(noInternetPopup);
+                        noInternetPopup = null;
+                    }
+                }));
+            // The player is leaving: no more balance requests on the closing socket.
+            MessagingCenter.Subscribe<App>(this, "CloseApplication", (sender) => ModCommon.CreditInfoTimer?.Stop());
         }
 
         protected override async void OnStart()
         {
+            objMainUserViewModel.GetMyIP();
+            objMainUserViewModel.GetVersion();
             // The login button sends on this socket, so it is opened before the first tap.
             await ModCommon.LoadDefaults();
             objMainUserViewModel.ConnectToSocket();

@@ -15,6 +15,8 @@ namespace GameServer
         public List<string> GameTypes { get; set; } = new List<string>();
         public List<Player> Players { get; set; } = new List<Player>();
         public List<Table> Tables { get; set; } = new List<Table>();
+        /// <summary>The site's plain pages by path.</summary>
+        public Dictionary<string, Page> Pages { get; set; } = new Dictionary<string, Page>();
 
         public static Data Load(string path) => JsonSerializer.Deserialize<Data>(File.ReadAllText(path), Json);
 
@@ -50,6 +52,12 @@ namespace GameServer
         public double VIPChips { get; set; }
         public double Bonus { get; set; }
         public double InGameChips { get; set; }
+    }
+
+    public class Page
+    {
+        public string Title { get; set; }
+        public string Body { get; set; }
     }
 
     public class Table

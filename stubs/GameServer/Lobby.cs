@@ -120,6 +120,12 @@ namespace GameServer
                 Send("USERINFO", "FAIL", "SUP(#)");
                 return;
             }
+            // One session a player: a login elsewhere ends the older one.
+            foreach (var other in server.Sessions().Where(o => o != this && o.Player == player))
+            {
+                other.Player = null;
+                other.Send("LOGOUT", player.Email);
+            }
             Player = player;
             Send("USERINFO", "OK", player.Nickname, "1", player.SignUpType, player.Email, player.UserId.ToString(CultureInfo.InvariantCulture), player.EmailVerified ? "1" : "0");
             Send("USERSIGNUPTYPE", player.SignUpType);

@@ -5,7 +5,8 @@ namespace GameServer
 {
     static class Program
     {
-        /// <summary>dotnet run --project stubs/GameServer [-- --lobby PORT --table PORT --web PORT --data FILE]</summary>
+        /// <summary>dotnet run --project stubs/GameServer [-- --lobby PORT --table PORT --web PORT --data FILE]
+        /// Console lines: kick EMAIL, say TEXT, chat EMAIL TEXT, tell EMAIL TEXT, quit.</summary>
         static int Main(string[] args)
         {
             int lobby = 7001, table = 7002, web = 7080;
@@ -26,6 +27,8 @@ namespace GameServer
                 string line;
                 while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
                 {
+                    if (line.Trim().Length > 0)
+                        Console.WriteLine(server.Command(line));
                 }
                 if (line == null)
                     System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);

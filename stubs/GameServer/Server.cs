@@ -145,6 +145,41 @@ namespace GameServer
                 return sessions.ToList();
         }
 
+        /// <summary>
+        /// A line of the server's console: kick EMAIL, say TEXT (to every player), chat EMAIL TEXT, tell EMAIL TEXT.
+        /// Answers what it did.
+        /// </summary>
+        public string Command(string line)
+        {
+            var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length < 2)
+                return "usage: kick EMAIL | say TEXT | chat EMAIL TEXT | tell EMAIL TEXT";
+            lock (Gate)
+            {
+                var online = Sessions().Where(s => s.Player != null).ToList();
+                var to = online.Where(s => string.Equals(s.Player.Email, parts[1], StringComparison.OrdinalIgnoreCase)).ToList();
+                string text = parts.Length > 2 ? parts[2] : "";
+                switch (parts[0])
+                {
+                    case "kick":
+                        to.ForEach(s => s.Send("KICKED", s.Player.Email));
+                        return $"kicked {to.Count} session(s)";
+                    case "say":
+                        text = line.Trim().Substring(4);
+                        online.ForEach(s => s.Send("ADMINBROADCAST", text));
+                        return $"said to {online.Count} player(s)";
+                    case "chat":
+                        to.ForEach(s => s.Send("ADMINCHAT", "Admin", text));
+                        return $"chatted to {to.Count} session(s)";
+                    case "tell":
+                        to.ForEach(s => s.Send("MESSAGE", text));
+                        return $"told {to.Count} session(s)";
+                    default:
+                        return "unknown command " + parts[0];
+                }
+            }
+        }
+
         public void Dispose()
         {
             lobby?.Stop();

@@ -7,6 +7,8 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Plugin.Toast;
+using Rg.Plugins.Popup.Services;
+using WelmeRa.UtilityClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -15,6 +17,7 @@ namespace Phone
     public class Phone : IDisposable
     {
         static bool registered;
+        static Phone current;
 
         public UiThread Ui { get; } = new UiThread();
         public WelmeRa.App App { get; private set; }
@@ -22,6 +25,8 @@ namespace Phone
         public List<string> Toasts { get; } = new List<string>();
         /// <summary>The app has closed itself.</summary>
         public bool Closed { get; private set; }
+        /// <summary>The links handed to the browser, oldest first.</summary>
+        public List<string> Opened { get; } = new List<string>();
 
         readonly List<(DateTime At, string Text)> shownToasts = new List<(DateTime, string)>();
         Page appearedRoot, appearedPage;
@@ -29,16 +34,17 @@ namespace Phone
         /// <summary>What the launcher does: the platform first, then new App(), its first page and OnStart.</summary>
         public static Phone Start()
         {
-            var phone = new Phone();
+            var phone = current = new Phone();
             phone.Ui.AfterWork = phone.SyncAppearing;
             phone.Ui.Invoke(() =>
             {
-                Device.PlatformServices = new PlatformServices(phone.Ui, phone.Close);
+                Device.PlatformServices = new PlatformServices(phone.Ui, phone.Close, phone.Open);
                 Device.Info = new PhoneDeviceInfo();
                 Device.SetIdiom(TargetIdiom.Phone);
                 if (!registered)
                 {
                     DependencyService.Register<ISystemResourcesProvider, SystemResources>();
+                    DependencyService.Register<ICloseApplication, Closer>();
                     registered = true;
                 }
                 CrossToastPopUp.Current = new Toaster(phone);
@@ -58,17 +64,32 @@ namespace Phone
             Closed = true;
         }
 
+        void Open(Uri uri)
+        {
+            lock (Opened)
+                Opened.Add(uri.ToString());
+        }
+
+        /// <summary>The platform's way to end the app: the phone stops running it.</summary>
+        sealed class Closer : ICloseApplication
+        {
+            public void closeApplication() => current.Close();
+        }
+
         public void Dispose() => Ui.Stop();
 
         #region Screen
         /// <summary>The page on top: the top popup, else the top modal page, else the main page's current page.</summary>
-        public Page TopPage() => Ui.Invoke(() => Innermost(RootPage()));
+        public Page TopPage() => Ui.Invoke(ScreenPage);
 
         Page RootPage()
         {
             var main = Application.Current?.MainPage;
             return main?.Navigation.ModalStack.LastOrDefault() ?? main;
         }
+
+        /// <summary>The top popup, else the page under the popups.</summary>
+        Page ScreenPage() => (Page)PopupNavigation.Instance.PopupStack.LastOrDefault() ?? Innermost(RootPage());
 
         static Page Innermost(Page page)
         {
@@ -101,8 +122,7 @@ namespace Phone
         string Render()
         {
             var sb = new StringBuilder();
-            var root = RootPage();
-            var page = Innermost(root);
+            var page = ScreenPage();
             if (page == null)
                 return "(no page)\n";
             sb.Append("== ").Append(page.GetType().Name);
@@ -200,12 +220,14 @@ namespace Phone
 
         #region Touch
         public Element Find(string name) => Ui.Invoke(() =>
-            Visible(Innermost(RootPage()), 0).Select(v => v.Item1).FirstOrDefault(e => e.StyleId == name)
+            Visible(ScreenPage(), 0).Select(v => v.Item1).FirstOrDefault(e => e.StyleId == name)
             ?? throw new InvalidOperationException("nothing named " + name + " on the screen"));
 
         public void Tap(string name) => Ui.Invoke(() =>
         {
             var element = Find(name);
+            if (element is VisualElement visual && !visual.IsEnabled)
+                throw new InvalidOperationException(name + " is disabled");
             if (element is IButtonController button)
             {
                 button.SendClicked();
@@ -269,9 +291,16 @@ namespace Phone
             throw new InvalidOperationException("no tabs on the screen");
         });
 
-        /// <summary>The hardware back button: the page on top may take it, else the top modal page or pushed page goes.</summary>
+        /// <summary>The hardware back button: the page on top may take it, else the top popup, modal page or pushed page goes.</summary>
         public void Back() => Ui.Invoke(() =>
         {
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (popup != null)
+            {
+                if (!popup.SendBackButtonPressed())
+                    PopupNavigation.Instance.RemovePageAsync(popup);
+                return;
+            }
             var main = Application.Current.MainPage;
             var modal = main.Navigation.ModalStack.LastOrDefault();
             if (modal != null)
@@ -331,6 +360,9 @@ namespace Phone
             return Settled();
         }
 
+        int shownOpened;
+
+        /// <summary>The screen once it stops changing, and the links handed to the browser meanwhile.</summary>
         string Settled()
         {
             var last = Screen();
@@ -341,6 +373,12 @@ namespace Phone
                 if (now == last && i >= 2)
                     break;
                 last = now;
+            }
+            lock (Opened)
+            {
+                foreach (var link in Opened.Skip(shownOpened))
+                    last += "[browser] " + link + "\n";
+                shownOpened = Opened.Count;
             }
             return last;
         }

@@ -77,11 +77,13 @@ namespace Phone
         static readonly HttpClient http = new HttpClient();
         readonly UiThread ui;
         readonly Action quit;
+        readonly Action<Uri> open;
 
-        public PlatformServices(UiThread ui, Action quit)
+        public PlatformServices(UiThread ui, Action quit, Action<Uri> open)
         {
             this.ui = ui;
             this.quit = quit;
+            this.open = open;
         }
 
         public bool IsInvokeRequired => !ui.IsCurrent;
@@ -124,7 +126,7 @@ namespace Phone
 
         public IIsolatedStorageFile GetUserStoreForApplication() => new AppStore();
 
-        public void OpenUriAction(Uri uri) => Console.WriteLine("[browser] " + uri);
+        public void OpenUriAction(Uri uri) => open(uri);
 
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using GameServer;
+using Rg.Plugins.Popup.Services;
 using WelmeRa;
 using WelmeRa.UtilityClasses;
 using Xunit;
@@ -15,9 +17,12 @@ namespace WelmeRa.Tests
         public Server Server { get; }
         public Phone.Phone Phone { get; }
 
-        public AppHarness()
+        /// <summary>Prepare changes the server's data before the app starts.</summary>
+        public AppHarness(Action<Data> prepare = null)
         {
-            Server = new Server(Path.Combine(AppContext.BaseDirectory, "data.json")).Start();
+            Server = new Server(Path.Combine(AppContext.BaseDirectory, "data.json"));
+            prepare?.Invoke(Server.Data);
+            Server.Start();
             ModCommon.IP_ADDRESS = "127.0.0.1";
             ModCommon.PORT = Server.LobbyPort;
             ModCommon.BaseURL = "http://127.0.0.1:" + Server.WebPort;
@@ -31,12 +36,22 @@ namespace WelmeRa.Tests
             Phone.Tap("BtnLogin");
         }
 
+        /// <summary>Logs the real-money player in and waits for the lobby.</summary>
+        public void LoginBold()
+        {
+            Login("bold@welmera.test", "Bold#2024");
+            Assert.True(Phone.WaitFor("== MainTabPage"), Phone.Screen());
+        }
+
         public void Dispose()
         {
             Phone.Ui.Invoke(() =>
             {
                 ModCommon.CreditInfoTimer?.Stop();
+                ModCommon.UnsubscribeMessage();
                 App.objMainUserViewModel.CloseSocketConnection();
+                foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
+                    PopupNavigation.Instance.RemovePageAsync(popup);
             });
             Phone.Dispose();
             Server.Dispose();

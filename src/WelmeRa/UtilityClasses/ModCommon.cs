@@ -17,6 +17,9 @@ namespace WelmeRa.UtilityClasses
         public static string IP_ADDRESS = "127.0.0.1";
         public static int PORT = 7001;
         public static string BaseURL = "http://127.0.0.1:7080";
+        /// <summary>Where the Android package of a new version is downloaded from.</summary>
+        public static string UpdateURL = "http://127.0.0.1:7080/download";
+        public static string IOSDownloadLink = "http://127.0.0.1:7080/download/ios";
 
         // Game servers by type, filled from IPPORTLIST.
         public static string TEXASIP_ADDRESS, TEXASPORT;
@@ -45,6 +48,8 @@ namespace WelmeRa.UtilityClasses
 
         #region Player and lobby state
         public static bool IsPlayMoneyUser { get; set; }
+        /// <summary>The game table host is showing.</summary>
+        public static bool IsGameTableOpen;
         public static bool IsChatBan;
         public static int myVIPLevel;
         public static string BlockTableChat;
@@ -65,6 +70,27 @@ namespace WelmeRa.UtilityClasses
             }
         }
 
+        /// <summary>Drops the app-wide subscriptions before the player logs out or the app closes.</summary>
+        public static void UnsubscribeMessage()
+        {
+            var app = Application.Current;
+            MessagingCenter.Unsubscribe<App, string>(app, "UpdateAppVesion");
+            MessagingCenter.Unsubscribe<App, string>(app, "ShowLogoutPage");
+            MessagingCenter.Unsubscribe<App>(app, "AddNoInternetConnection");
+            MessagingCenter.Unsubscribe<App>(app, "RemoveNoInternetConnection");
+            MessagingCenter.Unsubscribe<App>(app, "CloseApplication");
+        }
+
+        private static readonly Random random = new Random();
+
+        /// <summary>Eight random letters and digits.</summary>
+        public static string GetRandomString()
+        {
+            const string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
+            lock (random)
+                return new string(Enumerable.Range(0, 8).Select(_ => chars[random.Next(chars.Length)]).ToArray());
+        }
+
         public static async Task LoadDefaults()
         {
             try
@@ -72,7 +98,6 @@ namespace WelmeRa.UtilityClasses
                 OS = Device.RuntimePlatform;
                 CurrentDevice = DeviceInfo.Name;
                 DeviceIMEI = DeviceInfo.Name;
-                await GetMyIPAddress();
                 IsDefaultValuesLoaded = true;
             }
             catch (Exception ex)

@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace WelmeRa.UtilityClasses
+{
+    /// <summary>The images shared by the app's pages.</summary>
+    public static class AnimationCLS
+    {
+        public static readonly ImageSource Icon_PopupBackground = "Icon_PopupBackground";
+        public static readonly ImageSource Icon_PopupHeader = "Icon_PopupHeader";
+        public static readonly ImageSource Icon_PopupFooter = "Icon_PopupFooter";
+        public static readonly ImageSource Icon_PopupPageClose = "Icon_PopupPageClose";
+    }
+}
