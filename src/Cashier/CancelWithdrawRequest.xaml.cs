@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using WelmeRa.AllEnums;
-using WelmeRa.Helpers;
 using WelmeRa.WebCall;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;

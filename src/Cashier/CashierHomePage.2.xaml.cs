@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using WelmeRa.ViewModels.Cashier;
 using WelmeRa.UtilityClasses;
 using WelmeRa.ViewModels;
-using TouchEffect.Effects;
 using Xamarin.Forms.Internals;
 using Newtonsoft.Json;
 

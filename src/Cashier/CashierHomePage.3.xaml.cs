@@ -47,6 +47,8 @@ namespace WelmeRa.Views.Cashier
 				vm.SavedBankName = "Select Bank";
 				vm.SavedAccountNumber = "***************";
 				vm.WithdrawAcctNo = string.Empty;
+				vm.BankAccountNumber = string.Empty;
+				vm.BankAccountName = string.Empty;
 				vm.WithdrawIFSCCode = string.Empty;
 				vm.WithdrawMsg = string.Empty;
 				vm.IsShowWithdrawMsg = false;

@@ -1,4 +1,3 @@
-using Plugin.SimpleAudioPlayer;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using System;
@@ -12,7 +11,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelmeRa.Models;
 using WelmeRa.NativeControls;
-using WelmeRa.Services;
 using WelmeRa.UtilityClasses;
 using WelmeRa.ViewModels;
 using WelmeRa.ViewModels.Cashier;
@@ -67,6 +65,8 @@ namespace WelmeRa.Views.Cashier
                     await HideAllTabs();
                     KYCBox.Opacity = 1;
                     vm.TabTitle = "REDEEEM";
+                    KYCDocument.Animate("SHOWTAB3", new Animation(v => KYCDocument.IsVisible = true, 0, 1), 1, 1, Easing.Linear);
+                    UploadDocuments.Animate("SHOWTAB4", new Animation(v => UploadDocuments.IsVisible = true, 0, 1), 1, 1, Easing.Linear);
                     vm.IsEnablePage = true;
                 }
                 else if (Header == "ADDBANK")
@@ -106,41 +106,6 @@ namespace WelmeRa.Views.Cashier
             catch (Exception ex)
             {
                 ModCommon.TraceLog("Error Cashier-SetTabs " + ex.Message.ToString());
-            }
-        }
-
-        /// <summary>
-        /// Every tab view is hidden and every tab box is dimmed to 0.5. The caller then restores
-        /// opacity on the selected box.
-        /// </summary>
-        async Task HideAllTabs()
-        {
-
-            DepositListCollectionView.IsVisible = false;
-            BankDetails.IsVisible = false;
-            WithdrawMoney.IsVisible = false;
-            KYCDocument.IsVisible = false;
-
-            DepositBox.Opacity = 0.5;
-            BankDetailsBox.Opacity = 0.5;
-            WithdrawBox.Opacity = 0.5;
-            DashboardBox.Opacity = 0.5;
-            KYCBox.Opacity = 0.5;
-            Profile.IsVisible = false;
-            AddBank.IsVisible = false;
-        }
-
-        async Task PopupCloseCommand()
-        {
-            try
-            {
-                // The KYC tab refresh runs through Task.Run, and exceptions from it are only
-                // logged.
-                await Task.Run(async () => await OnCloseKYCPopup());
-            }
-            catch (Exception ex)
-            {
-                ModCommon.TraceLog("Error Cashier - PopupCloseCommand " + ex.Message.ToString());
             }
         }
 
@@ -268,11 +233,11 @@ namespace WelmeRa.Views.Cashier
        
         public async void OnInfoImage(object sender, EventArgs args)
         {
-            
+            await PopupNavigation.Instance.PushAsync(new CashierDepositNotePopup("CallFromDepositeNote"));
         }
         public async void OnWithdawInfoImage(object sender, EventArgs args)
         {
-           
+            await PopupNavigation.Instance.PushAsync(new CashierDepositNotePopup("CallFromWithdrawNote"));
         }
         private async void OnWithdrawMoney(VisualElement sender, TouchCompletedEventArgs args)
         {
@@ -285,7 +250,7 @@ namespace WelmeRa.Views.Cashier
                 if (ObjBankTrans.STATUS == "Successfull")
                 {
                     CustomToast.ShortMessage("Withdraw done successfully with ReferenceId " + ObjBankTrans.REFERENCE);
-                    vm.DepositAmount = string.Empty;
+                    vm.WithdrawAmount = string.Empty;
                     // After a successful withdrawal, the withdraw button stays disabled for 60
                     // seconds. The handler stays suspended for that whole time.
                     BtnWithdrawMoney.IsEnabled = false;
@@ -360,17 +325,6 @@ namespace WelmeRa.Views.Cashier
             }
         }
 
-        async Task WithdrawConfirmation_PopupClose()
-        {
-            try
-            {
-                await Task.Run(async () => await OnWithdrawConfirmationPopupClose());
-            }
-            catch (Exception ex)
-            {
-                ModCommon.TraceLog("Error Cashier - WithdrawConfirmation_PopupClose " + ex.Message.ToString());
-            }
-        }
         private async Task WithdrawConfirmation_PopupConfirm()
         {
             try
@@ -430,24 +384,11 @@ namespace WelmeRa.Views.Cashier
         }
 
        
-        public async void LoadWithdrawBankMenuSlide(List<string> objBankDetails)
-        {
-            await vm.LoadWithdrawBankMenuSlide(objBankDetails);
-        }
-        public async void LoadBankMenuSlide(object objAllBanks)
-        {
-            await vm.LoadBankMenuSlide(objAllBanks);
-        }
-        
         public async void OnTapSelectBank(object sender, EventArgs args)
         {
             BankListPopup ObjBankListPop = new BankListPopup(BankListGeneral.myBankDetails, ModelStaticString.CallFromBankDetail);
-            ObjBankListPop.DetailBankMenuCommand += LoadSaveBankMenuSlide;
+            ObjBankListPop.SaveBankMenuCommand += LoadSaveBankMenuSlide;
             await PopupNavigation.Instance.PushAsync(ObjBankListPop);
-        }
-        public async void LoadSaveBankMenuSlide(List<string> objCommandParameter, List<int> Index)
-        {
-           await  vm.LoadSaveBankMenuSlide(objCommandParameter, Index);
         }
         public void OnUploadBankDocImageClick(object sender, EventArgs args)
         {

@@ -13,7 +13,7 @@ using WelmeRa.Views.CocossharpGameTable.POPUPPAGES;
 namespace WelmeRa.Views.Cashier
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ClosePaymentGatewayPopup
+    public partial class ClosePaymentGatewayPopup : Rg.Plugins.Popup.Pages.PopupPage
     {
         /// <summary>
         /// Gate for ClosePopup: it removes the page only while this is true. Only OnDisappearing

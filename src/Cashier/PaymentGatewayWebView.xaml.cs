@@ -5,7 +5,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
-using WelmeRa.Views.CocossharpGameTable;
+using POPUPPAGES = WelmeRa.Views.CocossharpGameTable.POPUPPAGES;
 using Rg.Plugins.Popup.Services;
 using WelmeRa.WebCall;
 using Newtonsoft.Json;

@@ -214,7 +214,7 @@ namespace WelmeRa.Views.Cashier {
             subMainGrid.Children.Add(cmdRemove2File);
 
             lblPanNo = new NativeEntry();
-            lblPanNo.IsShowBGC = true;
+            lblPanNo.IsPlaneTextBG = true;
             Grid.SetRow(lblPanNo, 3);
             Grid.SetColumn(lblPanNo, 0);
             Grid.SetColumnSpan(lblPanNo, 4);
@@ -230,7 +230,7 @@ namespace WelmeRa.Views.Cashier {
             subMainGrid.Children.Add(lblPanNo);
 
             lblAdharNo = new NativeEntry();
-            lblAdharNo.IsShowBGC = true;
+            lblAdharNo.IsPlaneTextBG = true;
             Grid.SetRow(lblAdharNo, 4);
             Grid.SetColumn(lblAdharNo, 0);
             Grid.SetColumnSpan(lblAdharNo, 4);
@@ -247,7 +247,7 @@ namespace WelmeRa.Views.Cashier {
             subMainGrid.Children.Add(lblAdharNo);
 
             txt_FirstName = new NativeEntry();
-            txt_FirstName.IsShowBGC = true;
+            txt_FirstName.IsPlaneTextBG = true;
             Grid.SetRow(txt_FirstName, 5);
             Grid.SetColumn(txt_FirstName, 0);
             Grid.SetColumnSpan(txt_FirstName, 4);
@@ -263,7 +263,7 @@ namespace WelmeRa.Views.Cashier {
             subMainGrid.Children.Add(txt_FirstName);
 
             txt_LastName = new NativeEntry();
-            txt_LastName.IsShowBGC = true;
+            txt_LastName.IsPlaneTextBG = true;
             Grid.SetRow(txt_LastName, 6);
             Grid.SetColumn(txt_LastName, 0);
             Grid.SetColumnSpan(txt_LastName, 4);
@@ -354,7 +354,7 @@ namespace WelmeRa.Views.Cashier {
             innerGrid.Children.Add(LoginPageLoder);
 
             MainGrid.Children.Add(innerGrid);
-            mainLayout.Children.Add(MainGrid);
+            ((System.Collections.Generic.ICollection<View>)mainLayout.Children).Add(MainGrid);
             Content = mainLayout;
         }
 

@@ -2,6 +2,7 @@ using System.Linq;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using WelmeRa.UtilityClasses;
+using WelmeRa.Views.Cashier;
 using WelmeRa.Views.CommanPages;
 
 namespace WelmeRa.Views.Lobby
@@ -9,6 +10,14 @@ namespace WelmeRa.Views.Lobby
     /// <summary>The page after login: one tab a lobby page.</summary>
     public class MainTabPage : TabbedPage
     {
+        /// <summary>The cashier tab is made once the player is in, since it loads the player's data.</summary>
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            if (!ModCommon.IsPlayMoneyUser && !Children.Any(c => c.StyleId == "TabCashier"))
+                Children.Add(new CashierHomePage("DASHBOARD") { Title = "Cashier", StyleId = "TabCashier" });
+        }
+
         /// <summary>A play-money player has no cashier.</summary>
         public void HideCashierTab()
         {

@@ -29,6 +29,19 @@ namespace WelmeRa
             DSF = Device.Info.ScalingFactor;
             DisplayScaleX = Device.Info.ScaledScreenSize.Width;
             DisplayScaleY = Device.Info.ScaledScreenSize.Height;
+            Resources = new ResourceDictionary
+            {
+                // The payment gateway page's frame: a title bar over the page.
+                { "NavigationBarPaymentGateway", new ControlTemplate(() => new StackLayout
+                    {
+                        Spacing = 0,
+                        Children =
+                        {
+                            new Label { Text = "Payment", FontSize = 18, Padding = 10, TextColor = Color.White, BackgroundColor = Color.FromHex("#1D1D1D") },
+                            new ContentPresenter { VerticalOptions = LayoutOptions.FillAndExpand }
+                        }
+                    }) }
+            };
             MainPage = new LoginPage(new MainTabPage());
             SubscribeMessages();
         }

@@ -15,6 +15,12 @@ namespace GameServer
         public List<string> GameTypes { get; set; } = new List<string>();
         public List<Player> Players { get; set; } = new List<Player>();
         public List<Table> Tables { get; set; } = new List<Table>();
+        /// <summary>The banks a deposit can come from.</summary>
+        public List<Bank> Banks { get; set; } = new List<Bank>();
+        /// <summary>Play chips a refill brings a player up to.</summary>
+        public double PlayChipsRefill { get; set; }
+        public double WithdrawMinimum { get; set; }
+        public string PaymentGatewayNotes { get; set; }
         /// <summary>The site's plain pages by path.</summary>
         public Dictionary<string, Page> Pages { get; set; } = new Dictionary<string, Page>();
 
@@ -52,6 +58,46 @@ namespace GameServer
         public double VIPChips { get; set; }
         public double Bonus { get; set; }
         public double InGameChips { get; set; }
+        /// <summary>Y when the player has a bank saved, N when not.</summary>
+        public string BankStatus { get; set; }
+        public string KYCStatus { get; set; }
+        public List<SavedBank> SavedBanks { get; set; } = new List<SavedBank>();
+        public List<Transaction> Transactions { get; set; } = new List<Transaction>();
+        public List<PendingWithdrawal> PendingWithdrawals { get; set; } = new List<PendingWithdrawal>();
+    }
+
+    public class Bank
+    {
+        public string BankID { get; set; }
+        public string BankName { get; set; }
+    }
+
+    public class SavedBank : Bank
+    {
+        public string AccountName { get; set; }
+        public string AccountNo { get; set; }
+        public string IFSC_Code { get; set; }
+        public string Branch { get; set; }
+        public string City { get; set; }
+        public string AccountType { get; set; }
+        public string Address { get; set; }
+    }
+
+    public class Transaction
+    {
+        public System.DateTime TransDate { get; set; }
+        public double Amount { get; set; }
+        /// <summary>D deposit, W withdraw, T transfer, C cancelled withdraw.</summary>
+        public string TransMode { get; set; }
+    }
+
+    public class PendingWithdrawal
+    {
+        public string RequestId { get; set; }
+        public string TransId { get; set; }
+        public System.DateTime WithdrawDate { get; set; }
+        public double Amount { get; set; }
+        public string Status { get; set; }
     }
 
     public class Page

@@ -92,6 +92,11 @@ namespace GameServer
                 case "LOGINDETAILS":
                     server.LoginDetails.Add(string.Join("\t", v.Skip(1)));
                     break;
+                case "REFILLPLAYMONEY":
+                    var refilled = server.Data.Player(Arg(1));
+                    if (refilled != null && refilled == Player && refilled.PlayChips < server.Data.PlayChipsRefill)
+                        refilled.PlayChips = server.Data.PlayChipsRefill;
+                    break;
                 case "LOGOUT":
                     if (Player != null && string.Equals(Player.Email, Arg(1), StringComparison.OrdinalIgnoreCase))
                         Player = null;

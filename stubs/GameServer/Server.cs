@@ -21,6 +21,7 @@ namespace GameServer
         public Action<string> Log { get; set; } = _ => { };
         /// <summary>The LOGINDETAILS lines received, newest last.</summary>
         public List<string> LoginDetails { get; } = new List<string>();
+        public Cashier Cashier { get; }
 
         readonly List<LobbySession> sessions = new List<LobbySession>();
         TcpListener lobby, table;
@@ -30,6 +31,7 @@ namespace GameServer
         public Server(string dataPath)
         {
             Data = Data.Load(dataPath);
+            Cashier = new Cashier(this);
         }
 
         /// <summary>Starts listening; a port of 0 takes a free one.</summary>

@@ -31,7 +31,9 @@ namespace GameServer
                         answer = Api(path.Substring(5), body);
                     else
                     {
-                        answer = Site(path, context.Request.QueryString["sid"]);
+                        answer = path.StartsWith("/payment/")
+                            ? server.Cashier.PaymentPage(path.Substring(9).Replace(".asp", ""), context.Request.QueryString["order"], context.Request.QueryString["amount"], context.Request.QueryString["email"])
+                            : Site(path, context.Request.QueryString["sid"]);
                         type = "text/html";
                     }
                 }
@@ -102,7 +104,7 @@ namespace GameServer
                 case "GetAppVersion":
                     return JsonSerializer.Serialize(server.Data.AppVersion);
                 default:
-                    return null;
+                    return server.Cashier.Api(method, body);
             }
         }
     }

@@ -4,8 +4,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
 using Plugin.Toast;
 using Rg.Plugins.Popup.Services;
 using WelmeRa.UtilityClasses;
@@ -98,8 +102,35 @@ namespace Phone
             return page;
         }
 
+        static readonly HttpClient http = new HttpClient();
+        readonly HashSet<(WebView, string)> loadedPages = new HashSet<(WebView, string)>();
+
+        /// <summary>
+        /// The hybrid web view's bridge: the page it opens is fetched, and each invokeCSharpAction('…') its
+        /// script makes is handed to the view, in order.
+        /// </summary>
+        void RunHybridPages()
+        {
+            foreach (var web in Visible(ScreenPage(), 0).Select(v => v.Item1).OfType<WelmeRa.NativeControls.HybridWebView>().ToList())
+            {
+                var url = (web.Source as UrlWebViewSource)?.Url;
+                if (string.IsNullOrEmpty(url) || !loadedPages.Add((web, url)))
+                    continue;
+                Task.Run(async () =>
+                {
+                    var page = await http.GetStringAsync(url);
+                    foreach (Match call in Regex.Matches(page, @"invokeCSharpAction\('([^']*)'\)"))
+                    {
+                        var data = call.Groups[1].Value;
+                        Ui.Enqueue(() => web.InvokeAction(data));
+                    }
+                });
+            }
+        }
+
         void SyncAppearing()
         {
+            RunHybridPages();
             var root = RootPage();
             var page = Innermost(root);
             if (root != appearedRoot)
@@ -125,7 +156,10 @@ namespace Phone
             var page = ScreenPage();
             if (page == null)
                 return "(no page)\n";
-            sb.Append("== ").Append(page.GetType().Name);
+            sb.Append("== ");
+            for (var container = page.Parent as Page; container is IPageContainer<Page>; container = container.Parent as Page)
+                sb.Append(container.GetType().Name).Append(" > ");
+            sb.Append(page.GetType().Name);
             if (!string.IsNullOrEmpty(page.Title))
                 sb.Append(" \"").Append(page.Title).Append('"');
             sb.AppendLine();
@@ -164,8 +198,16 @@ namespace Phone
                     yield return item;
         }
 
+        static readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
+
         static IEnumerable<Element> Children(Element element)
         {
+            if (element is StructuredItemsView items)
+            {
+                foreach (var child in ItemsViewChildren(items))
+                    yield return child;
+                yield break;
+            }
             if (element is ListView list)
             {
                 var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
@@ -181,6 +223,36 @@ namespace Phone
             }
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 yield return child;
+        }
+
+        /// <summary>What an items view's renderer shows: its header, then a view of its template for each item.</summary>
+        static IEnumerable<Element> ItemsViewChildren(StructuredItemsView items)
+        {
+            if (items.Header is View header)
+            {
+                if (header.Parent == null)
+                    items.AddLogicalChild(header);
+                yield return header;
+            }
+            var views = itemViews.GetOrCreateValue(items);
+            var source = items.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            foreach (var gone in views.Keys.Except(source).ToList())
+            {
+                items.RemoveLogicalChild(views[gone]);
+                views.Remove(gone);
+            }
+            foreach (var item in source)
+            {
+                if (!views.TryGetValue(item, out var view))
+                {
+                    var template = items.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, items) : items.ItemTemplate;
+                    view = template?.CreateContent() as View ?? new Label { Text = item?.ToString() };
+                    view.BindingContext = item;
+                    items.AddLogicalChild(view);
+                    views[item] = view;
+                }
+                yield return view;
+            }
         }
 
         static string TextOf(Element element)
@@ -201,7 +273,7 @@ namespace Phone
                 case ProgressBar progress: return progress.Progress.ToString("P0", CultureInfo.InvariantCulture);
                 case ActivityIndicator busy: return busy.IsRunning ? "busy" : null;
                 case WebView web: return web.Source is UrlWebViewSource url ? url.Url : web.Source is HtmlWebViewSource ? "(html)" : null;
-                case TextCell textCell: return textCell.Text;
+                case TextCell textCell: return string.IsNullOrEmpty(textCell.Detail) ? textCell.Text : textCell.Text + ": " + textCell.Detail;
                 default: return null;
             }
         }
@@ -219,13 +291,22 @@ namespace Phone
         #endregion
 
         #region Touch
-        public Element Find(string name) => Ui.Invoke(() =>
-            Visible(ScreenPage(), 0).Select(v => v.Item1).FirstOrDefault(e => e.StyleId == name)
-            ?? throw new InvalidOperationException("nothing named " + name + " on the screen"));
-
-        public void Tap(string name) => Ui.Invoke(() =>
+        /// <summary>
+        /// The element with the x:Name; else, as a finger finds it, the element showing that text (or
+        /// placeholder). Index picks among several such elements, top first.
+        /// </summary>
+        public Element Find(string name, int index = 0) => Ui.Invoke(() =>
         {
-            var element = Find(name);
+            var shown = Visible(ScreenPage(), 0).Select(v => v.Item1).ToList();
+            var found = shown.Where(e => e.StyleId == name).ToList();
+            if (found.Count == 0)
+                found = shown.Where(e => TextOf(e) == name || (e as Entry)?.Placeholder == name || (e as Editor)?.Placeholder == name).ToList();
+            return found.Count > index ? found[index] : throw new InvalidOperationException("nothing named " + name + " on the screen");
+        });
+
+        public void Tap(string name, int index = 0) => Ui.Invoke(() =>
+        {
+            var element = Find(name, index);
             if (element is VisualElement visual && !visual.IsEnabled)
                 throw new InvalidOperationException(name + " is disabled");
             if (element is IButtonController button)
@@ -330,9 +411,19 @@ namespace Phone
         public bool WaitFor(string text, int milliseconds = 5000) => WaitFor(s => s.Contains(text), milliseconds);
 
         /// <summary>One command line of the console: runs it and answers with the screen once it settles.</summary>
+        /// <summary>The command, its NAME (a "quoted" one may hold spaces) and the rest of the line.</summary>
+        static string[] Words(string line)
+        {
+            var match = Regex.Match(line.Trim(), "^(\\S+)(?:\\s+(?:\"([^\"]*)\"|(\\S+)))?(?:\\s+(.*))?$");
+            if (!match.Success)
+                return new string[0];
+            return new[] { match.Groups[1].Value, match.Groups[2].Success ? match.Groups[2].Value : match.Groups[3].Value, match.Groups[4].Value }
+                .Take(match.Groups[4].Success ? 3 : match.Groups[2].Success || match.Groups[3].Success ? 2 : 1).ToArray();
+        }
+
         public string Execute(string line)
         {
-            var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            var parts = Words(line);
             if (parts.Length == 0)
                 return Screen();
             try
@@ -340,7 +431,7 @@ namespace Phone
                 string Arg(int i) => parts.Length > i ? parts[i] : throw new InvalidOperationException("usage: " + parts[0] + " needs more");
                 switch (parts[0])
                 {
-                    case "tap": Tap(Arg(1)); break;
+                    case "tap": Tap(Arg(1), parts.Length > 2 ? int.Parse(parts[2]) : 0); break;
                     case "type": Type(Arg(1), parts.Length > 2 ? parts[2] : ""); break;
                     case "pick": Pick(Arg(1), int.Parse(Arg(2))); break;
                     case "toggle": Toggle(Arg(1)); break;

@@ -6,8 +6,10 @@ namespace Phone
     static class Program
     {
         /// <summary>
-        /// dotnet run --project stubs/Phone [-- --lobby HOST:PORT --web URL]
+        /// dotnet run --project stubs/Phone [-- --lobby HOST:PORT --web URL --picture FILE]
+        /// (FILE: the picture the device's image picker returns).
         /// Reads one command a line (tap, type, pick, toggle, row, slide, tab, back, wait, show, quit) and prints the screen.
+        /// NAME is an x:Name or a shown text; quote it when it holds spaces; tap takes an index among equal texts.
         /// </summary>
         static int Main(string[] args)
         {
@@ -22,6 +24,9 @@ namespace Phone
                         break;
                     case "--web":
                         ModCommon.BaseURL = args[i + 1].TrimEnd('/');
+                        break;
+                    case "--picture":
+                        WelmeRa.NativeControls.ImageCropper.PickedFile = args[i + 1];
                         break;
                 }
             }

@@ -36,6 +36,23 @@ namespace WelmeRa.Tests
             Phone.Tap("BtnLogin");
         }
 
+        /// <summary>Taps the element once the screen shows it enabled, as a finger waits for it.</summary>
+        public void Tap(string name, int index = 0)
+        {
+            Assert.True(Phone.WaitFor(_ =>
+            {
+                try
+                {
+                    return !(Phone.Find(name, index) is Xamarin.Forms.VisualElement v) || v.IsEnabled;
+                }
+                catch (InvalidOperationException)
+                {
+                    return false;
+                }
+            }), name + " is not on the screen:\n" + Phone.Screen());
+            Phone.Tap(name, index);
+        }
+
         /// <summary>Logs the real-money player in and waits for the lobby.</summary>
         public void LoginBold()
         {

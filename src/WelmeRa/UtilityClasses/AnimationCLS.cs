@@ -9,5 +9,6 @@ namespace WelmeRa.UtilityClasses
         public static readonly ImageSource Icon_PopupHeader = "Icon_PopupHeader";
         public static readonly ImageSource Icon_PopupFooter = "Icon_PopupFooter";
         public static readonly ImageSource Icon_PopupPageClose = "Icon_PopupPageClose";
+        public static readonly ImageSource IconCircle_PopupPageClose = "IconCircle_PopupPageClose";
     }
 }

@@ -1,0 +1,9 @@
+namespace WelmeRa.Models
+{
+    /// <summary>Answer of a withdraw or transfer: its status and reference id.</summary>
+    public class BankTransaction
+    {
+        public string STATUS { get; set; }
+        public string REFERENCE { get; set; }
+    }
+}

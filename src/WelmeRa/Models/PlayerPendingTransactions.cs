@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace WelmeRa.Models
+{
+    public class PlayerPendingTransactions
+    {
+        public List<PendingTransList> ObjPendingTransactions { get; set; } = new List<PendingTransList>();
+    }
+}
