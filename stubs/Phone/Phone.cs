@@ -25,12 +25,29 @@ namespace Phone
 
         public UiThread Ui { get; } = new UiThread();
         public WelmeRa.App App { get; private set; }
+        readonly List<string> toasts = new List<string>();
+        readonly List<string> opened = new List<string>();
+
         /// <summary>Every toast shown, oldest first.</summary>
-        public List<string> Toasts { get; } = new List<string>();
+        public List<string> Toasts
+        {
+            get
+            {
+                lock (toasts)
+                    return toasts.ToList();
+            }
+        }
         /// <summary>The app has closed itself.</summary>
         public bool Closed { get; private set; }
         /// <summary>The links handed to the browser, oldest first.</summary>
-        public List<string> Opened { get; } = new List<string>();
+        public List<string> Opened
+        {
+            get
+            {
+                lock (opened)
+                    return opened.ToList();
+            }
+        }
 
         readonly List<(DateTime At, string Text)> shownToasts = new List<(DateTime, string)>();
         Page appearedRoot, appearedPage;
@@ -70,8 +87,8 @@ namespace Phone
 
         void Open(Uri uri)
         {
-            lock (Opened)
-                Opened.Add(uri.ToString());
+            lock (opened)
+                opened.Add(uri.ToString());
         }
 
         /// <summary>The platform's way to end the app: the phone stops running it.</summary>
@@ -465,11 +482,11 @@ namespace Phone
                     break;
                 last = now;
             }
-            lock (Opened)
+            lock (opened)
             {
-                foreach (var link in Opened.Skip(shownOpened))
+                foreach (var link in opened.Skip(shownOpened))
                     last += "[browser] " + link + "\n";
-                shownOpened = Opened.Count;
+                shownOpened = opened.Count;
             }
             return last;
         }
@@ -482,11 +499,10 @@ namespace Phone
 
             public void ShowToastMessage(string message)
             {
+                lock (phone.toasts)
+                    phone.toasts.Add(message);
                 lock (phone.shownToasts)
-                {
-                    phone.Toasts.Add(message);
                     phone.shownToasts.Add((DateTime.UtcNow, message));
-                }
             }
         }
     }

@@ -26,6 +26,8 @@ namespace WelmeRa.Tests
             ModCommon.IP_ADDRESS = "127.0.0.1";
             ModCommon.PORT = Server.LobbyPort;
             ModCommon.BaseURL = "http://127.0.0.1:" + Server.WebPort;
+            // A phone starts the app in a fresh process: no player's state from an earlier test.
+            ModCommon.IsPlayMoneyUser = false;
             Phone = global::Phone.Phone.Start();
         }
 

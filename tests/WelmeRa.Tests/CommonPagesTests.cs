@@ -110,7 +110,7 @@ namespace WelmeRa.Tests
                 h.Phone.Back();
                 h.Phone.Tap("ImgYes");
                 Assert.True(h.Phone.WaitFor(_ => h.Phone.Closed));
-                Assert.Contains(h.Server.LoginDetails, d => d.Contains("LOGGED OUT"));
+                Assert.True(h.Phone.WaitFor(_ => { lock (h.Server.Gate) return h.Server.LoginDetails.Any(d => d.Contains("LOGGED OUT")); }));
                 Assert.True(h.Phone.WaitFor(_ => h.Server.OnlineCount() == 0));
             }
         }

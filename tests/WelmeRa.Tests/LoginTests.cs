@@ -1,3 +1,4 @@
+using System.Linq;
 using WelmeRa.UtilityClasses;
 using Xunit;
 
@@ -21,7 +22,7 @@ namespace WelmeRa.Tests
                 Assert.Equal(3, vm.VIPLevel);
                 Assert.Equal(125000.75, vm.BadBeatJackPot);
                 Assert.Equal(h.Server.TablePort.ToString(), ModCommon.OMAHAPORT);
-                Assert.Contains(h.Server.LoginDetails, d => d.StartsWith("bold@welmera.test\t1\t") && d.Contains("LOGGED IN"));
+                Assert.True(h.Phone.WaitFor(_ => { lock (h.Server.Gate) return h.Server.LoginDetails.Any(d => d.StartsWith("bold@welmera.test\t1\t") && d.Contains("LOGGED IN")); }));
             }
         }
 
