@@ -32,7 +32,7 @@ namespace WelmeRa.Views.Cashier
             vm.ShowWithdrawConfirmPopup = OnShowWithdrawConfirmPopup;
             DepositListCollectionView.ItemTemplate = CreateTransactionTemplate();
             HistoryList.ItemTemplate = new DataTemplate(() => new TransactionCellTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
-            LoadBankDetails();
+            _ = LoadBankDetails();
             SetTabs(Header);
         }
 
@@ -41,30 +41,26 @@ namespace WelmeRa.Views.Cashier
             internal object[] parentValues;
         }
 
-        private async void LoadBankDetails()
+        /// <summary>Reads the saved banks; false when the call failed.</summary>
+        private async Task<bool> LoadBankDetails()
         {
             try
             {
                 _BankDetailList = await vm.GetBankDetails();
+                return true;
             }
             catch (Exception ex)
             {
                 ModCommon.TraceLog("Error Cashier-LoadBankDetails " + ex.Message);
+                return false;
             }
         }
 
         /// <summary>Reads the saved banks again, then opens the add-bank tab if one more may be added.</summary>
         private async void GetBankDetails()
         {
-            try
-            {
-                _BankDetailList = await vm.GetBankDetails();
+            if (await LoadBankDetails())
                 OnBankDetails();
-            }
-            catch (Exception ex)
-            {
-                ModCommon.TraceLog("Error Cashier-GetBankDetails " + ex.Message);
-            }
         }
 
         private void OnTabTapped(object sender, EventArgs args) => SetTabs((string)((TappedEventArgs)args).Parameter);

@@ -25,7 +25,6 @@ namespace Phone
 
         public UiThread Ui { get; } = new UiThread();
         public WelmeRa.App App { get; private set; }
-        readonly List<string> toasts = new List<string>();
         readonly List<string> opened = new List<string>();
 
         /// <summary>Every toast shown, oldest first.</summary>
@@ -33,8 +32,8 @@ namespace Phone
         {
             get
             {
-                lock (toasts)
-                    return toasts.ToList();
+                lock (shownToasts)
+                    return shownToasts.Select(t => t.Text).ToList();
             }
         }
         /// <summary>The app has closed itself.</summary>
@@ -49,6 +48,7 @@ namespace Phone
             }
         }
 
+        /// <summary>The toasts with the time each was shown; the screen shows those of the last 3.5 s.</summary>
         readonly List<(DateTime At, string Text)> shownToasts = new List<(DateTime, string)>();
         Page appearedRoot, appearedPage;
 
@@ -499,8 +499,6 @@ namespace Phone
 
             public void ShowToastMessage(string message)
             {
-                lock (phone.toasts)
-                    phone.toasts.Add(message);
                 lock (phone.shownToasts)
                     phone.shownToasts.Add((DateTime.UtcNow, message));
             }
