@@ -7,6 +7,8 @@ namespace WelmeRa.Views.Career
 	{
 		private sealed partial class vb
 		{
+			internal object[] parentValues;
+
 			internal object LoadDataTemplate()
 			{
 				var grid = new Grid

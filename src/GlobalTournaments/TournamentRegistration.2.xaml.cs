@@ -263,7 +263,7 @@ namespace WelmeRa.Views.GlobalTournaments
             Place(contentGrid, LblAvailableTicket, 7, 1, 1, 3);
 
             outerGrid.Children.Add(contentGrid);
-            mainLayout.Children.Add(outerGrid);
+            ((System.Collections.Generic.ICollection<View>)mainLayout.Children).Add(outerGrid);
             Content = mainLayout;
         }
 

@@ -6,15 +6,12 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelmeRa.Models;
-using WelmeRa.SettingsModels;
-using WelmeRa.SupportClasses;
 using WelmeRa.UtilityClasses;
 using WelmeRa.ViewModels;
 using WelmeRa.ViewModels.Tournament;
 using WelmeRa.Views;
 using WelmeRa.Views.ActionButton;
 using WelmeRa.Views.Cashier;
-using WelmeRa.Views.Fonts;
 using WelmeRa.Views.Lobby;
 
 namespace WelmeRa.Views.GlobalTournaments
@@ -501,9 +498,9 @@ namespace WelmeRa.Views.GlobalTournaments
                     }
                     else
                     {
-                        // Because && binds tighter than ||, the ticket message shows whenever
-                        // TicketName holds either placeholder, whatever the mode.
-                        if (String.IsNullOrEmpty(tvm.TicketName) && TournamentType == "TK" || (tvm.TicketName == "Select Ticket" || tvm.TicketName == "No Ticket Found"))
+                        // The ticket message is for the ticket mode alone: TicketName holds a
+                        // placeholder for every event without tickets.
+                        if (TournamentType == "TK" && (String.IsNullOrEmpty(tvm.TicketName) || tvm.TicketName == "Select Ticket" || tvm.TicketName == "No Ticket Found"))
                             CustomToast.ShortMessage("Танд энэ тэмцээнд оролцох тасалбар алга");
                         else if (TournamentType == "TC" && App.objMainUserViewModel.PlayerTourneyChips < Convert.ToDouble(tvm.playerRegStatus.MinLimit))
                             CustomToast.ShortMessage("Бүртгүүлэхэд хангалттай хэмжээний тэмцээний чип байхгүй");

@@ -13,7 +13,7 @@ namespace WelmeRa.Views.GlobalTournaments
         private TournamentViewModel vm;
         public bool IsPageOpen;
 
-        public event RegisterCommandDelegate TournyRegisterCommand;
+        public event TournamentRegistration.RegisterCommandDelegate TournyRegisterCommand;
 
         /// <summary>
         /// Confirmation popup for leaving a tournament. The tournament id is read dynamically from

@@ -1,6 +1,8 @@
+using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelmeRa.ViewModels.Lobby;
+using WelmeRa.Views.IPhone;
 using WelmeRa.Views.Lobby;
 
 namespace WelmeRa.Views.LOGIN
@@ -23,5 +25,8 @@ namespace WelmeRa.Views.LOGIN
             vm.ShowLoading = (show) => vm.IsBusy = show;
             InitializeComponent();
         }
+
+        /// <summary>The register link opens the registration page over the login.</summary>
+        private void OnRegisterClick(object sender, EventArgs args) => Navigation.PushModalAsync(new IPhoneRegister());
     }
 }

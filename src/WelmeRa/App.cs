@@ -18,6 +18,7 @@ namespace WelmeRa
         public static double DisplayScaleX;
         public static double DisplayScaleY;
         public static double BarHeight;
+        public static Models.SharedModel sharedModel = new Models.SharedModel();
 
         private PopupPage noInternetPopup;
 

@@ -23,6 +23,9 @@ namespace GameServer
         public string PaymentGatewayNotes { get; set; }
         /// <summary>The site's plain pages by path.</summary>
         public Dictionary<string, Page> Pages { get; set; } = new Dictionary<string, Page>();
+        public List<Tournament> Tournaments { get; set; } = new List<Tournament>();
+        /// <summary>The tournament tickets the players hold.</summary>
+        public List<TournamentTicket> TournamentTickets { get; set; } = new List<TournamentTicket>();
 
         public static Data Load(string path) => JsonSerializer.Deserialize<Data>(File.ReadAllText(path), Json);
 

@@ -97,6 +97,10 @@ namespace GameServer
                     if (refilled != null && refilled == Player && refilled.PlayChips < server.Data.PlayChipsRefill)
                         refilled.PlayChips = server.Data.PlayChipsRefill;
                     break;
+                case "REGISTERPLAYER":
+                case "UNREGISTERPLAYER":
+                    Tournaments.Socket(server, Player, v);
+                    break;
                 case "LOGOUT":
                     if (Player != null && string.Equals(Player.Email, Arg(1), StringComparison.OrdinalIgnoreCase))
                         Player = null;

@@ -6,6 +6,9 @@ namespace TouchEffect.EventArgs
 {
     public class TouchCompletedEventArgs : System.EventArgs
     {
+        public TouchCompletedEventArgs(object parameter = null)
+        {
+        }
     }
 }
 

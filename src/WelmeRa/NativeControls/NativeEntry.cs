@@ -42,5 +42,15 @@ namespace WelmeRa.NativeControls
             get => (bool)GetValue(IsOnlyNumbersProperty);
             set => SetValue(IsOnlyNumbersProperty, value);
         }
+
+        public static readonly BindableProperty IsCustomtPasswordProperty =
+            BindableProperty.Create(nameof(IsCustomtPassword), typeof(bool), typeof(NativeEntry), false);
+
+        /// <summary>The renderer draws the password's dots itself.</summary>
+        public bool IsCustomtPassword
+        {
+            get => (bool)GetValue(IsCustomtPasswordProperty);
+            set => SetValue(IsCustomtPasswordProperty, value);
+        }
     }
 }

@@ -57,6 +57,8 @@ namespace WelmeRa.UtilityClasses
         public static string allowBelowMinRealodCredit;
         public static int MaxTableOpenCount;
         public static SharedTimer CreditInfoTimer;
+        /// <summary>The running tournaments the player may join, as the tournaments popup lists them.</summary>
+        public static System.Collections.ObjectModel.ObservableCollection<Models.RunningTourney> RunningTourneyList = new System.Collections.ObjectModel.ObservableCollection<Models.RunningTourney>();
         #endregion
 
         public static void TraceLog(string message)

@@ -1,0 +1,21 @@
+using System.Linq;
+using Rg.Plugins.Popup.Services;
+
+namespace WelmeRa.Controllers
+{
+    /// <summary>What the popups' buttons share: the tap sound and closing every popup.</summary>
+    public static class SController
+    {
+        /// <summary>The buttons' tap sound. The app has no sound player yet (it comes with the sound settings), so the tap is silent.</summary>
+        public static void PlayCommonButtonTapAudio()
+        {
+        }
+
+        /// <summary>Closes every open popup, the top one first.</summary>
+        public static void PopAllPopUpAsync()
+        {
+            foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
+                PopupNavigation.Instance.RemovePageAsync(popup);
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using WelmeRa.Models;
+using WelmeRa.UtilityClasses;
+using WelmeRa.WebCall;
+
+namespace WelmeRa.ViewModels.Tournament
+{
+    /// <summary>A tournament's registration: its fees, the player's registration status and tickets, from the web API.</summary>
+    public class TournamentViewModel : ChangePropertyClass
+    {
+        private string buyIn, ticketName, registerTicketNote;
+        private double tourneyChips, vipPoints;
+
+        public long TourID { get; set; }
+        public string GenericTicket { get; set; }
+        public string SpecificTicket { get; set; }
+        public string IsFreeRoll { get; set; }
+        /// <summary>Buy-in plus fee of a paid event.</summary>
+        public int TourFeeTotal { get; set; }
+        /// <summary>"true" when the event is entered without a ticket.</summary>
+        public string WithOutTicket { get; set; }
+        public string BuyIn { get => buyIn; set { buyIn = value; OnPropertyChanged(); } }
+        public double TourneyChips { get => tourneyChips; set { tourneyChips = value; OnPropertyChanged(); } }
+        public double VipPoints { get => vipPoints; set { vipPoints = value; OnPropertyChanged(); } }
+        public string TicketName { get => ticketName; set { ticketName = value; OnPropertyChanged(); } }
+        public string RegisterTicketNote { get => registerTicketNote; set { registerTicketNote = value; OnPropertyChanged(); } }
+
+        public PlayerRegStatus playerRegStatus;
+        public List<TournamentTicket> tourTickets;
+
+        public TournamentViewModel(int TourID)
+        {
+            this.TourID = TourID;
+        }
+
+        private async Task<T> Call<T>(string api, long tourId)
+        {
+            var request = new TournamentFilter
+            {
+                SkinId = App.objMainUserViewModel.SkinID,
+                NickName = App.objMainUserViewModel.UserEmail,
+                TourId = tourId,
+                GenericTicket = GenericTicket,
+                SpecificTicket = SpecificTicket
+            };
+            return JsonConvert.DeserializeObject<T>(await WebServiceCall.GetDataFromAPI(api, request));
+        }
+
+        public async Task GetTournamentRegStatus(long TourID)
+        {
+            playerRegStatus = await Call<PlayerRegStatus>("GetTournamentRegStatus", TourID);
+            WithOutTicket = playerRegStatus.WithOutTicket;
+        }
+
+        /// <summary>The player's tickets that this tournament takes.</summary>
+        public async Task<List<TournamentTicket>> TourTicketList() => await Call<List<TournamentTicket>>("GetTourTicketList", TourID);
+
+        public async Task<TournamentDetails> GetTournamentDetails() => await Call<TournamentDetails>("GetTournamentDetails", TourID);
+    }
+}
