@@ -16,6 +16,13 @@ namespace WelmeRa.Views.Lobby
             base.OnAppearing();
             if (!ModCommon.IsPlayMoneyUser && !Children.Any(c => c.StyleId == "TabCashier"))
                 Children.Add(new CashierHomePage("DASHBOARD") { Title = "Cashier", StyleId = "TabCashier" });
+            // The side menu, on a tab of its own until the home lobby hosts it; on its own page it has nothing to close.
+            if (!Children.Any(c => c.StyleId == "TabMenu"))
+            {
+                var menu = new Menu.MenuOption();
+                menu.OnMenuClicked += IsOpen => { };
+                Children.Add(new ContentPage { Title = "Menu", StyleId = "TabMenu", Content = menu });
+            }
         }
 
         /// <summary>A play-money player has no cashier.</summary>

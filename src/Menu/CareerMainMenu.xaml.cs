@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelmeRa.Models;
-using WelmeRa.Views.Dialog;
 
 namespace WelmeRa.Views.Menu
 {
@@ -226,10 +225,6 @@ namespace WelmeRa.Views.Menu
 
             ClubItemClicked("CashGameOmahaRIT5Card");
         }
-        /// <summary>
-        /// This branch does not reset the Texas RIT or Omaha RIT images, so one of those can stay
-        /// marked alongside SNG.
-        /// </summary>
         void OnGlobalSNGClick(object sender, EventArgs args)
         {
             if (RB_SNGGTImage1.Opacity == 0)
@@ -246,13 +241,14 @@ namespace WelmeRa.Views.Menu
                 RB_MTTGTImage.Opacity = 1;
                 RB_MTTGTImage1.Opacity = 0;
 
+                RB_TRIT.Opacity = 1;
+                RB_TRIT1.Opacity = 0;
+                RB_ORIT.Opacity = 1;
+                RB_ORIT1.Opacity = 0;
             }
             ClubItemClicked("GlobalSNG");
         }
 
-        /// <summary>
-        /// As with SNG, the Texas RIT and Omaha RIT selections are left as they are.
-        /// </summary>
         void OnGlobalMTTClick(object sender, EventArgs args)
         {
             if (RB_MTTGTImage1.Opacity == 0)
@@ -269,6 +265,10 @@ namespace WelmeRa.Views.Menu
                 RB_SNGGTImage.Opacity = 1;
                 RB_SNGGTImage1.Opacity = 0;
 
+                RB_TRIT.Opacity = 1;
+                RB_TRIT1.Opacity = 0;
+                RB_ORIT.Opacity = 1;
+                RB_ORIT1.Opacity = 0;
             }
             ClubItemClicked("GlobalMTT");
         }
@@ -290,7 +290,7 @@ namespace WelmeRa.Views.Menu
                 DownGT.Opacity = 0;
                 UpGT.Opacity = 1;
                 GlobalMenu.IsVisible = false;
-                
+                tornament.IsVisible = false;
             }
             else if (DownLG.Opacity == 1)
             {

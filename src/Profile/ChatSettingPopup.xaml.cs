@@ -5,9 +5,6 @@ using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Services;
 using Plugin.Multilingual;
 using System.Resources;
-using WelmeRa.Resources;
-using ScanbotSDK.Xamarin.Forms;
-using WelmeRa.ViewModels.QrCodeScan;
 using Plugin.Share;
 using WelmeRa.UtilityClasses;
 using WelmeRa.ViewModels.Profile;
@@ -37,6 +34,7 @@ namespace WelmeRa.Views.Profile
             vm.SelectedWinningTextColor = SettingsImplementationChanges.WColor;
 			vm.SelectedFontColor = SettingsImplementationChanges.FColor;
 			vm.ChatFontSizeText = SettingsImplementationChanges.ChatFontSizeText;
+			vm.ChatFontSize = SettingsImplementationChanges.ChatFontSize;
 			vm.DisableEmo = SettingsImplementationChanges.DisableEmoticons;
 
 			ColorPickerSlide1.IsVisible = false;
@@ -290,6 +288,7 @@ namespace WelmeRa.Views.Profile
 				SettingsImplementationChanges.WColor = vm.SelectedWinningTextColor = "#FFFFFF";
 				ColorPickerSlide3.GetWTColorList();
 				vm.ChatFontSizeText = "Small";
+				vm.ChatFontSize = "12";
 				// This only changes something when emoticons are currently disabled. Otherwise
 				// DisableEmo is already false.
 				if (Check.Opacity == 1)

@@ -324,6 +324,8 @@ namespace WelmeRa.Views.Profile
                 // Save. The volume is kept as a string, and mute-all is turned on.
                 vm.lblVolume = "1";
                 vm.IsMuteAll = true;
+                RB_MuteImage.Opacity = 1;
+                RB_MuteImage1.Opacity = 0;
                 // ShowSoundList is not awaited here, so the list and the saved flags come from the
                 // view model's state at this moment.
                 vm.ShowSoundList();

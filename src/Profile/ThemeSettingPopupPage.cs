@@ -8,10 +8,9 @@ namespace WelmeRa.Views.Profile {
     using Rg.Plugins.Popup.Pages;
     using DLToolkit.Forms.Controls;
     using WelmeRa.Views.ActionButton;
+    using TouchEffect;
     using WelmeRa.LanguageHelpers;
     using WelmeRa.UtilityClasses;
-    using MR.Gestures;
-    using WelmeRa.Views.Helper;
     
     
     public partial class ThemeSettingPopupPage : Rg.Plugins.Popup.Pages.PopupPage {
@@ -581,12 +580,13 @@ namespace WelmeRa.Views.Profile {
             __Label57.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(10D, 0D, 0D, 0D));
             __Grid54.Children.Add(__Label57);
             __Image63.SetValue(global::Xamarin.Forms.Grid.RowProperty, 1);
-            __Image63.SetValue(global::Xamarin.Forms.Grid.ColumnProperty, 0);
+            __Image63.SetValue(global::Xamarin.Forms.Grid.ColumnProperty, 1);
             __Image63.SetValue(global::Xamarin.Forms.Image.SourceProperty, new global::Xamarin.Forms.ImageSourceConverter().ConvertFromInvariantString("IconReset"));
             __Image63.SetValue(global::Xamarin.Forms.VisualElement.WidthRequestProperty, 25D);
             __Image63.SetValue(global::Xamarin.Forms.VisualElement.HeightRequestProperty, 25D);
             __Image63.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Center);
             __Image63.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Center);
+            __Image63.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(18D, 0D, -18D, 0D));
             tapGestureRecognizer2.Tapped += new System.EventHandler(this.OnTableResetClick);
             __Image63.GestureRecognizers.Add(tapGestureRecognizer2);
             __Grid54.Children.Add(__Image63);
@@ -856,7 +856,7 @@ namespace WelmeRa.Views.Profile {
             __SubmitImage102.Completed += new TouchViewCompletedHandler(this.Handle_TouchCompleted);
             __Grid55.Children.Add(__SubmitImage102);
             __Grid56.Children.Add(__Grid55);
-            __RelativeLayout56.Children.Add(__Grid56);
+            ((System.Collections.Generic.ICollection<global::Xamarin.Forms.View>)__RelativeLayout56.Children).Add(__Grid56);
             __ScrollView56.Content = __RelativeLayout56;
             __ContentPage101.Content = __ScrollView56;
         }

@@ -1,4 +1,3 @@
-using Rg.Plugins.Popup.Popups;
 using Rg.Plugins.Popup.Services;
 using System;
 using Xamarin.Forms;

@@ -42,7 +42,9 @@ namespace WelmeRa
                         }
                     }) }
             };
-            MainPage = new LoginPage(new MainTabPage());
+            // The texts come in the player's language, which a first start, or a player who asked for it, chooses first.
+            Plugin.Multilingual.CrossMultilingual.Current.CurrentCultureInfo = new System.Globalization.CultureInfo(SettingsImplementationChanges.Lang);
+            MainPage = SettingsImplementationChanges.ShowLangPopup == "NO" ? new LoginPage(new MainTabPage()) : (Page)new NavigationPage(new Views.Profile.LanguagePageIOS("App"));
             SubscribeMessages();
         }
 

@@ -6,7 +6,7 @@ using System.Text.Json;
 
 namespace GameServer
 {
-    public class Data
+    public partial class Data
     {
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, WriteIndented = true };
 

@@ -22,6 +22,7 @@ namespace GameServer
         /// <summary>The LOGINDETAILS lines received, newest last.</summary>
         public List<string> LoginDetails { get; } = new List<string>();
         public Cashier Cashier { get; }
+        public Profile Profile { get; } = new Profile();
 
         readonly List<LobbySession> sessions = new List<LobbySession>();
         TcpListener lobby, table;

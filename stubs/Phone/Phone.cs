@@ -289,6 +289,7 @@ namespace Phone
                 case Slider slider: return slider.Value.ToString(CultureInfo.InvariantCulture);
                 case ProgressBar progress: return progress.Progress.ToString("P0", CultureInfo.InvariantCulture);
                 case ActivityIndicator busy: return busy.IsRunning ? "busy" : null;
+                case BoxView box: return box.BackgroundColor.A > 0 ? box.BackgroundColor.ToHex() : null;
                 case WebView web: return web.Source is UrlWebViewSource url ? url.Url : web.Source is HtmlWebViewSource ? "(html)" : null;
                 case TextCell textCell: return string.IsNullOrEmpty(textCell.Detail) ? textCell.Text : textCell.Text + ": " + textCell.Detail;
                 default: return null;
@@ -333,16 +334,28 @@ namespace Phone
             }
             for (var view = element as View; view != null; view = view.Parent as View)
             {
-                var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
-                if (taps.Count > 0)
+                var touched = Taps(view).Any() ? view : Over(view);
+                if (touched != null)
                 {
-                    foreach (var tap in taps)
-                        tap.SendTapped(view);
+                    foreach (var tap in Taps(touched))
+                        tap.SendTapped(touched);
                     return;
                 }
             }
             throw new InvalidOperationException(name + " does not take a tap");
         });
+
+        static List<TapGestureRecognizer> Taps(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
+
+        /// <summary>What a finger on the view touches when the view takes no tap: the last view laid over its cell of the grid that takes one.</summary>
+        static View Over(View view)
+        {
+            if (!(view.Parent is Grid grid))
+                return null;
+            bool Covers(View v) => Grid.GetRow(v) <= Grid.GetRow(view) && Grid.GetRow(view) < Grid.GetRow(v) + Grid.GetRowSpan(v)
+                && Grid.GetColumn(v) <= Grid.GetColumn(view) && Grid.GetColumn(view) < Grid.GetColumn(v) + Grid.GetColumnSpan(v);
+            return grid.Children.Skip(grid.Children.IndexOf(view) + 1).LastOrDefault(v => v.IsVisible && Taps(v).Any() && Covers(v));
+        }
 
         public void Type(string name, string text) => Ui.Invoke(() =>
         {

@@ -11,6 +11,7 @@ namespace Plugin.Settings
         bool AddOrUpdateValue(string key, bool value);
         bool AddOrUpdateValue(string key, string value);
         bool AddOrUpdateValue(string key, int value);
+        void Clear(string fileName = null);
     }
 
     public static class CrossSettings
@@ -35,6 +36,7 @@ namespace Plugin.Settings
             public bool AddOrUpdateValue(string key, bool value) => Set(key, value);
             public bool AddOrUpdateValue(string key, string value) => Set(key, value);
             public bool AddOrUpdateValue(string key, int value) => Set(key, value);
+            public void Clear(string fileName = null) => values.Clear();
         }
     }
 }

@@ -17,8 +17,8 @@ namespace WelmeRa.Tests
         public Server Server { get; }
         public Phone.Phone Phone { get; }
 
-        /// <summary>Prepare changes the server's data before the app starts.</summary>
-        public AppHarness(Action<Data> prepare = null)
+        /// <summary>Prepare changes the server's data before the app starts; showLangPopup is the player's stored choice ("NO": no language page).</summary>
+        public AppHarness(Action<Data> prepare = null, string showLangPopup = "NO")
         {
             Server = new Server(Path.Combine(AppContext.BaseDirectory, "data.json"));
             prepare?.Invoke(Server.Data);
@@ -28,6 +28,8 @@ namespace WelmeRa.Tests
             ModCommon.BaseURL = "http://127.0.0.1:" + Server.WebPort;
             // A phone starts the app in a fresh process: no player's state from an earlier test.
             ModCommon.IsPlayMoneyUser = false;
+            Plugin.Settings.CrossSettings.Current.Clear();
+            SettingsImplementationChanges.ShowLangPopup = showLangPopup;
             Phone = global::Phone.Phone.Start();
         }
 

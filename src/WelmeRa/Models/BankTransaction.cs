@@ -1,6 +1,6 @@
 namespace WelmeRa.Models
 {
-    /// <summary>Answer of a withdraw or transfer: its status and reference id.</summary>
+    /// <summary>Answer of a withdraw, transfer or profile call: its status and reference id.</summary>
     public class BankTransaction
     {
         public string STATUS { get; set; }

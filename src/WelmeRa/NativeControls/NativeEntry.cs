@@ -42,5 +42,15 @@ namespace WelmeRa.NativeControls
             get => (bool)GetValue(IsOnlyNumbersProperty);
             set => SetValue(IsOnlyNumbersProperty, value);
         }
+
+        /// <summary>The renderer draws the hidden password its own way.</summary>
+        public static readonly BindableProperty IsCustomtPasswordProperty =
+            BindableProperty.Create(nameof(IsCustomtPassword), typeof(bool), typeof(NativeEntry), false);
+
+        public bool IsCustomtPassword
+        {
+            get => (bool)GetValue(IsCustomtPasswordProperty);
+            set => SetValue(IsCustomtPasswordProperty, value);
+        }
     }
 }

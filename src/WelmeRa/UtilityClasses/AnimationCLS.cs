@@ -10,5 +10,14 @@ namespace WelmeRa.UtilityClasses
         public static readonly ImageSource Icon_PopupFooter = "Icon_PopupFooter";
         public static readonly ImageSource Icon_PopupPageClose = "Icon_PopupPageClose";
         public static readonly ImageSource IconCircle_PopupPageClose = "IconCircle_PopupPageClose";
+        public static readonly ImageSource newrowbg = "newrowbg";
+
+        /// <summary>Plays a sound of the game, such as "BET" or "DEALCARD".</summary>
+        public static void PlayGameSoundEffect(string soundId)
+        {
+            var player = Plugin.SimpleAudioPlayer.CrossSimpleAudioPlayer.Current;
+            player.Load(soundId + ".mp3");
+            player.Play();
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using Plugin.Settings;
 
 namespace WelmeRa.UtilityClasses
@@ -10,5 +11,54 @@ namespace WelmeRa.UtilityClasses
             get => CrossSettings.Current.GetValueOrDefault(nameof(IsBlockInvite), false);
             set => CrossSettings.Current.AddOrUpdateValue(nameof(IsBlockInvite), value);
         }
+
+        // Each setting below is kept under its own name; the defaults are those the settings pages reset to.
+        private static bool Get(bool defaultValue, [CallerMemberName] string key = "") => CrossSettings.Current.GetValueOrDefault(key, defaultValue);
+        private static string Get(string defaultValue, [CallerMemberName] string key = "") => CrossSettings.Current.GetValueOrDefault(key, defaultValue);
+        private static void Set(bool value, [CallerMemberName] string key = "") => CrossSettings.Current.AddOrUpdateValue(key, value);
+        private static void Set(string value, [CallerMemberName] string key = "") => CrossSettings.Current.AddOrUpdateValue(key, value);
+
+        #region General
+        public static bool IsDisablePopup { get => Get(false); set => Set(value); }
+        public static bool IsEnableSponsor { get => Get(false); set => Set(value); }
+        public static bool IsPopTable { get => Get(false); set => Set(value); }
+        /// <summary>"" before the first choice of language, "YES" to ask it at every start, "NO" not to.</summary>
+        public static string ShowLangPopup { get => Get(""); set => Set(value); }
+        /// <summary>The language of the texts: "en" or "hi".</summary>
+        public static string Lang { get => Get("en"); set => Set(value); }
+        #endregion
+
+        #region Chat
+        public static string DColor { get => Get("#00ffff"); set => Set(value); }
+        public static string PColor { get => Get("#FFFFFF"); set => Set(value); }
+        public static string WColor { get => Get("#FFFFFF"); set => Set(value); }
+        public static string FColor { get => Get("#FFFFFF"); set => Set(value); }
+        /// <summary>"Small", "Medium" or "Large".</summary>
+        public static string ChatFontSizeText { get => Get("Small"); set => Set(value); }
+        /// <summary>The chat's font size for ChatFontSizeText: "12", "15" or "18".</summary>
+        public static string ChatFontSize { get => Get("12"); set => Set(value); }
+        public static bool DisableEmoticons { get => Get(false); set => Set(value); }
+        #endregion
+
+        #region Sounds
+        public static string MaxVolume { get => Get("1"); set => Set(value); }
+        public static bool IsMuteAll { get => Get(false); set => Set(value); }
+        public static bool IsTurnEnd { get => Get(false); set => Set(value); }
+        public static bool IsCardShuffle { get => Get(false); set => Set(value); }
+        public static bool IsYourTurn { get => Get(false); set => Set(value); }
+        public static bool IsChipMove { get => Get(false); set => Set(value); }
+        public static bool IsCardDeal { get => Get(false); set => Set(value); }
+        public static bool IsPlayerCheck { get => Get(false); set => Set(value); }
+        public static bool IsPlayerBet { get => Get(false); set => Set(value); }
+        public static bool IsPlayerRaise { get => Get(false); set => Set(value); }
+        public static bool IsPlayerFold { get => Get(false); set => Set(value); }
+        public static bool IsPlayerAllIn { get => Get(false); set => Set(value); }
+        #endregion
+
+        #region Table theme
+        public static string TABLENAME { get => Get("GameTable1"); set => Set(value); }
+        public static string CARDDECK { get => Get("facecards1"); set => Set(value); }
+        public static string BACKCARDNAME { get => Get("backcard1"); set => Set(value); }
+        #endregion
     }
 }
