@@ -20,6 +20,7 @@ namespace WelmeRa.Views.Profile
             ModCommon.TraceLog("Height= " + App.DisplayScreenHeight.ToString() + " Width= " + App.DisplayScreenWidth.ToString() + " Density= " + App.DSF.ToString() + " ScaleX= " + App.DisplayScaleX.ToString() + " ScaleY= " + App.DisplayScaleY.ToString() + " BarHeight= " + App.BarHeight.ToString());
 
             bool temp = ModCommon.IsPlayMoneyUser;
+            lblPokerEmail.Text = temp ? "info@cardroom.example" : "care@cardroom.example";
 
         }
 

@@ -1,6 +1,6 @@
 // The web calls of the side menu's pages: feedback, the player's profile, the password change and the game types,
-// answered from the data. A real site texts the password change's OTP to the player's mobile; this one keeps the
-// last OTP of each player for a test to read (Otp).
+// answered from the data. A real site texts the password change's OTP to the player's mobile; this one writes the
+// text to its log and keeps the last OTP of each player for a test to read (Otp).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -58,8 +58,9 @@ namespace GameServer
         }
 
         /// <summary>The answer of an API method, or null when it is not one of these.</summary>
-        public string Api(Data data, string method, string body)
+        public string Api(Server server, string method, string body)
         {
+            var data = server.Data;
             var r = JsonSerializer.Deserialize<ProfileRequest>(body, Data.Json);
             var p = data.Player(r.NickName);
             lock (otps)
@@ -80,6 +81,7 @@ namespace GameServer
                         if (string.IsNullOrEmpty(r.MobileNo) || !r.MobileNo.All(char.IsDigit))
                             return Status("Please enter your mobile number.");
                         otps[p.Email] = random.Next(100000, 1000000).ToString(CultureInfo.InvariantCulture);
+                        server.Log($"sms -> +{r.MobileNo}: {otps[p.Email]} is your WelmeRa OTP");
                         return Status("The OTP is sent to +" + r.MobileNo + ".");
                     case "ChangePassword":
                         if (!otps.TryGetValue(p.Email, out var otp) || otp != r.OTP)

@@ -284,6 +284,7 @@ namespace WelmeRa.Tests
             using (var h = OpenSetting("lblContactheader", "ContactPopup"))
             {
                 Assert.Contains("#lblVersionNumber \"V " + ModCommon.CurrentVersion + "\"", h.Phone.Screen());
+                Assert.Contains("#lblPokerEmail \"care@cardroom.example\"", h.Phone.Screen());
                 h.Tap("lblPokerEmail");
                 Assert.True(h.Phone.WaitFor(_ => h.Phone.Opened.Contains("mailto:care@cardroom.example")));
             }
@@ -339,17 +340,21 @@ namespace WelmeRa.Tests
             }
         }
 
+        /// <summary>Shows a view that no built page places yet on a page of its own.</summary>
+        static void ShowAlone(AppHarness h, System.Func<View> make)
+            => h.Phone.Ui.Invoke(() => Application.Current.MainPage.Navigation.PushModalAsync(new ContentPage { Content = make() }));
+
         [Fact]
         public void CareerMenuRowsRaiseTheirGameTypeAndTickOneRow()
         {
             using (var h = new AppHarness())
             {
                 var raised = new List<string>();
-                h.Phone.Ui.Invoke(() =>
+                ShowAlone(h, () =>
                 {
                     var menu = new CareerMainMenu();
                     menu.ClubItemClicked += type => raised.Add(type);
-                    Application.Current.MainPage.Navigation.PushModalAsync(new ContentPage { Content = menu });
+                    return menu;
                 });
                 h.Tap("Omaha RIT");
                 h.Tap("Tournament");
@@ -369,11 +374,11 @@ namespace WelmeRa.Tests
             using (var h = new AppHarness())
             {
                 var raised = new List<string>();
-                h.Phone.Ui.Invoke(() =>
+                ShowAlone(h, () =>
                 {
                     var list = new GameTypeList();
                     list.OnSelectGameType += (name, id) => raised.Add(name + "|" + id);
-                    Application.Current.MainPage.Navigation.PushModalAsync(new ContentPage { Content = list });
+                    return list;
                 });
                 Assert.True(h.Phone.WaitFor("\"Omaha Hi-Lo\""), h.Phone.Screen());
                 h.Phone.Row("ListGameType", 2);
