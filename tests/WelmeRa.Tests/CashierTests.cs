@@ -168,6 +168,8 @@ namespace WelmeRa.Tests
                 try
                 {
                     Tab(h, "lblKYC", "REDEEEM");
+                    // The button decides by the bank details, which come with the KYC status.
+                    Assert.True(h.Phone.WaitFor("KYC documents: Not submitted"), h.Phone.Screen());
                     h.Tap("KYCButtonLbl");
                     Assert.True(h.Phone.WaitFor("== UploadKYCDocument"), h.Phone.Screen());
                     h.Tap("Submit");

@@ -6,7 +6,7 @@ namespace WelmeRa.Controllers
     /// <summary>What the popups' buttons share: the tap sound and closing every popup.</summary>
     public static class SController
     {
-        /// <summary>The buttons' tap sound. The app has no sound player yet (it comes with the sound settings), so the tap is silent.</summary>
+        /// <summary>The buttons' tap sound. No sound of the game's is named for it, so the tap is silent.</summary>
         public static void PlayCommonButtonTapAudio()
         {
         }

@@ -43,10 +43,10 @@ namespace WelmeRa.NativeControls
             set => SetValue(IsOnlyNumbersProperty, value);
         }
 
+        /// <summary>The renderer draws the hidden password its own way.</summary>
         public static readonly BindableProperty IsCustomtPasswordProperty =
             BindableProperty.Create(nameof(IsCustomtPassword), typeof(bool), typeof(NativeEntry), false);
 
-        /// <summary>The renderer draws the password's dots itself.</summary>
         public bool IsCustomtPassword
         {
             get => (bool)GetValue(IsCustomtPasswordProperty);

@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace WelmeRa.NativeControls
 {
-    /// <summary>A player's picture, which the renderer draws round.</summary>
+    /// <summary>The player's picture, which the renderer clips to a circle.</summary>
     public class NativeProfileImage : Image
     {
     }
