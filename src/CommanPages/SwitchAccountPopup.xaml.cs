@@ -33,6 +33,7 @@ namespace WelmeRa.Views.CommanPages
                 vm.IsBusy = false;
                 vm.Password = "";
                 await PopupNavigation.Instance.RemovePageAsync(this);
+                MainTabPage.UnsubscribeLobby();
                 Application.Current.MainPage = new LoginPage(new MainTabPage());
             }
             catch (Exception ex)

@@ -1,4 +1,3 @@
-using Android.Runtime;
 using Newtonsoft.Json.Linq;
 using Plugin.Multilingual;
 using System;
@@ -7,24 +6,17 @@ using System.Runtime.CompilerServices;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Microcharts;
-using SkiaSharp;
 using WelmeRa.UtilityClasses;
 using WelmeRa.Views.IPhone;
 using WelmeRa.Views.Menu;
 using Plugin.SimpleAudioPlayer;
 using System.Reflection;
-using Plugin.Media;
-using Plugin.CurrentActivity;
 using Plugin.Toast;
 using Xamarin.Forms.Platform;
 using Plugin.Settings;
 using System.Timers;
 using Microsoft.CSharp.RuntimeBinder;
-using Plugin.Settings.Abstractions;
-using ScanbotSDK.Xamarin.Forms;
 using Binding = Microsoft.CSharp.RuntimeBinder.Binder;
-using Xamarin.RangeSlider.Forms;
 using System.ComponentModel;
 using DLToolkit.Forms.Controls;
 using BoxView = Xamarin.Forms.BoxView;
@@ -37,15 +29,10 @@ using StackLayout = Xamarin.Forms.StackLayout;
 using Editor = Xamarin.Forms.Editor;
 using ScrollView = Xamarin.Forms.ScrollView;
 using Rg.Plugins.Popup.Services;
-using Android.OS;
-using Java.Util;
-using Android.Content.Res;
-using Android.Graphics;
 using Color = Xamarin.Forms.Color;
 using Application = Xamarin.Forms.Application;
 using Point = Xamarin.Forms.Point;
 using Picker = Xamarin.Forms.Picker;
-using Android.Media;
 using Plugin.Share;
 
 namespace WelmeRa.Views.Home
@@ -83,16 +70,16 @@ namespace WelmeRa.Views.Home
             {
                 Encryption objEncrypt = new Encryption();
                 var msg = "name=" + App.objMainUserViewModel.UserEmail + "&id=" + App.objMainUserViewModel.SkinID.ToString();
-                objEncrypt.Encrypt(msg);
+                var sid = objEncrypt.Encrypt(msg);
                 // Play-money and real-money players get different banner pages; the choice rests
                 // only on IsPlayMoneyUser, not on the device platform.
                 if (ModCommon.IsPlayMoneyUser)
                 {
-                    CV_AdvertiseBanner.Source = ModCommon.BaseURL + "/APP/mobile/topbanner-ios.asp";
+                    CV_AdvertiseBanner.Source = ModCommon.BaseURL + "/APP/mobile/topbanner-ios.asp?sid=" + sid;
                 }
                 else
                 {
-                    CV_AdvertiseBanner.Source = ModCommon.BaseURL + "/APP/mobile/topbanner-android.asp";
+                    CV_AdvertiseBanner.Source = ModCommon.BaseURL + "/APP/mobile/topbanner-android.asp?sid=" + sid;
                 }
             }
             catch (Exception ex)

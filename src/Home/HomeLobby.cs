@@ -258,6 +258,19 @@ namespace WelmeRa.Views.Home
             AddTap(IconNotification, OnBellTap);
             headerGrid.Children.Add(IconNotification);
 
+            // The gift opens the rewards page; it shows with the bell.
+            var giftIcon = new Image();
+            giftIcon.StyleId = "IconGift";
+            Grid.SetRow(giftIcon, 1);
+            Grid.SetRowSpan(giftIcon, 2);
+            Grid.SetColumn(giftIcon, 6);
+            giftIcon.Source = "icon_gift";
+            giftIcon.WidthRequest = 25;
+            giftIcon.HeightRequest = 25;
+            giftIcon.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsVisible", source: IconNotification));
+            AddTap(giftIcon, OnGiftTap);
+            headerGrid.Children.Add(giftIcon);
+
             mainGrid.Children.Add(headerGrid);
 
             CV_AdvertiseBanner.IsEnabled = false;
@@ -370,6 +383,17 @@ namespace WelmeRa.Views.Home
             Tournaments_List.ItemTemplate = tournamentTemplate;
             mainGrid2.Children.Add(Tournaments_List);
 
+            // The headers of the promotions (row 3) and VIP (row 5) sections; a tap opens the section and folds the others.
+            void AddSectionHeader(int row, string text, EventHandler handler)
+            {
+                var header = new Label { Text = text, FontSize = 20, TextColor = Color.FromRgb(228, 228, 228), HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center };
+                Grid.SetRow(header, row);
+                AddTap(header, handler);
+                mainGrid2.Children.Add(header);
+            }
+            AddSectionHeader(3, "Promotions", Promo_Expand);
+            AddSectionHeader(5, "VIP", VIP_Expand);
+
             mainGrid.Children.Add(mainGrid2);
 
             FrameTourn.IsVisible = false;
@@ -412,7 +436,7 @@ namespace WelmeRa.Views.Home
             LoginPageLoder.SetBinding(VisualElement.IsVisibleProperty, "IsBusy");
             mainGrid.Children.Add(LoginPageLoder);
 
-            relativeLayout.Children.Add(mainGrid);
+            ((System.Collections.Generic.ICollection<View>)relativeLayout.Children).Add(mainGrid);
             Content = relativeLayout;
         }
     }

@@ -8,7 +8,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelmeRa.UtilityClasses;
-using static WelmeRa.UtilityClasses.enums;
 
 namespace WelmeRa.Views.Home
 {
@@ -60,7 +59,7 @@ namespace WelmeRa.Views.Home
             {
                 GetUpcomingTournaments();
             };
-            // Rewards, notifications and the bell icon are set up only for real-money users.
+            // Rewards, notifications, the bell and the cashier icon are set up only for real-money users.
             // Play-money users get only the leaderboard values.
             MessagingCenter.Subscribe<WelmeRa.App>(App.Current, "LoadValuesAfterLogin", (sender) =>
             {
@@ -73,10 +72,12 @@ namespace WelmeRa.Views.Home
                         GetRewardsDetails();
                         ShowNotifications();
                         IconNotification.IsVisible = true;
+                        IconShowCashier.IsVisible = true;
                     }
+                    // One handler shows the admin messages, however often the player logs in.
                     if (App.objMainUserViewModel != null)
                     {
-                        App.objMainUserViewModel.DisplayAdminMessages += (obj) =>
+                        App.objMainUserViewModel.DisplayAdminMessages = (obj) =>
                         {
                             DisplayAdminMSG(obj);
                         };
@@ -107,17 +108,6 @@ namespace WelmeRa.Views.Home
                     ModCommon.TraceLog("Error HomePage-ShowNotifications " + ex.Message.ToString());
                 }
             });
-        }
-
-        public async void SetLeaderBoardPage()
-        {
-            lblTableCount.Text = vm.TableCount;
-            lblPlayerCount.Text = vm.TournamentUserCount;
-            lblVIPPoints.Text = ModCommon.VIPPoints;
-            lblVIPLevel.Text = ModCommon.VIPLevels;
-            // The hi-IN culture groups the integer part in threes and then twos. For example,
-            // 1234567.5 formats as "12,34,567.50", and the currency symbol is prepended.
-            lblJackpot.Text = App.Configuration.currency_symbol + string.Format(new CultureInfo("hi-IN", false), "{0:n2}", ModCommon.Jackpot);
         }
 
         async void OnOpenCashierTapped(object sender, EventArgs args)
@@ -302,11 +292,6 @@ namespace WelmeRa.Views.Home
             }
         }
 
-        private async void Handle_ItemTapped(object sender, ItemTappedEventArgs e)
-        {
-            var TournamentButtonTapped = e.Item as Models.MTTGameTable;
-            await OpenTourneyLobby(TournamentButtonTapped);
-        }
         public async Task OpenTourneyLobby(object TournamentData)
         {
             try
@@ -523,9 +508,10 @@ namespace WelmeRa.Views.Home
         #region IDisposable Support
 
         /// <summary>
-        /// The handle wraps IntPtr.Zero and is marked as owning it.
+        /// The handle wraps IntPtr.Zero and does not own it: where 0 is a valid descriptor, owning it would
+        /// close whatever file or socket holds descriptor 0 when the page is disposed or collected.
         /// </summary>
-        private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
         private bool disposed = false; // To detect redundant calls
 
         public void Dispose()

@@ -4,25 +4,25 @@ using Xamarin.Forms;
 using WelmeRa.UtilityClasses;
 using WelmeRa.Views.Cashier;
 using WelmeRa.Views.CommanPages;
+using WelmeRa.Views.Home;
 
 namespace WelmeRa.Views.Lobby
 {
     /// <summary>The page after login: one tab a lobby page.</summary>
     public class MainTabPage : TabbedPage
     {
+        /// <summary>The home lobby is the first tab: it waits for the login to load the player's figures.</summary>
+        public MainTabPage()
+        {
+            Children.Add(new HomeLobby { Title = "Home" });
+        }
+
         /// <summary>The cashier tab is made once the player is in, since it loads the player's data.</summary>
         protected override void OnAppearing()
         {
             base.OnAppearing();
             if (!ModCommon.IsPlayMoneyUser && !Children.Any(c => c.StyleId == "TabCashier"))
                 Children.Add(new CashierHomePage("DASHBOARD") { Title = "Cashier", StyleId = "TabCashier" });
-            // The side menu, on a tab of its own until the home lobby hosts it; on its own page it has nothing to close.
-            if (!Children.Any(c => c.StyleId == "TabMenu"))
-            {
-                var menu = new Menu.MenuOption();
-                menu.OnMenuClicked += IsOpen => { };
-                Children.Add(new ContentPage { Title = "Menu", StyleId = "TabMenu", Content = menu });
-            }
         }
 
         /// <summary>A play-money player has no cashier.</summary>
@@ -32,6 +32,13 @@ namespace WelmeRa.Views.Lobby
                 return;
             foreach (var tab in Children.Where(c => c.StyleId == "TabCashier").ToList())
                 Children.Remove(tab);
+        }
+
+        /// <summary>The lobby's pages stop taking the app's messages, so that a new lobby alone takes the next login's.</summary>
+        public static void UnsubscribeLobby()
+        {
+            MessagingCenter.Unsubscribe<App>(Application.Current, "LoadValuesAfterLogin");
+            MessagingCenter.Unsubscribe<App>(Application.Current, "SetMenuOptionTabActive");
         }
 
         /// <summary>Back on the lobby asks whether to close the app.</summary>

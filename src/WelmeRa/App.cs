@@ -41,7 +41,14 @@ namespace WelmeRa
                             new Label { Text = "Payment", FontSize = 18, Padding = 10, TextColor = Color.White, BackgroundColor = Color.FromHex("#1D1D1D") },
                             new ContentPresenter { VerticalOptions = LayoutOptions.FillAndExpand }
                         }
-                    }) }
+                    }) },
+                // The lobby pages' frame: the menu button over the page.
+                { "NavigationBarTemplate", new ControlTemplate(() => new StackLayout
+                    {
+                        Spacing = 0,
+                        Children = { MenuButton(), new ContentPresenter { VerticalOptions = LayoutOptions.FillAndExpand } }
+                    }) },
+                { "StartTimeVisibility", new StartTimeVisibility() }
             };
             // The texts come in the player's language, which a first start, or a player who asked for it, chooses first.
             Plugin.Multilingual.CrossMultilingual.Current.CurrentCultureInfo = new System.Globalization.CultureInfo(SettingsImplementationChanges.Lang);
@@ -85,6 +92,16 @@ namespace WelmeRa
             // The login button sends on this socket, so it is opened before the first tap.
             await ModCommon.LoadDefaults();
             objMainUserViewModel.ConnectToSocket();
+        }
+
+        /// <summary>Opens the side menu of the lobby page on show, or closes it.</summary>
+        private View MenuButton()
+        {
+            var button = new Image { Source = "icon_menu", StyleId = "BtnMenu", HeightRequest = 30, HorizontalOptions = LayoutOptions.Start };
+            var tap = new TapGestureRecognizer();
+            tap.Tapped += (sender, args) => MessagingCenter.Send(this, "SetMenuOptionTabActive");
+            button.GestureRecognizers.Add(tap);
+            return button;
         }
 
         protected override void OnSleep()

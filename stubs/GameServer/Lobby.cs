@@ -136,8 +136,9 @@ namespace GameServer
                 other.Send("LOGOUT", player.Email);
             }
             Player = player;
-            Send("USERINFO", "OK", player.Nickname, "1", player.SignUpType, player.Email, player.UserId.ToString(CultureInfo.InvariantCulture), player.EmailVerified ? "1" : "0");
+            // The sign-up type comes first: the lobby sets itself up for it when USERINFO arrives.
             Send("USERSIGNUPTYPE", player.SignUpType);
+            Send("USERINFO", "OK", player.Nickname, "1", player.SignUpType, player.Email, player.UserId.ToString(CultureInfo.InvariantCulture), player.EmailVerified ? "1" : "0");
             Send("PLAYERINFO", string.Join("#", player.Nickname, player.City, player.VIPLevel.ToString(CultureInfo.InvariantCulture), player.Country));
             SendCredit();
             Send("PLAYERCOUNT", server.OnlineCount().ToString(CultureInfo.InvariantCulture));

@@ -61,6 +61,14 @@ namespace WelmeRa.Tests
         public void LoginBold()
         {
             Login("bold@welmera.test", "Bold#2024");
+            CloseNotifications();
+        }
+
+        /// <summary>A real-money player's lobby opens under the notifications popup: it is closed.</summary>
+        public void CloseNotifications()
+        {
+            Assert.True(Phone.WaitFor("== NotificationBaners"), Phone.Screen());
+            Tap("ImgClosePopup");
             Assert.True(Phone.WaitFor("== MainTabPage"), Phone.Screen());
         }
 
@@ -70,6 +78,7 @@ namespace WelmeRa.Tests
             {
                 ModCommon.CreditInfoTimer?.Stop();
                 ModCommon.UnsubscribeMessage();
+                Views.Lobby.MainTabPage.UnsubscribeLobby();
                 App.objMainUserViewModel.CloseSocketConnection();
                 foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
                     PopupNavigation.Instance.RemovePageAsync(popup);

@@ -11,8 +11,7 @@ namespace WelmeRa.Tests
         {
             using (var h = new AppHarness())
             {
-                h.Login("bold@welmera.test", "Bold#2024");
-                Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
+                h.LoginBold();
                 var vm = App.objMainUserViewModel;
                 Assert.True(h.Phone.WaitFor(_ => vm.PlayerChip == 2500.5));
                 Assert.Equal(101, vm.UserId);
@@ -59,7 +58,7 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor("Буруу нэвтрэх, дахин оролдоно уу!"), h.Phone.Screen());
                 h.Phone.Type("EntryPassword", "Bold#2024");
                 h.Phone.Tap("BtnLogin");
-                Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
+                h.CloseNotifications();
             }
         }
 

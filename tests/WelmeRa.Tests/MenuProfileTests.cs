@@ -11,15 +11,20 @@ namespace WelmeRa.Tests
 {
     public class MenuProfileTests
     {
-        /// <summary>Logs the real-money player in and shows the side menu's tab.</summary>
+        /// <summary>Logs the real-money player in and opens the side menu on the home lobby.</summary>
         static AppHarness OpenMenu()
         {
             var h = new AppHarness();
             h.LoginBold();
-            Assert.True(h.Phone.WaitFor("[1] Menu"), h.Phone.Screen());
-            h.Phone.Tab(1);
-            Assert.True(h.Phone.WaitFor("\"Тохиргоо\""), h.Phone.Screen());
+            ShowMenu(h);
             return h;
+        }
+
+        /// <summary>The menu button opens the side menu again: each row closes it.</summary>
+        static void ShowMenu(AppHarness h)
+        {
+            h.Tap("BtnMenu");
+            Assert.True(h.Phone.WaitFor("\"Тохиргоо\""), h.Phone.Screen());
         }
 
         /// <summary>Opens a row of the menu's settings list.</summary>
@@ -51,19 +56,23 @@ namespace WelmeRa.Tests
                     h.Tap("Тохиргоо");
                     Assert.True(h.Phone.WaitFor("== SettingPopup"), h.Phone.Screen());
                     h.Tap("ImgClosePopup");
+                    ShowMenu(h);
                     h.Tap("Санал хүсэлт");
                     Assert.True(h.Phone.WaitFor("== SendFeedback"), h.Phone.Screen());
                     h.Tap("ImgClosePopup");
+                    ShowMenu(h);
                     h.Tap("Профайл");
                     Assert.True(h.Phone.WaitFor("== ProfilePage"), h.Phone.Screen());
                     h.Tap("ImgBack");
+                    ShowMenu(h);
                     h.Tap("Дахин тоглуулагч");
                     Assert.True(h.Phone.WaitFor(_ => { lock (replayer) return replayer.Count == 1; }));
                     Assert.Equal(new[] { "0" }, replayer[0]);
+                    ShowMenu(h);
                     h.Tap("Гарах");
                     Assert.True(h.Phone.WaitFor("bold@welmera.test, do you want to log out?"), h.Phone.Screen());
                     h.Tap("ImgNo");
-                    Assert.True(h.Phone.WaitFor("== MainTabPage > ContentPage \"Menu\""), h.Phone.Screen());
+                    Assert.True(h.Phone.WaitFor("== MainTabPage > HomeLobby"), h.Phone.Screen());
                 }
                 finally
                 {
@@ -103,6 +112,7 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor(site + "/app/terms.asp"), h.Phone.Screen());
                 h.Tap("ImgClosePopup");
                 h.Tap("ImgClosePopup");
+                ShowMenu(h);
                 h.Tap("Профайл");
                 h.Tap("lblMyAccount");
                 Assert.True(h.Phone.WaitFor(site + "/myaccount/setSession2.asp?sid="), h.Phone.Screen());
@@ -237,7 +247,7 @@ namespace WelmeRa.Tests
                 Assert.Contains("\"लॉग इन\"", h.Phone.Screen());
                 Assert.Equal(("hi", "NO"), (Settings.Lang, Settings.ShowLangPopup));
                 h.Login("bold@welmera.test", "Bold#2024");
-                Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
+                h.CloseNotifications();
             }
         }
 
@@ -319,11 +329,12 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor("Your password is changed."), h.Phone.Screen());
                 Assert.True(h.Phone.WaitFor("== ProfilePage"), h.Phone.Screen());
                 h.Tap("ImgBack");
+                ShowMenu(h);
                 h.Tap("Гарах");
                 h.Tap("ImgYes");
                 Assert.True(h.Phone.WaitFor("== LoginPage"), h.Phone.Screen());
                 h.Login("bold@welmera.test", "Bold#2025x");
-                Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
+                h.CloseNotifications();
             }
         }
 

@@ -17,10 +17,12 @@ namespace WelmeRa.Tests
     {
         const string Bold = "bold@welmera.test";
 
-        /// <summary>Opens a tournament's details as HomeLobby's tournament row does.</summary>
+        /// <summary>Opens a tournament's details from the home lobby's tournament list.</summary>
         static void OpenDetails(AppHarness h, long tourId, string name)
         {
-            h.Phone.Ui.Invoke(() => Application.Current.MainPage.Navigation.PushModalAsync(new TournamentGameDetails(tourId, true, "")));
+            Assert.True(h.Phone.WaitFor($"\"{name}\""), h.Phone.Screen());
+            lock (h.Server.Gate)
+                h.Phone.Row("Tournaments_List", h.Server.Data.Tournaments.FindIndex(t => t.Tournamentid == tourId));
             Assert.True(h.Phone.WaitFor($"#lblTourName \"{name}\""), h.Phone.Screen());
         }
 

@@ -11,6 +11,7 @@ namespace WelmeRa.UtilityClasses
         public static readonly ImageSource Icon_PopupPageClose = "Icon_PopupPageClose";
         public static readonly ImageSource IconCircle_PopupPageClose = "IconCircle_PopupPageClose";
         public static readonly ImageSource newrowbg = "newrowbg";
+        public static readonly ImageSource HomeLobbyBG = "HomeLobbyBG";
 
         /// <summary>Plays a sound of the game, such as "BET" or "DEALCARD".</summary>
         public static void PlayGameSoundEffect(string soundId)

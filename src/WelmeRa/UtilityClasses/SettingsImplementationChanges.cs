@@ -60,5 +60,12 @@ namespace WelmeRa.UtilityClasses
         public static string CARDDECK { get => Get("facecards1"); set => Set(value); }
         public static string BACKCARDNAME { get => Get("backcard1"); set => Set(value); }
         #endregion
+
+        /// <summary>The version of the rewards page the player last opened.</summary>
+        public static int GiftVersionCode
+        {
+            get => CrossSettings.Current.GetValueOrDefault(nameof(GiftVersionCode), 0);
+            set => CrossSettings.Current.AddOrUpdateValue(nameof(GiftVersionCode), value);
+        }
     }
 }
