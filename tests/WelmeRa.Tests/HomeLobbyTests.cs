@@ -11,13 +11,9 @@ namespace WelmeRa.Tests
     {
         static HomeLobby Lobby(AppHarness h) => h.Phone.Ui.Invoke(() => (HomeLobby)((TabbedPage)Application.Current.MainPage).Children[0]);
 
-        /// <summary>Waits until the lobby has read the rewards the gift opens.</summary>
-        static void RewardsRead(AppHarness h)
-        {
-            var field = typeof(HomeLobby).GetField("ObjRewardsData", BindingFlags.NonPublic | BindingFlags.Instance);
-            var lobby = Lobby(h);
-            Assert.True(h.Phone.WaitFor(_ => field.GetValue(lobby) is RewardDetails));
-        }
+        /// <summary>The rewards the lobby has read for the gift, if any.</summary>
+        static RewardDetails Rewards(AppHarness h) =>
+            (RewardDetails)typeof(HomeLobby).GetField("ObjRewardsData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Lobby(h));
 
         [Fact]
         public void HeaderShowsThePlayersFiguresAndTheBannerHisSession()
@@ -44,7 +40,7 @@ namespace WelmeRa.Tests
                 Assert.StartsWith("== MainTabPage > HomeLobby", screen);
                 foreach (var hidden in new[] { "#IconNotification", "#IconShowCashier", "#IconGift" })
                     Assert.DoesNotContain(hidden, screen);
-                Assert.Null(typeof(HomeLobby).GetField("ObjRewardsData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Lobby(h)));
+                Assert.Null(Rewards(h));
             }
         }
 
@@ -91,15 +87,21 @@ namespace WelmeRa.Tests
             }
         }
 
-        [Fact]
-        public void BellOpensTheNotifications()
+        /// <summary>Logs the real-money player in and taps the lobby's element, which opens what the screen then shows.</summary>
+        static void TapOpens(string name, string opened)
         {
             using (var h = new AppHarness())
             {
                 h.LoginBold();
-                h.Tap("IconNotification");
-                Assert.True(h.Phone.WaitFor("== NotificationBaners"), h.Phone.Screen());
+                h.Tap(name);
+                Assert.True(h.Phone.WaitFor(opened), h.Phone.Screen());
             }
+        }
+
+        [Fact]
+        public void BellOpensTheNotifications()
+        {
+            TapOpens("IconNotification", "== NotificationBaners");
         }
 
         [Fact]
@@ -108,7 +110,7 @@ namespace WelmeRa.Tests
             using (var h = new AppHarness())
             {
                 h.LoginBold();
-                RewardsRead(h);
+                Assert.True(h.Phone.WaitFor(_ => Rewards(h) != null));
                 h.Tap("IconGift");
                 Assert.True(h.Phone.WaitFor("#lblNotifiHeader \"Weekly rewards\""), h.Phone.Screen());
                 Assert.Contains("\"" + ModCommon.BaseURL + "/app/rewards.asp\"", h.Phone.Screen());
@@ -119,23 +121,13 @@ namespace WelmeRa.Tests
         [Fact]
         public void CashierIconOpensTheCashierOnDeposit()
         {
-            using (var h = new AppHarness())
-            {
-                h.LoginBold();
-                h.Tap("IconShowCashier");
-                Assert.True(h.Phone.WaitFor("#TabTitle \"DEPOSIT\""), h.Phone.Screen());
-            }
+            TapOpens("IconShowCashier", "#TabTitle \"DEPOSIT\"");
         }
 
         [Fact]
         public void NicknameOpensTheProfile()
         {
-            using (var h = new AppHarness())
-            {
-                h.LoginBold();
-                h.Tap("lblUsername");
-                Assert.True(h.Phone.WaitFor("== ProfilePage"), h.Phone.Screen());
-            }
+            TapOpens("lblUsername", "== ProfilePage");
         }
 
         [Fact]
