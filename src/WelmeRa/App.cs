@@ -45,6 +45,9 @@ namespace WelmeRa
             };
             // The texts come in the player's language, which a first start, or a player who asked for it, chooses first.
             Plugin.Multilingual.CrossMultilingual.Current.CurrentCultureInfo = new System.Globalization.CultureInfo(SettingsImplementationChanges.Lang);
+            AddHandHistoryConverters();
+            SettingsImplementationChanges.ObjPlayerNote = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<long, Models.PlayerNoteDetails>>(SettingsImplementationChanges.PlayerNoteData)
+                ?? new System.Collections.Generic.Dictionary<long, Models.PlayerNoteDetails>();
             MainPage = SettingsImplementationChanges.ShowLangPopup == "NO" ? new LoginPage(new MainTabPage()) : (Page)new NavigationPage(new Views.Profile.LanguagePageIOS("App"));
             SubscribeMessages();
         }
@@ -76,6 +79,22 @@ namespace WelmeRa
                 }));
             // The player is leaving: no more balance requests on the closing socket.
             MessagingCenter.Subscribe<App>(this, "CloseApplication", (sender) => ModCommon.CreditInfoTimer?.Stop());
+            // The menu's replayer row and the table's menu ask for the hand replayer's filter.
+            MessagingCenter.Subscribe<App, string[]>(this, "OPENVISUALIZERFILTER", (sender, args) =>
+                Device.BeginInvokeOnMainThread(() => PopupNavigation.Instance.PushAsync(new Views.CocossharpGameTable.POPUPPAGES.SelectHandForVisualizer())));
+        }
+
+        /// <summary>The hand history's rows look their converters up in the app's resources.</summary>
+        private void AddHandHistoryConverters()
+        {
+            Resources.Add("HHFaceCards", new HandVisualizerWinCards());
+            Resources.Add("cardConverter", new HandVisualizerWinCards());
+            Resources.Add("HHGameStatus", new HandGameStatus());
+            Resources.Add("HHHidePreflop", new HandHidePreflop());
+            Resources.Add("HHHandStrength", new HandStrengthVisibility());
+            Resources.Add("HHPlayerPosition", new HandHistoryIcon { Prefix = "HHPosition_" });
+            Resources.Add("HHPlayerAction", new HandHistoryIcon { Prefix = "HHAction_" });
+            Resources.Add("HHWinnerTextColor", new HandWinnerTextColor());
         }
 
         protected override async void OnStart()

@@ -28,6 +28,13 @@ namespace DLToolkit.Forms.Controls
             ItemTapped += (sender, e) => FlowItemTapped?.Invoke(this, e);
         }
 
+        /// <summary>Scrolls to the row of the item at the index.</summary>
+        public void FlowScrollTo(int index, ScrollToPosition position, bool animated)
+        {
+            if (FlowItemsSource != null && index >= 0 && index < FlowItemsSource.Count)
+                ScrollTo(FlowItemsSource[index], position, animated);
+        }
+
         public IList FlowItemsSource
         {
             get => (IList)GetValue(FlowItemsSourceProperty);

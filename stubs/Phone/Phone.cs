@@ -287,6 +287,7 @@ namespace Phone
                 case CheckBox check: return check.IsChecked ? "[x]" : "[ ]";
                 case Picker picker: return picker.SelectedItem?.ToString() ?? "[" + picker.Title + "]";
                 case Slider slider: return slider.Value.ToString(CultureInfo.InvariantCulture);
+                case Xamarin.RangeSlider.Forms.RangeSlider range: return FormattableString.Invariant($"{range.MinimumValue}..{range.MaximumValue}: {range.UpperValue}");
                 case ProgressBar progress: return progress.Progress.ToString("P0", CultureInfo.InvariantCulture);
                 case ActivityIndicator busy: return busy.IsRunning ? "busy" : null;
                 case BoxView box: return box.BackgroundColor.A > 0 ? box.BackgroundColor.ToHex() : null;
@@ -342,6 +343,13 @@ namespace Phone
                     return;
                 }
             }
+            // A finger on a list row's content taps the row.
+            for (var parent = element; parent != null; parent = parent.Parent)
+                if (parent is Cell cell && cell.Parent is ListView list)
+                {
+                    list.NotifyRowTapped(((ITemplatedItemsView<Cell>)list).TemplatedItems.IndexOf(cell), cell);
+                    return;
+                }
             throw new InvalidOperationException(name + " does not take a tap");
         });
 
@@ -389,7 +397,14 @@ namespace Phone
             }
         });
 
-        public void Slide(string name, double value) => Ui.Invoke(() => ((Slider)Find(name)).Value = value);
+        public void Slide(string name, double value) => Ui.Invoke(() =>
+        {
+            switch (Find(name))
+            {
+                case Xamarin.RangeSlider.Forms.RangeSlider range: range.UpperValue = (float)value; break;
+                case var slider: ((Slider)slider).Value = value; break;
+            }
+        });
 
         public void Tab(int index) => Ui.Invoke(() =>
         {

@@ -1,11 +1,12 @@
 // Stand-in for the device's image picker and cropper: the picture it returns is the file that the
 // phone's user (or a test) has named in PickedFile; with none named, the picker is cancelled.
 using System;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace WelmeRa.NativeControls
 {
-    public class ImageCropper
+    public class ImageCropper : IDisposable
     {
         /// <summary>The picture the device's user picks next.</summary>
         public static string PickedFile { get; set; }
@@ -19,6 +20,24 @@ namespace WelmeRa.NativeControls
             var picked = PickedFile;
             if (!string.IsNullOrEmpty(picked))
                 Success?.Invoke(picked);
+        }
+
+        /// <summary>The camera takes the picture; on this device it is the one named in PickedFile.</summary>
+        public Task ShowCamera(Page page, string imageFile)
+        {
+            Show(page, imageFile);
+            return Task.CompletedTask;
+        }
+
+        public Task ShowGallary(Page page, string imageFile)
+        {
+            Show(page, imageFile);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>The stand-in holds nothing to release.</summary>
+        public void Dispose()
+        {
         }
     }
 }

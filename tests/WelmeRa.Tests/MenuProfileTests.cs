@@ -57,13 +57,13 @@ namespace WelmeRa.Tests
                     h.Tap("Профайл");
                     Assert.True(h.Phone.WaitFor("== ProfilePage"), h.Phone.Screen());
                     h.Tap("ImgBack");
-                    h.Tap("Дахин тоглуулагч");
-                    Assert.True(h.Phone.WaitFor(_ => { lock (replayer) return replayer.Count == 1; }));
-                    Assert.Equal(new[] { "0" }, replayer[0]);
                     h.Tap("Гарах");
                     Assert.True(h.Phone.WaitFor("bold@welmera.test, do you want to log out?"), h.Phone.Screen());
                     h.Tap("ImgNo");
                     Assert.True(h.Phone.WaitFor("== MainTabPage > ContentPage \"Menu\""), h.Phone.Screen());
+                    h.Tap("Дахин тоглуулагч");
+                    Assert.True(h.Phone.WaitFor(_ => { lock (replayer) return replayer.Count == 1; }));
+                    Assert.Equal(new[] { "0" }, replayer[0]);
                 }
                 finally
                 {

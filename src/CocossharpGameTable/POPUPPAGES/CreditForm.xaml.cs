@@ -4,7 +4,6 @@ using Rg.Plugins.Popup.Services;
 using static WelmeRa.UtilityClasses.ModCommon;
 using WelmeRa.UtilityClasses;
 using System.Timers;
-using static WelmeRa.CocossharpGameTable.GameServices.CCGameService;
 using Device = Xamarin.Forms.Device;
 using Xamarin.Forms.Xaml;
 
@@ -26,9 +25,10 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
         int ClickCounter = 0;
 
         /// <summary>
-        /// The only resource released by Dispose(true).
+        /// The only resource released by Dispose(true). It owns no descriptor: one that owned the zero handle
+        /// would close the process's descriptor 0, whichever file or socket holds it by then.
         /// </summary>
-        System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
         private bool disposed = false;
 
         public CreditForm(int TimeToWait)
@@ -238,12 +238,8 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                 if (ClickCounter > 1)
                     return;
 
-                IsPageOpen = false;
-
-                if (_timer != null)
-                    _timer.Stop();
-                _timer = null;
-
+                // The form stays open, and its countdown runs on, until a buy-in is sent: closing
+                // then stops the countdown and clears IsPageOpen (OnDisappearing).
                 //Sends the slider value along with the buyin.
                 double BuyIn = Math.Round(BlindsRangeSlider.UpperValue, 2);
 

@@ -25,7 +25,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     HandHistoryListview.ItemsSource = objHandHistoryList;
                     // The first hand's actions are shown on open; a HandNumber that isn't an
                     // integer throws here and is only logged.
-                    int handNumber = Convert.ToInt32(objHandHistoryList[0].HandNumber);
+                    int handNumber = Convert.ToInt32(((dynamic)objHandHistoryList[0]).HandNumber);
                     OnHandTap(handNumber);
                 }
                 else

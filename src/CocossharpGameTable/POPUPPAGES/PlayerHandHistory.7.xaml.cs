@@ -1,6 +1,5 @@
 using System;
 using Rg.Plugins.Popup.Pages;
-using WelmeRa.Models.CashGames;
 using Xamarin.Forms;
 using Plugin.Multilingual;
 using System.Resources;

@@ -7,62 +7,36 @@ using Microsoft.CSharp;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using WelmeRa.Settings;
-using WelmeRa.Helpers;
 using Xamarin.Essentials;
-using WelmeRa.Views.CocossharpGameTable.IngamePopUps;
-using WelmeRa.Repostitory;
-using WelmeRa.DI;
-using WelmeRa.Services.GameServices;
 using Newtonsoft.Json;
-using WelmeRa.DataModel.CommonClasses;
-using WelmeRa.Properties;
 using Plugin.Settings;
 
 
-using static WelmeRa.Helpers.Utility;
-using WelmeRa.Services.Logs;
-using WelmeRa.Repostitory.AzureStorage.Conts;
-using WelmeRa.Services.Azure;
-using Microcharts;
 using SkiaSharp;
 using DLToolkit.Forms.Controls;
 using XamForms.Controls;
 
 using System.Timers;
 
-using WelmeRa.Helpers.Toast;
-using WelmeRa.Properties;
 using WelmeRa.Views.CocossharpGameTable;
-using static WelmeRa.Views.CocossharpGameTable.PokerTable;
-using static WelmeRa.Views.CocossharpGameTable.PokerTable.PokerRootLayout;
 
 using Newtonsoft.Json;
-using MR.Gestures;
-using WelmeRa.CLassRef;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Extensions;
 using System.Net.Http;
 
 using System.Net.Http.Headers;
-using WelmeRa.Repostitory;
 
 
-using static WelmeRa.Helpers.Utility;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 
-using WelmeRa.Helpers;
-using WelmeRa.DI;
 
-using WelmeRa.Services.Logs;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Extensions;
-using WelmeRa.DataModel.CommonClasses;
 using Plugin.SimpleAudioPlayer;
 using Xamarin.Essentials;
-using WelmeRa.Views.Main;
 
 namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
 {

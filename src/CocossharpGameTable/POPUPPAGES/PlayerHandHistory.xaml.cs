@@ -7,11 +7,8 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using TouchEffect.EventArgs;
-using WelmeRa.Global;
 using WelmeRa.Models;
-using WelmeRa.SqliteDBClasses;
 using WelmeRa.UtilityClasses;
-using WelmeRa.Views.Tournament;
 using WelmeRa.WebCall;
 using Xamarin.Forms.Xaml;
 using System.Runtime.InteropServices;
@@ -42,7 +39,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
 
         HandHistoryDetails HandData;
         bool disposed;
-        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
 
         public PlayerHandHistory()
         {
@@ -51,6 +48,9 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             vm.HHCurentHandNo = "0";
             this.BindingContext = vm;
             InitializeComponent();
+            // The rows are the code's own templates: a round of the hand with its actions, and a hand of the list.
+            LastHandDetailsListView.ItemTemplate = new DataTemplate(new RoundItemTemplate { root = this }.LoadDataTemplate);
+            HandHistoryListview.ItemTemplate = new DataTemplate(CreateHandHistoryCell);
         }
 
         protected override void OnAppearing()
@@ -100,18 +100,6 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
 
             }
         }
-        async Task LoadHandHistory()
-        {
-            objHandHistoryList = await vm.GetHandHistoryData();
-            // Only the most recent hand is exposed for the last-hand view; Take(1) gives an empty
-            // collection when there is no history.
-            vm.HandHistoryAll = new ObservableCollection<object>(objHandHistoryList.Take(1));
-            await vm.GetTotalHandPlayed();
-            // The info icon shows only when the view model's list has entries; a null list hides
-            // it.
-            imgInfo2.IsVisible = vm.HandHistoryList != null ? vm.HandHistoryList.Count > 0 : false;
-        }
-
         void OnClickHandHistory(VisualElement sender, TouchCompletedEventArgs args)
         {
             try
@@ -211,6 +199,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             catch (Exception ex)
             {
                 ModCommon.TraceLog(string.Format("Hand History OnHandTap() {0} {1}", ex.Message, ex.StackTrace));
+                ShowLoder(false);
             }
         }
 

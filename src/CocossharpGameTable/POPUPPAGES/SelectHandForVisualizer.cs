@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using WelmeRa.Classes;
 using System.Diagnostics;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Enums;
@@ -892,7 +891,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
 
             #endregion
 
-            MainLayout.Children.Add(root);
+            ((ICollection<View>)MainLayout.Children).Add(root);
 
             this.Content = MainLayout;
         }

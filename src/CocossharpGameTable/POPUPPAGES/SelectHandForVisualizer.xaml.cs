@@ -4,6 +4,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
+using Application = Xamarin.Forms.Application;
+using VisualElement = Xamarin.Forms.VisualElement;
 
 namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
 {
@@ -12,6 +14,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
     {
         public SelectHandForVisualizer()
         {
+            BindingContext = vm;
             InitializeComponent();
 
             On<iOS>().SetUseSafeArea(true);

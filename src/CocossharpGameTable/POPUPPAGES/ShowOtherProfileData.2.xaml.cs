@@ -6,17 +6,10 @@ using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Enums;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using iNetwork;
-using iTransaction;
-using iUpload;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
-using Rg.Plugins.Popup.Animations.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Rg.Plugins.Popup.Converters.TypeConverters;
-using WelmeRa.Models.ProfilePage;
-using WelmeRa.Views.PlayNow_PopupPages.PopupPagesPlayNow;
 using WelmeRa.Views.GameTables;
 using WelmeRa.LanguageHelpers;
 
@@ -24,6 +17,11 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
 {
 	public partial class ShowOtherProfileData : PopupPage, IDisposable
     {
+        private Image ImgClosePopup, BG_PlayerAvatar, ImgPlayerAvatar, Tick1, Tick2, Tick3, Tick4, Tick5, Tick6;
+        private NativeControls.NativeEntry ColorNote;
+        private Views.GameTables.SubViews.CSTCheckBox chkMutePlayer;
+        private DLToolkit.Forms.Controls.FlowListView EmojiItemList;
+
         /// <summary>
         /// Builds the whole popup in code. Each colour box and the tick drawn over it share one tap
         /// handler, so a tap on either selects it; bindings resolve against BindingContext.
@@ -573,7 +571,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     HeightRequest = 20,
                     WidthRequest = 20,
                 };
-                image.SetBinding(Image.SourceProperty, "image");
+                image.SetBinding(Image.SourceProperty, "Value");
                 return image;
             });
             Grid.SetRow(EmojiItemList, 8);

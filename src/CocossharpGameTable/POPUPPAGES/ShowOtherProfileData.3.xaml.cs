@@ -5,30 +5,15 @@ using Xamarin.Forms.Xaml;
 
 using Rg.Plugins.Popup.Services;
 using DLToolkit.Forms.Controls;
-using WelmeRa.Interface;
 using WelmeRa.NativeControls;
 using SkiaSharp.Views.Forms;
 using System.Threading.Tasks;
 using WelmeRa.UtilityClasses;
 using Plugin.Settings;
 using TouchEffect;
-using RFXTemp;
-using Plugin.Media.Abstractions;
-using Plugin.Media;
-using WelmeRa.LobbyScreen.Shops;
-using WelmeRa.LobbyScreen.Settings;
-using WelmeRa.LobbyScreen.SitOutScreen;
-using WelmeRa.LobbyScreen.PromotionAndBonus;
-using WelmeRa.LobbyScreen.Ranks;
-using WelmeRa.LobbyScreen.MyAccount;
-using WelmeRa.LobbyScreen.Deposit;
-using static WelmeRa.CustomElements.CustomComboBox;
-using WelmeRa.CustomElements;
 using WelmeRa.Views.GameTables.SubViews;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using Plugin.CurrentActivity;
-using WelmeRa.Views.SlotMachine;
 using WelmeRa.Models;
 using Xamarin.Essentials;
 
@@ -36,25 +21,6 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
 {
     public partial class ShowOtherProfileData : Rg.Plugins.Popup.Pages.PopupPage
     {
-        void __InitComponentRuntime()
-        {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(ShowOtherProfileData));
-            // Each lookup must match an x:Name in the XAML. A name that is not found leaves its
-            // field null.
-            ImgClosePopup = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "ImgClosePopup");
-            BG_PlayerAvatar = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "BG_PlayerAvatar");
-            ImgPlayerAvatar = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "ImgPlayerAvatar");
-            ColorNote = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::WelmeRa.NativeControls.NativeEntry>(this, "ColorNote");
-            Tick1 = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "Tick1");
-            Tick2 = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "Tick2");
-            Tick3 = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "Tick3");
-            Tick4 = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "Tick4");
-            Tick5 = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "Tick5");
-            Tick6 = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "Tick6");
-            chkMutePlayer = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::WelmeRa.Views.GameTables.SubViews.CSTCheckBox>(this, "chkMutePlayer");
-            EmojiItemList = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::DLToolkit.Forms.Controls.FlowListView>(this, "EmojiItemList");
-        }
-
         private static DataTemplate CreateItemTemplate()
         {
             return new DataTemplate(() =>

@@ -33,7 +33,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
         private PlayerNoteDetails ObjPlayerDetails;
         private bool IsExists;
         private bool disposed;
-        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
 
         public ShowOtherProfileData()
         {
@@ -63,57 +63,6 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                 GetPlayerCodeData(); SetSavedValues(); GetPlayerAvatar(); GetProfileData();
             }
             catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData OnAppearing " + ex.Message.ToString() + ex.StackTrace); }
-        }
-        /// <summary>
-        /// Loads the stored note for vm.lblUserId into the view model and sets the matching tick.
-        /// </summary>
-        public async Task GetPlayerCodeData()
-        {
-            try
-            {
-                // IsPageOpen must be set to true by the caller before the popup appears. Otherwise
-                // a saved note is ignored and IsExists stays false, as if the player had no note.
-                if (SettingsImplementationChanges.ObjPlayerNote.ContainsKey(vm.lblUserId) && IsPageOpen)
-                {
-                    ObjPlayerDetails = SettingsImplementationChanges.ObjPlayerNote[vm.lblUserId];
-                    IsExists = true;
-                    // These literals must match the colours set in the constructor, or a saved
-                    // colour shows no tick here.
-                    if (ObjPlayerDetails.PlayerColorCode == "#ff84ff")
-                    {
-                        Tick1.Opacity = 1; Tick2.Opacity = 0; Tick3.Opacity = 0; Tick4.Opacity = 0; Tick5.Opacity = 0; Tick6.Opacity = 0;
-                    }
-                    else if (ObjPlayerDetails.PlayerColorCode == "#83d7c0")
-                    {
-                        Tick1.Opacity = 0; Tick2.Opacity = 1; Tick3.Opacity = 0; Tick4.Opacity = 0; Tick5.Opacity = 0; Tick6.Opacity = 0;
-                    }
-                    else if (ObjPlayerDetails.PlayerColorCode == "#00abe1")
-                    {
-                        Tick1.Opacity = 0; Tick2.Opacity = 0; Tick3.Opacity = 1; Tick4.Opacity = 0; Tick5.Opacity = 0; Tick6.Opacity = 0;
-                    }
-                    else if (ObjPlayerDetails.PlayerColorCode == "#f3595b")
-                    {
-                        Tick1.Opacity = 0; Tick2.Opacity = 0; Tick3.Opacity = 0; Tick4.Opacity = 1; Tick5.Opacity = 0; Tick6.Opacity = 0;
-                    }
-                    else if (ObjPlayerDetails.PlayerColorCode == "#ffc875")
-                    {
-                        Tick1.Opacity = 0; Tick2.Opacity = 0; Tick3.Opacity = 0; Tick4.Opacity = 0; Tick5.Opacity = 1; Tick6.Opacity = 0;
-                    }
-                    else if (ObjPlayerDetails.PlayerColorCode == "#37c766")
-                    {
-                        Tick1.Opacity = 0; Tick2.Opacity = 0; Tick3.Opacity = 0; Tick4.Opacity = 0; Tick5.Opacity = 0; Tick6.Opacity = 1;
-                    }
-                    vm.NoteColorCode = ObjPlayerDetails.PlayerColorCode;
-                    vm.TagText = ObjPlayerDetails.PlayerTagText;
-                    vm.IsPlayerMute = ObjPlayerDetails.IsMutePlayer;
-                }
-                else
-                {
-                    IsExists = false;
-                    vm.IsPlayerMute = false;
-                }
-            }
-            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData GetPlayerCodeData " + ex.Message.ToString() + ex.StackTrace); }
         }
         /// <summary>
         /// Stores, updates or removes this player's note in settings, then notifies the table.

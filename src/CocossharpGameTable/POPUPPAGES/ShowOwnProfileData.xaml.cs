@@ -162,7 +162,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             return false;
         }
         private bool disposed = false;
-        private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
 
         ~ShowOwnProfileData() => Dispose();
 

@@ -192,7 +192,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
         }
 
         bool disposed = false;
-        System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true); 
+        System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false); 
         #endregion
 
 

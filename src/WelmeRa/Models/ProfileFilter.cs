@@ -1,6 +1,6 @@
 namespace WelmeRa.Models
 {
-    /// <summary>Request of the profile's web calls (feedback, profile data, password change); each call fills the fields it needs.</summary>
+    /// <summary>Request of the profile's web calls (feedback, profile data, password change, avatar); each call fills the fields it needs.</summary>
     public class ProfileFilter
     {
         public int SkinId { get; set; }
@@ -11,5 +11,8 @@ namespace WelmeRa.Models
         public string OTP { get; set; }
         public string Password { get; set; }
         public string NewPassword { get; set; }
+        public string AvatarName { get; set; }
+        /// <summary>The uploaded picture, base64.</summary>
+        public string ProfileImage { get; set; }
     }
 }

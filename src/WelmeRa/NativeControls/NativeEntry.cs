@@ -43,6 +43,16 @@ namespace WelmeRa.NativeControls
             set => SetValue(IsOnlyNumbersProperty, value);
         }
 
+        /// <summary>The renderer draws the entry of a note on a player at the table its own way.</summary>
+        public static readonly BindableProperty IsPlayerEntryProperty =
+            BindableProperty.Create(nameof(IsPlayerEntry), typeof(bool), typeof(NativeEntry), false);
+
+        public bool IsPlayerEntry
+        {
+            get => (bool)GetValue(IsPlayerEntryProperty);
+            set => SetValue(IsPlayerEntryProperty, value);
+        }
+
         /// <summary>The renderer draws the hidden password its own way.</summary>
         public static readonly BindableProperty IsCustomtPasswordProperty =
             BindableProperty.Create(nameof(IsCustomtPassword), typeof(bool), typeof(NativeEntry), false);

@@ -81,6 +81,7 @@ namespace WelmeRa.UtilityClasses
             MessagingCenter.Unsubscribe<App>(app, "AddNoInternetConnection");
             MessagingCenter.Unsubscribe<App>(app, "RemoveNoInternetConnection");
             MessagingCenter.Unsubscribe<App>(app, "CloseApplication");
+            MessagingCenter.Unsubscribe<App, string[]>(app, "OPENVISUALIZERFILTER");
         }
 
         private static readonly Random random = new Random();
@@ -145,6 +146,9 @@ namespace WelmeRa.UtilityClasses
             FaceCardDeck = SettingsImplementationChanges.CARDDECK;
             BackCardName = SettingsImplementationChanges.BACKCARDNAME;
         }
+
+        /// <summary>The image of a card of the deck, by its number (0-51), in the player's face-card deck.</summary>
+        public static string GetDeckCard(int card) => FaceCardDeck + "_" + card;
         #endregion
     }
 }

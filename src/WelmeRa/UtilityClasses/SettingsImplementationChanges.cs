@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Plugin.Settings;
 
@@ -59,6 +60,13 @@ namespace WelmeRa.UtilityClasses
         public static string TABLENAME { get => Get("GameTable1"); set => Set(value); }
         public static string CARDDECK { get => Get("facecards1"); set => Set(value); }
         public static string BACKCARDNAME { get => Get("backcard1"); set => Set(value); }
+        #endregion
+
+        #region Notes on other players
+        /// <summary>ObjPlayerNote as JSON.</summary>
+        public static string PlayerNoteData { get => Get(""); set => Set(value); }
+        /// <summary>The player's notes on other players by user id; the app reads them from PlayerNoteData when it starts.</summary>
+        public static Dictionary<long, Models.PlayerNoteDetails> ObjPlayerNote = new Dictionary<long, Models.PlayerNoteDetails>();
         #endregion
     }
 }

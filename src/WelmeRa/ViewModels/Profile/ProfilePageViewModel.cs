@@ -222,6 +222,37 @@ namespace WelmeRa.ViewModels.Profile
         }
         #endregion
 
+        #region Avatar
+        public string AvatarName { get; set; }
+        public byte[] ImageArray { get; set; }
+
+        /// <summary>The chosen avatar becomes the player's picture.</summary>
+        public async Task SavePlayerAvatar()
+        {
+            var request = Request();
+            request.AvatarName = AvatarName;
+            await SavePicture("SavePlayerAvatar", request);
+        }
+
+        /// <summary>The picked photo (ImageArray) becomes the player's picture.</summary>
+        public async Task UploadProfileImage()
+        {
+            var request = Request();
+            request.ProfileImage = Convert.ToBase64String(ImageArray);
+            await SavePicture("UploadProfileImage", request);
+        }
+
+        /// <summary>The site keeps the picture and names it in REFERENCE; the player's profile shows it from then on.</summary>
+        private static async Task SavePicture(string api, ProfileFilter request)
+        {
+            var answer = await Call<BankTransaction>(api, request);
+            if (answer.STATUS == "Successfull")
+                App.objMainUserViewModel.ProfileImageSource = answer.REFERENCE;
+            else
+                CustomToast.ShortMessage(answer.STATUS);
+        }
+        #endregion
+
         #region Change password
         private string changePassMobileNo, isdNum, userMobileOPT, currentPassword, newPassword, confirmPassword, passwordStrength, passwordColor = "White";
         private bool isShowSendOTPLoader;

@@ -1,0 +1,8 @@
+namespace WelmeRa.Models
+{
+    /// <summary>Request of a tournament's running figures.</summary>
+    public class TourneyLobbyFilter
+    {
+        public string TourId { get; set; }
+    }
+}
