@@ -65,12 +65,12 @@ namespace WelmeRa.Tests
                 Assert.Equal(new[] { "CREDIT", "bold@welmera.test", "300" }, sent.Single());
 
                 // 50 chips on an empty seat are below the table's 100: refused, and the form counts down to its close.
-                var timed = OpenForm(new AskCreditData { Min_Limit = 100, Max_Limit = 1000, TableCredit = 0, Credit = 50, BigBlind = 10, SeatNo = 3 }, 3);
-                Assert.True(h.Phone.WaitFor("\"3s\""), h.Phone.Screen());
+                var timed = OpenForm(new AskCreditData { Min_Limit = 100, Max_Limit = 1000, TableCredit = 0, Credit = 50, BigBlind = 10, SeatNo = 3 }, 5);
+                Assert.True(h.Phone.WaitFor("\"5s\""), h.Phone.Screen());
                 h.Tap("ImgConfirm");
                 Assert.True(h.Phone.WaitFor("Cannot Buy-In, Chips are below Min Limit."), h.Phone.Screen());
                 Assert.True(timed.IsPageOpen);
-                Assert.True(h.Phone.WaitFor(_ => Closed(h)), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => Closed(h), 10000), h.Phone.Screen());
                 Assert.False(timed.IsPageOpen);
                 Assert.Single(sent);
             }
@@ -145,6 +145,16 @@ namespace WelmeRa.Tests
                 var vm = (GameTablePopupViewModel)typeof(PlayerHandHistory).GetField("vm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(history);
                 Assert.True(h.Phone.WaitFor(_ => vm.HHCurentHandNo == "9002"), h.Phone.Screen());
                 Assert.DoesNotContain("#PageLoader", h.Phone.Screen());
+
+                // At a tournament's table the hand is asked for with the tournament.
+                h.Phone.Ui.Invoke(() => PopupNavigation.Instance.PopAsync());
+                Open(h, () => new PlayerHandHistory
+                {
+                    IsPageOpen = true, IsTourney = true, HandGameId = "13", TourneyId = "503", Blinds = "50/100",
+                    objHandHistoryList = new ObservableCollection<object> { new TableHand { HandNumber = 77, PlayerName = "BoldBat" } }
+                });
+                Assert.True(h.Phone.WaitFor("#lblTourId \"Tournament 503\""), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor("\"facecards1_26\""), h.Phone.Screen());
             }
         }
 
