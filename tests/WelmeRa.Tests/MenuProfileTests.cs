@@ -21,7 +21,7 @@ namespace WelmeRa.Tests
         }
 
         /// <summary>The menu button opens the side menu again: each row closes it.</summary>
-        static void ShowMenu(AppHarness h)
+        internal static void ShowMenu(AppHarness h)
         {
             h.Tap("BtnMenu");
             Assert.True(h.Phone.WaitFor("\"Тохиргоо\""), h.Phone.Screen());
@@ -65,14 +65,15 @@ namespace WelmeRa.Tests
                     Assert.True(h.Phone.WaitFor("== ProfilePage"), h.Phone.Screen());
                     h.Tap("ImgBack");
                     ShowMenu(h);
-                    h.Tap("Дахин тоглуулагч");
-                    Assert.True(h.Phone.WaitFor(_ => { lock (replayer) return replayer.Count == 1; }));
-                    Assert.Equal(new[] { "0" }, replayer[0]);
-                    ShowMenu(h);
                     h.Tap("Гарах");
                     Assert.True(h.Phone.WaitFor("bold@welmera.test, do you want to log out?"), h.Phone.Screen());
                     h.Tap("ImgNo");
                     Assert.True(h.Phone.WaitFor("== MainTabPage > HomeLobby"), h.Phone.Screen());
+                    // The replayer's filter opens over the menu, so it comes last.
+                    ShowMenu(h);
+                    h.Tap("Дахин тоглуулагч");
+                    Assert.True(h.Phone.WaitFor(_ => { lock (replayer) return replayer.Count == 1; }));
+                    Assert.Equal(new[] { "0" }, replayer[0]);
                 }
                 finally
                 {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Plugin.Settings;
 
@@ -67,5 +68,12 @@ namespace WelmeRa.UtilityClasses
             get => CrossSettings.Current.GetValueOrDefault(nameof(GiftVersionCode), 0);
             set => CrossSettings.Current.AddOrUpdateValue(nameof(GiftVersionCode), value);
         }
+
+        #region Notes on other players
+        /// <summary>ObjPlayerNote as JSON.</summary>
+        public static string PlayerNoteData { get => Get(""); set => Set(value); }
+        /// <summary>The player's notes on other players by user id; the app reads them from PlayerNoteData when it starts.</summary>
+        public static Dictionary<long, Models.PlayerNoteDetails> ObjPlayerNote = new Dictionary<long, Models.PlayerNoteDetails>();
+        #endregion
     }
 }
