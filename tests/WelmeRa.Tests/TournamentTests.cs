@@ -26,6 +26,17 @@ namespace WelmeRa.Tests
             Assert.True(h.Phone.WaitFor($"#lblTourName \"{name}\""), h.Phone.Screen());
         }
 
+        /// <summary>
+        /// Back to the list and the details again: the page reads its players as a popup closes, which may be before the
+        /// lobby socket's (un)registration lands, so a check of the list opens it anew.
+        /// </summary>
+        static void Reopen(AppHarness h, long tourId, string name)
+        {
+            h.Phone.Back();
+            Assert.True(h.Phone.WaitFor("== MainTabPage > HomeLobby"), h.Phone.Screen());
+            OpenDetails(h, tourId, name);
+        }
+
         /// <summary>Opens the registration popup and waits until it has read the player's registration status.</summary>
         static void OpenRegistration(AppHarness h)
         {
@@ -70,6 +81,7 @@ namespace WelmeRa.Tests
                     h.Tap("OK");
                     Assert.True(h.Phone.WaitFor(_ => Entry(h, 501)?.Mode == payment.Mode), payment.Mode);
                     Assert.True(h.Phone.WaitFor(_ => payment.Paid()), payment.Mode);
+                    Reopen(h, 501, "Sunday Bounty");
                     Assert.True(h.Phone.WaitFor("\"BoldBat\""), h.Phone.Screen());
                     lock (h.Server.Gate)
                         Tourney(h, 501).Registrations.Remove(Entry(h, 501));
@@ -113,7 +125,9 @@ namespace WelmeRa.Tests
                 h.Tap("lblBtnConfirm");
                 Assert.True(h.Phone.WaitFor(_ => App.objMainUserViewModel.PlayerChip == 2610.5), h.Phone.Screen());
                 Assert.Null(Entry(h, 501));
-                Assert.True(h.Phone.WaitFor(s => s.Contains("== TournamentGameDetails") && !s.Contains("BoldBat")), h.Phone.Screen());
+                Reopen(h, 501, "Sunday Bounty");
+                Assert.True(h.Phone.WaitFor("\"OyunTsetseg\""), h.Phone.Screen());
+                Assert.DoesNotContain("BoldBat", h.Phone.Screen());
             }
         }
 
