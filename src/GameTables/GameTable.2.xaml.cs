@@ -1,39 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
-using Plugin.SimpleAudioPlayer;
-using Rg.Plugins.Popup.Contracts;
-using Rg.Plugins.Popup.Extensions;
-using Rg.Plugins.Popup.Pages;
-using SkiaSharp;
-using SkiaSharp.Views.Forms;
-using TouchEffect;
 using Xamarin.Forms;
-using WelmeRa.Abstraction;
-using WelmeRa.Models;
-using WelmeRa.Popup;
-using WelmeRa.PopUp;
-using WelmeRa.Statements.GameSummary;
-using WelmeRa.Ticket;
-using WelmeRa.UserControls;
 using WelmeRa.UtilityClasses;
-using WelmeRa.ViewModels;
-using WelmeRa.Views;
-using WelmeRa.Views.Cashier;
-using WelmeRa.Views.GameTables;
-using WelmeRa.Views.HotloPopups;
-using WelmeRa.Views.Popup;
-using WelmeRa.Views.Sng;
-using WelmeRa.UserControls.GameUserControls;
 using System.Threading.Tasks;
-using static WelmeRa.Models.ReconnectInfo;
-using Xamarin.Essentials;
-using WelmeRa.ViewModels;
-using Plugin.SimpleAudioPlayer;
-using Plugin.ShareFile;
-using Plugin.ShareFile.Abstractions;
-using System.Diagnostics;
 
 namespace WelmeRa.Views.GameTables
 {

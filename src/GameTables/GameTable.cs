@@ -1,10 +1,7 @@
 using System;
-using System.Drawing;
 using System.Threading.Tasks;
 
 using Rg.Plugins.Popup.Services;
-using SkiaSharp.Views.Forms;
-using Xamarin.Essentials;
 using Xamarin.Forms;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
@@ -13,7 +10,6 @@ using WelmeRa.Views.GameTables.SubViews;
 using WelmeRa.ViewModels.GameTables;
 
 using static WelmeRa.UtilityClasses.AnimationCLS;
-using static WelmeRa.UtilityClasses.SlideCardAnimation;
 
 #pragma warning disable CA1416
 namespace WelmeRa.Views.GameTables
@@ -376,7 +372,7 @@ namespace WelmeRa.Views.GameTables
                     // only to this instance.
                     ObjTableCreditForm = new CreditForm(timeToWait);
                     ObjTableCreditForm.IsPageOpen = true;
-                    ObjTableCreditForm.PopupCommand += (obj) => All_PopupCommand(obj);
+                    ObjTableCreditForm.PopupCommand += (obj) => All_PopupCommand(this, null, obj);
                     ObjTableCreditForm.IsShowSeatButton(IsShow);
                     // The form is told it is seated only when MySeatNo is positive. A value of 0
                     // or below means not seated.

@@ -1,29 +1,18 @@
-using Newtonsoft.Json;
 using Plugin.Geolocator;
 using Plugin.Geolocator.Abstractions;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
-using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
 using WelmeRa.ViewModels.GameTables;
-using WelmeRa.ViewModels.Tourney;
-using WelmeRa.ViewSubClasses;
 using WelmeRa.Views.Cashier;
 using WelmeRa.Views.CommanPages;
-using WelmeRa.Views.GamePopup;
-using WelmeRa.Views.Home;
-using WelmeRa.Views.Tourney;
-using ConfigModel = WelmeRa.MultilingualResource.ConfigModel;
-using Messages = WelmeRa.MultilingualResource.ConfigModel.Messages;
 using Application = Xamarin.Forms.Application;
-using WelmeRa.Views.UpdateGameTables.GameTableCommands;
 
 namespace WelmeRa.Views.GameTables
 {

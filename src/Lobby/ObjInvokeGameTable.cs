@@ -1,8 +1,3 @@
-using Newtonsoft.Json;
-using WelmeRa.ServiceCalls;
-using WelmeRa.ServiceCalls.LoginDataReceiver;
-using WelmeRa.ServiceCalls.TableNegotiatorService;
-using Dralalio.Models;
 using Xamarin.Forms;
 
 namespace WelmeRa.Views.Lobby

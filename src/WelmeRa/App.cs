@@ -19,6 +19,8 @@ namespace WelmeRa
         public static double DisplayScaleY;
         public static double BarHeight;
         public static Models.SharedModel sharedModel = new Models.SharedModel();
+        /// <summary>The game tables the player opened.</summary>
+        public static Views.GameTables.GameTabsPage gameTabesContentPage;
 
         private PopupPage noInternetPopup;
 
@@ -57,6 +59,8 @@ namespace WelmeRa
                 ?? new System.Collections.Generic.Dictionary<long, Models.PlayerNoteDetails>();
             MainPage = SettingsImplementationChanges.ShowLangPopup == "NO" ? new LoginPage(new MainTabPage()) : (Page)new NavigationPage(new Views.Profile.LanguagePageIOS("App"));
             SubscribeMessages();
+            ModCommon.ImplemultiTable = new ObjInvokeGameTable();
+            gameTabesContentPage = new Views.GameTables.GameTabsPage();
         }
 
         /// <summary>The session view model's messages that the app answers with its common pages.</summary>

@@ -91,23 +91,7 @@ namespace GameServer
             {
                 while (true)
                 {
-                    var client = await table.AcceptTcpClientAsync();
-                    _ = Task.Run(async () =>
-                    {
-                        using (client)
-                        using (var reader = new StreamReader(client.GetStream(), Encoding.UTF8))
-                        {
-                            string line;
-                            try
-                            {
-                                while ((line = await reader.ReadLineAsync()) != null)
-                                    Log("table: no answer for " + line);
-                            }
-                            catch (IOException)
-                            {
-                            }
-                        }
-                    });
+                    _ = new TableSession(this, await table.AcceptTcpClientAsync()).Run();
                 }
             }
             catch (Exception ex) when (ex is ObjectDisposedException || ex is SocketException)
@@ -177,6 +161,12 @@ namespace GameServer
                     case "tell":
                         to.ForEach(s => s.Send("MESSAGE", text));
                         return $"told {to.Count} session(s)";
+                    case "start":
+                    case "closetable":
+                    case "rebuy":
+                    case "addon":
+                    case "deal":
+                        return TableSession.Command(this, parts[0], parts[1]);
                     default:
                         return "unknown command " + parts[0];
                 }
@@ -190,6 +180,8 @@ namespace GameServer
             web?.Close();
             foreach (var session in Sessions())
                 session.Close();
+            lock (Gate)
+                Data.TableGames.SelectMany(g => g.Watchers).ToList().ForEach(w => w.Close());
         }
     }
 }

@@ -178,7 +178,7 @@ namespace GameServer
                         .Select(k => new { k.TicketNo }));
                 case "GetRunningTourneyData":
                     var seat = t?.Status == "Running" ? Entry(t, p) : null;
-                    return seat == null ? "null" : JsonSerializer.Serialize(new[] { "MTOURNAMENTSTARTED", t.Tournamentid.ToString(CultureInfo.InvariantCulture), seat.TableId, t.TournamentName });
+                    return seat == null ? "null" : JsonSerializer.Serialize(new[] { "MTOURNAMENTSTARTED", t.Tournamentid.ToString(CultureInfo.InvariantCulture), seat.TableId, t.TournamentName, t.GameType });
                 default:
                     return null;
             }

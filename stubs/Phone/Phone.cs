@@ -484,6 +484,7 @@ namespace Phone
                     case "slide": Slide(Arg(1), double.Parse(Arg(2), CultureInfo.InvariantCulture)); break;
                     case "tab": Tab(int.Parse(Arg(1))); break;
                     case "back": Back(); break;
+                    case "table": OpenTable(Arg(1), Arg(2)); break;
                     case "wait": Thread.Sleep(int.Parse(Arg(1))); break;
                     case "show": break;
                     default: return "unknown command: " + parts[0] + "\n";
@@ -495,6 +496,16 @@ namespace Phone
             }
             return Settled();
         }
+
+        /// <summary>
+        /// Until the ring-game lobby is built: hands the game tables a lobby row (the table and its game type) and shows
+        /// them, as a tap on the row does.
+        /// </summary>
+        public void OpenTable(string tableId, string gameType) => Ui.Invoke(() =>
+        {
+            ModCommon.ImplemultiTable.NotifyMultiGameTableControl(new WelmeRa.Models.Table { tableid = tableId, GameType = gameType });
+            MessagingCenter.Send((WelmeRa.App)Application.Current, "ShowTableGameTable", true);
+        });
 
         int shownOpened;
 

@@ -79,6 +79,8 @@ namespace WelmeRa.Tests
                 ModCommon.CreditInfoTimer?.Stop();
                 ModCommon.UnsubscribeMessage();
                 Views.Lobby.MainTabPage.UnsubscribeLobby();
+                foreach (var table in App.gameTabesContentPage.Children.OfType<Views.GameTables.GameTable>())
+                    table.Dispose();
                 App.objMainUserViewModel.CloseSocketConnection();
                 foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
                     PopupNavigation.Instance.RemovePageAsync(popup);

@@ -178,7 +178,7 @@ namespace WelmeRa.Tests
                     Assert.True(h.Phone.WaitFor("\"Tourney_TickOn\""), h.Phone.Screen());
                     h.Tap("ImgJoin");
                     Assert.True(h.Phone.WaitFor(_ => { lock (opened) return opened.Count == 1; }), h.Phone.Screen());
-                    Assert.Equal(new[] { "MTOURNAMENTSTARTED", "504", "T504-1", "Weekend Deepstack" }, opened[0]);
+                    Assert.Equal(new[] { "MTOURNAMENTSTARTED", "504", "T504-1", "Weekend Deepstack", "R" }, opened[0]);
                     Assert.DoesNotContain("AutoPopupTournament", h.Phone.Screen());
                     Assert.Empty(ModCommon.RunningTourneyList);
                 }

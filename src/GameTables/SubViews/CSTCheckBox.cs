@@ -39,6 +39,13 @@ namespace WelmeRa.Views.GameTables.SubViews
             set => text.Text = value;
         }
 
+        /// <summary>The text's colour, as #AARRGGBB or #RRGGBB.</summary>
+        public string CheckTextColor
+        {
+            get => text.TextColor.ToHex();
+            set => text.TextColor = Color.FromHex(value);
+        }
+
         /// <summary>Set from code, the box changes without telling OnCheckedChanged.</summary>
         public bool IsChecked
         {

@@ -1,11 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
-using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
-using WelmeRa.Views.ActionButton;
 using WelmeRa.UtilityClasses;
 using WelmeRa.Views.CocossharpGameTable.POPUPPAGES;
 
@@ -21,7 +19,7 @@ namespace WelmeRa.Views.GameTables.SubViews
         /// icon never raise it.
         /// </summary>
         public event PopupCommandDelegate PopupCommand;
-        private SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        private SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
         public FoldCheckPopup()
         {
             // A failure here is only logged, so the popup is still built with whatever content

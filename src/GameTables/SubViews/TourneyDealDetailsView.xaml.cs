@@ -93,6 +93,8 @@ namespace WelmeRa.Views.GameTables.SubViews
                     tint = TimeSpan.ParseExact(str, @"hh\:mm\:ss", System.Globalization.CultureInfo.InvariantCulture);
 
                     DealPopupOpenTimer.Interval = 1000;
+                    // Detaching first keeps a reused timer from counting down twice a tick.
+                    DealPopupOpenTimer.Elapsed -= UpdateTime;
                     DealPopupOpenTimer.Elapsed += UpdateTime;
                     DealPopupOpenTimer.Start();
                 }

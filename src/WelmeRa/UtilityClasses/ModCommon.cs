@@ -57,6 +57,8 @@ namespace WelmeRa.UtilityClasses
         public static string allowBelowMinRealodCredit;
         public static int MaxTableOpenCount;
         public static SharedTimer CreditInfoTimer;
+        /// <summary>The lobby hands the game tables the table the player chose.</summary>
+        public static Views.Lobby.ObjInvokeGameTable ImplemultiTable;
         /// <summary>The running tournaments the player may join, as the tournaments popup lists them.</summary>
         public static System.Collections.ObjectModel.ObservableCollection<Models.RunningTourney> RunningTourneyList = new System.Collections.ObjectModel.ObservableCollection<Models.RunningTourney>();
         #endregion
@@ -82,6 +84,12 @@ namespace WelmeRa.UtilityClasses
             MessagingCenter.Unsubscribe<App>(app, "RemoveNoInternetConnection");
             MessagingCenter.Unsubscribe<App>(app, "CloseApplication");
             MessagingCenter.Unsubscribe<App, string[]>(app, "OPENVISUALIZERFILTER");
+            MessagingCenter.Unsubscribe<App, bool>(app, "ShowTableGameTable");
+            MessagingCenter.Unsubscribe<App, string[]>(app, "OPENTOURNAMENTTABLE");
+            MessagingCenter.Unsubscribe<App>(app, "AddGameLoadingPage");
+            MessagingCenter.Unsubscribe<App>(app, "RemoveGameLoadingPage");
+            MessagingCenter.Unsubscribe<App>(app, "ChangeTableTheme");
+            MessagingCenter.Unsubscribe<App, string[]>(app, "SetPlayerNoteColor");
         }
 
         private static readonly Random random = new Random();

@@ -56,6 +56,19 @@ namespace WelmeRa.UtilityClasses
         public static bool IsPlayerAllIn { get => Get(false); set => Set(value); }
         #endregion
 
+        #region Game table
+        public static bool IsStraddle { get => Get(false); set => Set(value); }
+        public static bool AUTOMUCK { get => Get(true); set => Set(value); }
+        public static bool IsAutopPostBlind { get => Get(true); set => Set(value); }
+        public static bool IsAutoReloadCredit { get => Get(false); set => Set(value); }
+        public static bool IsVibrationOnturn { get => Get(true); set => Set(value); }
+        public static bool IsFoldToAnyBet { get => Get(false); set => Set(value); }
+        public static bool IsRunItTwice { get => Get(false); set => Set(value); }
+        public static bool IsMuteGameSound { get => Get(false); set => Set(value); }
+        public static bool IsMuteEmojiSound { get => Get(false); set => Set(value); }
+        public static bool IsHideHandStrength { get => Get(false); set => Set(value); }
+        #endregion
+
         #region Table theme
         public static string TABLENAME { get => Get("GameTable1"); set => Set(value); }
         public static string CARDDECK { get => Get("facecards1"); set => Set(value); }

@@ -1,6 +1,4 @@
-using Newtonsoft.Json;
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -30,7 +28,7 @@ namespace WelmeRa.ViewModels.GameTables
                     objAsyncSocketClient.ObjSocket.Close();
                     objAsyncSocketClient.ObjSocket = null;
                     objAsyncSocketClient.Connected = false;
-                    objAsyncSocketClient.OnCommandReceived -= (obj) => ObjAsyncSocketClient_CommandReceivedAsync(obj);
+                    objAsyncSocketClient.OnCommandReceived -= ObjAsyncSocketClient_CommandReceivedAsync;
                     objAsyncSocketClient.OnDisconnected -= ObjAsyncSocketClient_Disconnected;
                     objAsyncSocketClient.OnConnected -= ObjAsyncSocketClient_OnConnected;
                     objAsyncSocketClient = null;
@@ -42,16 +40,20 @@ namespace WelmeRa.ViewModels.GameTables
             }
         }
 
+        /// <summary>Runs once for each new client, so each handler is added once.</summary>
         void ObjAsyncSocketClient_OnConnected(bool obj)
         {
-            objAsyncSocketClient.OnCommandReceived += (obj2) => ObjAsyncSocketClient_CommandReceivedAsync(obj2);
+            objAsyncSocketClient.OnCommandReceived += ObjAsyncSocketClient_CommandReceivedAsync;
             objAsyncSocketClient.OnDisconnected += ObjAsyncSocketClient_Disconnected;
-            objAsyncSocketClient.OnConnected += ObjAsyncSocketClient_OnConnected;
-
         }
 
         void ObjAsyncSocketClient_Disconnected(System.Net.Sockets.SocketAsyncEventArgs obj)
         {
+            // A table the player did not leave was lost: it is cleared like any table the server drops.
+            if (!isCloseApplication)
+            {
+                clearTableOnDisconnection();
+            }
         }
         void clearTableOnDisconnection()
         {
