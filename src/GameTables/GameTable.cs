@@ -339,11 +339,10 @@ namespace WelmeRa.Views.GameTables
                         break;
                 }
 
-                // Runs after every action above, including ones that broke out early. SITBACKPANEL
-                // and INVITEFRIENDPANEL are kept as they are, and every other panel is reset to
-                // IAMSITOUTPANEL or STANDARDPANEL. This means the IAMBACKPANEL set by SITBACK is
-                // overwritten here straight away.
-                if ((ActionControl.ControlPNLType != GameActionPanel.SITBACKPANEL) && (ActionControl.ControlPNLType != GameActionPanel.INVITEFRIENDPANEL))
+                // Runs after every action above, including ones that broke out early. SITBACKPANEL,
+                // the IAMBACKPANEL set by SITBACK and INVITEFRIENDPANEL are kept as they are, and
+                // every other panel is reset to IAMSITOUTPANEL or STANDARDPANEL.
+                if ((ActionControl.ControlPNLType != GameActionPanel.SITBACKPANEL) && (ActionControl.ControlPNLType != GameActionPanel.IAMBACKPANEL) && (ActionControl.ControlPNLType != GameActionPanel.INVITEFRIENDPANEL))
                 {
                     ActionControl.ControlPNLType = (ActionControl.IsPlayerSitout) && (objGameTablesViewModel.MySeatNo > 0) ? GameActionPanel.IAMSITOUTPANEL : GameActionPanel.STANDARDPANEL;
                 }

@@ -225,7 +225,8 @@ namespace GameServer
                     break;
                 case "ICMACCEPT":
                 case "ICMDECLINED":
-                    Game.DealAnswers[Player.Email] = v[0] == "ICMACCEPT";
+                case "ICM":
+                    Game.DealAnswers[Player.Email] = Arg(1) == "true";
                     break;
                 case "LOGGEDOUTPLAYER":
                     Leave();
@@ -399,14 +400,14 @@ namespace GameServer
             var deck = Deck(hand.HandId);
             var board = string.Join(" ", deck.Take(5));
             var winner = Game.Seats.Where(s => s.State == "PLAYING" && (move == "CHECK" || s != seat)).OrderByDescending(s => s.Credit).First();
-            Broadcast(new[] { "BOARD" }.Concat(deck.Take(5).Select(c => N(c))).ToArray());
-            Broadcast("WINNER", N(winner.Seat), board);
             hand.Rounds.Add(new HandRound { GameStatus = "SHOWDOWN", ActionValues = board, TransDate = Now() });
             hand.Winner = winner.Email;
             hand.EndDate = DateTime.Now;
             server.Data.Hands.Add(hand);
             Game.Hand = null;
             Game.Turn = 0;
+            Broadcast(new[] { "BOARD" }.Concat(deck.Take(5).Select(c => N(c))).ToArray());
+            Broadcast("WINNER", N(winner.Seat), board);
         }
 
         void Record(TableSeat seat, string move)
@@ -425,8 +426,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The console's table lines: start TOURNAMENTID (its online players' tables open: MTOURNAMENTSTARTED), closetable TABLEID (the table's connections end), rebuy EMAIL and addon EMAIL (the
-        /// tournament's offer to its player), deal TOURNAMENTID (a chip-chop deal of the prize to its players).
+        /// The console's table lines: start TOURNAMENTID (its online players' tables open: MTOURNAMENTSTARTED), closetable TABLEID (the table's connections end), rebuy TABLEID and addon TABLEID (the
+        /// tournament's offer to the table's players), deal TOURNAMENTID (a chip-chop deal of the prize to its players).
         /// </summary>
         public static string Command(Server server, string verb, string arg)
         {
@@ -450,7 +451,7 @@ namespace GameServer
                     return $"closed {closed.Count} connection(s)";
                 case "rebuy":
                 case "addon":
-                    var to = sessions.Where(s => s.Game.Tournament != null && string.Equals(s.Player.Email, arg, StringComparison.OrdinalIgnoreCase) && s.Mine != null).ToList();
+                    var to = sessions.Where(s => s.Game.Tournament != null && s.Game.TableId == arg && s.Mine != null).ToList();
                     foreach (var s in to)
                     {
                         var t = s.Game.Tournament;

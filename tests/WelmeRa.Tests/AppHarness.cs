@@ -28,6 +28,7 @@ namespace WelmeRa.Tests
             ModCommon.BaseURL = "http://127.0.0.1:" + Server.WebPort;
             // A phone starts the app in a fresh process: no player's state from an earlier test.
             ModCommon.IsPlayMoneyUser = false;
+            ModCommon.IsGameTableOpen = false;
             Plugin.Settings.CrossSettings.Current.Clear();
             SettingsImplementationChanges.ShowLangPopup = showLangPopup;
             Phone = global::Phone.Phone.Start();

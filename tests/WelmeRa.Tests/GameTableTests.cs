@@ -1,0 +1,276 @@
+using System.Collections.Generic;
+using System.Linq;
+using WelmeRa.UtilityClasses;
+using Xunit;
+
+namespace WelmeRa.Tests
+{
+    public class GameTableTests
+    {
+        /// <summary>Logs the real-money player in and opens the cash table as the ring-game lobby's row does.</summary>
+        static AppHarness AtTable(System.Action<GameServer.Data> prepare = null)
+        {
+            var h = new AppHarness(prepare);
+            h.LoginBold();
+            h.Phone.OpenTable("1001", "R");
+            Assert.True(h.Phone.WaitFor("== GameTabsPage > GameTable \"Khan Table\""), h.Phone.Screen());
+            Assert.True(h.Phone.WaitFor("\"OyunTsetseg\""), h.Phone.Screen());
+            return h;
+        }
+
+        /// <summary>Takes a seat from the waiting list with the buy-in; the player's turn comes with the first hand.</summary>
+        static void SitDown(AppHarness h, int buyIn = 500)
+        {
+            h.Tap("BtnJoinWaitList");
+            Assert.True(h.Phone.WaitFor("== CreditForm"), h.Phone.Screen());
+            h.Phone.Slide("BlindsRangeSlider", buyIn);
+            h.Tap("ImgSeatOnTable");
+            Assert.True(h.Phone.WaitFor("#BtnCheck"), h.Phone.Screen());
+        }
+
+        static GameServer.TableSeat Seat(AppHarness h, string table = "1001")
+        {
+            lock (h.Server.Gate)
+                return h.Server.Data.TableGames.Single(g => g.TableId == table).Seat("bold@welmera.test");
+        }
+
+        static void Menu(AppHarness h, string row)
+        {
+            h.Tap("imgSlider");
+            h.Tap(row);
+        }
+
+        [Fact]
+        public void LobbysTableOpensOverTheLobbyWithItsSeatsAndBackGoesToTheLobby()
+        {
+            using (var h = AtTable())
+            {
+                Assert.True(ModCommon.IsGameTableOpen);
+                Assert.Contains("#Player6", h.Phone.Screen());
+                Assert.Contains("\"Join waitlist\"", h.Phone.Screen());
+                h.Tap("ImgLobby");
+                Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
+                Assert.False(ModCommon.IsGameTableOpen);
+            }
+        }
+
+        [Fact]
+        public void BuyInThroughTheCreditFormSeatsThePlayerAndLeavesTheBalance()
+        {
+            using (var h = AtTable())
+            {
+                SitDown(h);
+                Assert.True(h.Phone.WaitFor("Label \"BoldBat\"\n    Label \"500\""), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => App.objMainUserViewModel.PlayerChip == 2000.5), h.Phone.Screen());
+                Assert.Equal(1, h.Phone.Ui.Invoke(() => App.gameTabesContentPage.Children.OfType<Views.GameTables.GameTable>().Single().objGameTablesViewModel.MySeatNo));
+            }
+        }
+
+        [Fact]
+        public void FoldWhenACheckIsFreeAsksFirstAndACheckShowsTheBoard()
+        {
+            using (var h = AtTable())
+            {
+                SitDown(h);
+                h.Tap("BtnFold");
+                Assert.True(h.Phone.WaitFor("You can check, still wish to fold?"), h.Phone.Screen());
+                h.Tap("ImgConfirm");
+                Assert.True(h.Phone.WaitFor("Label \"FOLD\""), h.Phone.Screen());
+                Assert.DoesNotContain("#BtnFold", h.Phone.Screen());
+                Assert.Equal("FOLD", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
+
+                h.Tap("BtnSitOut");
+                h.Tap("BtnIamBack");
+                h.Tap("BtnCheck");
+                Assert.True(h.Phone.WaitFor(s => !s.Contains("\"BlankCard\"") && s.Contains("\"WINNER\"")), h.Phone.Screen());
+                Assert.Equal("CHECK", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
+            }
+        }
+
+        [Fact]
+        public void SitOutPostABlindComeBackAndStandUpThroughSitBack()
+        {
+            using (var h = AtTable())
+            {
+                SitDown(h);
+                h.Tap("BtnCheck");
+                h.Tap("BtnSitOut");
+                Assert.True(h.Phone.WaitFor("Та дараагийн гараас сууна."), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor("\"Post BB\""), h.Phone.Screen());
+                h.Tap("BtnPostBB");
+                Assert.True(h.Phone.WaitFor("Label \"490\""), h.Phone.Screen());
+                h.Tap("BtnIamBack");
+                Assert.True(h.Phone.WaitFor("#BtnCheck"), h.Phone.Screen());
+                Assert.Equal("PLAYING", Seat(h).State);
+
+                h.Tap("BtnCheck");
+                h.Tap("BtnStandUp");
+                Assert.True(h.Phone.WaitFor(_ => Seat(h).State == "SITOUT"), h.Phone.Screen());
+                h.Tap("BtnSitBack");
+                Assert.True(h.Phone.WaitFor("#BtnIamBack"), h.Phone.Screen());
+                Assert.DoesNotContain("#BtnPostBB", h.Phone.Screen());
+                h.Tap("BtnIamBack");
+                Assert.True(h.Phone.WaitFor(_ => Seat(h).State == "PLAYING"), h.Phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void ChatGoesToTheTableAndEmojisStopWhenTheSettingsTurnThemOff()
+        {
+            using (var h = AtTable())
+            {
+                SitDown(h);
+                h.Tap("ImgChat");
+                h.Phone.Type("ChatEntry", "good luck");
+                h.Tap("BtnChatSend");
+                Assert.True(h.Phone.WaitFor("BoldBat"), h.Phone.Screen());
+                Assert.Contains("\"good luck\"", h.Phone.Screen());
+                h.Tap("ImgClosePopup");
+
+                h.Tap("BoldBat");
+                Assert.True(h.Phone.WaitFor("== ShowOwnProfileData"), h.Phone.Screen());
+                h.Tap("Emoji4");
+                Assert.True(h.Phone.WaitFor("Label \"Emoji4\""), h.Phone.Screen());
+
+                // With emojis off the table sends none: the chat said after it comes first.
+                var sent = new List<string>();
+                h.Server.Log = line => { lock (sent) sent.Add(line); };
+                SettingsImplementationChanges.DisableEmoticons = true;
+                h.Tap("OyunTsetseg");
+                Assert.True(h.Phone.WaitFor("== ShowOtherProfileData"), h.Phone.Screen());
+                h.Tap("Throw2");
+                Assert.True(h.Phone.WaitFor("== GameTabsPage"), h.Phone.Screen());
+                h.Tap("ImgChat");
+                h.Phone.Type("ChatEntry", "gg");
+                h.Tap("BtnChatSend");
+                Assert.True(h.Phone.WaitFor("\"gg\""), h.Phone.Screen());
+                lock (sent)
+                    Assert.DoesNotContain(sent, line => line.StartsWith("table <- EMOJI"));
+            }
+        }
+
+        [Fact]
+        public void TableSettingsAutoMuckGoesWithTheSeatAndTheThemeReskinsTheTable()
+        {
+            using (var h = AtTable())
+            {
+                Menu(h, "MenuSettings");
+                Assert.True(h.Phone.WaitFor("== GameTableSettingPopup"), h.Phone.Screen());
+                h.Tap("chkAutoMuck");
+                h.Tap("TblBox");
+                Assert.True(h.Phone.WaitFor("== ThemeSettingPopupPage"), h.Phone.Screen());
+                h.Phone.Row("TableItemList", 1);
+                h.Tap("lblSaveButton");
+                Assert.True(h.Phone.WaitFor("== GameTableSettingPopup"), h.Phone.Screen());
+                h.Tap("ImgConfirm");
+                Assert.True(h.Phone.WaitFor("#TableBackground \"GameTable2\""), h.Phone.Screen());
+                SitDown(h);
+                Assert.True(h.Phone.WaitFor(_ => Seat(h).AutoPostBlind), h.Phone.Screen());
+                Assert.False(Seat(h).AutoMuck);
+            }
+        }
+
+        [Fact]
+        public void SlideMenuOpensTheHandHistoryTheTablesInfoAndTheCashier()
+        {
+            using (var h = AtTable())
+            {
+                SitDown(h);
+                h.Tap("BtnCheck");
+                Assert.True(h.Phone.WaitFor("\"WINNER\""), h.Phone.Screen());
+                var hand = h.Server.Data.Hands.Last().HandId;
+                Menu(h, "MenuHandHistory");
+                Assert.True(h.Phone.WaitFor($"#lblHandNumber \"Hand {hand}\""), h.Phone.Screen());
+                Assert.Contains("#lblHandBlinds \"5/10\"", h.Phone.Screen());
+                h.Phone.Back();
+
+                Menu(h, "MenuInfo");
+                Assert.True(h.Phone.WaitFor("\"Khan Table\""), h.Phone.Screen());
+                Assert.Contains("\"5%\"", h.Phone.Screen());
+                h.Tap("ImgConfirm");
+
+                Menu(h, "MenuCashier");
+                Assert.True(h.Phone.WaitFor("#TabTitle \"DASHBOARD\""), h.Phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void TournamentTablesRebuyAndAnAddOnBeyondTheBalanceShowsItsToast()
+        {
+            using (var h = new AppHarness(data => data.Player("bold@welmera.test").Chips = 100))
+            {
+                h.LoginBold();
+                h.Server.Command("start 503");
+                Assert.True(h.Phone.WaitFor("== GameTabsPage > GameTable \"Night Turbo\""), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor("Label \"4200\""), h.Phone.Screen());
+                h.Server.Command("start 504");
+                Assert.True(h.Phone.WaitFor("Label \"26500\""), h.Phone.Screen());
+
+                Assert.Equal("offered to 1 session(s)", h.Server.Command("addon T504-1"));
+                Assert.True(h.Phone.WaitFor("Do you want to buy add on 20000 chips for 220?"), h.Phone.Screen());
+                h.Tap("ImgAddOn");
+                Assert.True(h.Phone.WaitFor("You do not have enough chips for ADD ON"), h.Phone.Screen());
+                h.Tap("ImgCancel");
+
+                h.Phone.Tab(0);
+                h.Server.Command("rebuy T503-2");
+                Assert.True(h.Phone.WaitFor("#lblRebuyCostValue \"55\""), h.Phone.Screen());
+                h.Tap("ImgRebuy1");
+                Assert.True(h.Phone.WaitFor("Label \"7200\""), h.Phone.Screen());
+                Assert.Equal(45, h.Server.Data.Player("bold@welmera.test").Chips);
+            }
+        }
+
+        [Fact]
+        public void TournamentDealIsAcceptedAndDeclined()
+        {
+            using (var h = new AppHarness())
+            {
+                h.LoginBold();
+                h.Server.Command("start 504");
+                Assert.True(h.Phone.WaitFor("Label \"26500\""), h.Phone.Screen());
+                GameServer.TableGame Game() => h.Server.Data.TableGames.Single(g => g.TableId == "T504-1");
+                h.Server.Command("deal 504");
+                Assert.True(h.Phone.WaitFor("\"bold@welmera.test\""), h.Phone.Screen());
+                Assert.Contains("\"220\"", h.Phone.Screen());
+                h.Tap("ImgAccept");
+                Assert.True(h.Phone.WaitFor(_ => Game().DealAnswers.TryGetValue("bold@welmera.test", out var yes) && yes), h.Phone.Screen());
+                h.Server.Command("deal 504");
+                h.Tap("ImgReject");
+                Assert.True(h.Phone.WaitFor(_ => !Game().DealAnswers["bold@welmera.test"]), h.Phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void ExitPopupLeavesTheTableAfterThePlayersMoveAndGivesTheChipsBack()
+        {
+            using (var h = AtTable())
+            {
+                SitDown(h);
+                h.Tap("ImgClose");
+                Assert.True(h.Phone.WaitFor("Ширээнээс гарахын өмнө арга хэмжээ авна уу."), h.Phone.Screen());
+                h.Tap("BtnCheck");
+                h.Tap("ImgClose");
+                Assert.True(h.Phone.WaitFor("== TableExitPopup"), h.Phone.Screen());
+                h.Tap("ImgExit");
+                Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
+                Assert.False(ModCommon.IsGameTableOpen);
+                Assert.True(h.Phone.WaitFor(_ => Seat(h) == null), h.Phone.Screen());
+                Assert.Equal(2500.5, h.Server.Data.Player("bold@welmera.test").Chips);
+            }
+        }
+
+        [Fact]
+        public void ServerClosingTheTableShowsTheCloseViewWhoseOkLeaves()
+        {
+            using (var h = AtTable())
+            {
+                Assert.Equal("closed 1 connection(s)", h.Server.Command("closetable 1001"));
+                Assert.True(h.Phone.WaitFor("Could not connect to server!!"), h.Phone.Screen());
+                Assert.DoesNotContain("OyunTsetseg", h.Phone.Screen());
+                h.Tap("ImgExit");
+                Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
+            }
+        }
+    }
+}
