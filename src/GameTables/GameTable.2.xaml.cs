@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using WelmeRa.UtilityClasses;
-using System.Threading.Tasks;
 
 namespace WelmeRa.Views.GameTables
 {

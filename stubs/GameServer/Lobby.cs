@@ -1,77 +1,23 @@
 // The lobby line protocol: one tab-separated command a line, each way.
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 
 namespace GameServer
 {
-    public class LobbySession
+    public class LobbySession : LineSession
     {
-        readonly Server server;
-        readonly TcpClient client;
-        readonly StreamWriter writer;
-        readonly object writeGate = new object();
-
         public Player Player { get; private set; }
         public string OS { get; private set; }
 
-        public LobbySession(Server server, TcpClient client)
+        public LobbySession(Server server, TcpClient client) : base(server, client, "lobby")
         {
-            this.server = server;
-            this.client = client;
-            writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
         }
 
-        public async Task Run()
-        {
-            try
-            {
-                using (var reader = new StreamReader(client.GetStream(), Encoding.UTF8))
-                {
-                    string line;
-                    while ((line = await reader.ReadLineAsync()) != null)
-                    {
-                        if (line.Trim().Length == 0)
-                            continue;
-                        server.Log("lobby <- " + line);
-                        lock (server.Gate)
-                            Handle(line.TrimEnd('\r').Split('\t'));
-                    }
-                }
-            }
-            catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException || ex is SocketException)
-            {
-            }
-            finally
-            {
-                server.Drop(this);
-                client.Dispose();
-            }
-        }
+        protected override void Closed() => server.Drop(this);
 
-        public void Send(params string[] fields)
-        {
-            var line = string.Join("\t", fields);
-            server.Log("lobby -> " + line);
-            try
-            {
-                lock (writeGate)
-                    writer.WriteLine(line);
-            }
-            catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException || ex is InvalidOperationException)
-            {
-            }
-        }
-
-        public void Close() => client.Dispose();
-
-        static string N(double value) => value.ToString(CultureInfo.InvariantCulture);
-
-        void Handle(string[] v)
+        protected override void Handle(string[] v)
         {
             string Arg(int i) => i < v.Length ? v[i] : "";
             switch (v[0])

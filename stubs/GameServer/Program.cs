@@ -6,7 +6,7 @@ namespace GameServer
     static class Program
     {
         /// <summary>dotnet run --project stubs/GameServer [-- --lobby PORT --table PORT --web PORT --data FILE]
-        /// Console lines: kick EMAIL, say TEXT, chat EMAIL TEXT, tell EMAIL TEXT, quit.</summary>
+        /// Console lines: kick EMAIL, say TEXT, chat EMAIL TEXT, tell EMAIL TEXT, the table lines of TableSession.Command, quit.</summary>
         static int Main(string[] args)
         {
             int lobby = 7001, table = 7002, web = 7080;

@@ -5,12 +5,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using System.Text;
 using System.Text.Json.Serialization;
-using System.Threading.Tasks;
 
 namespace GameServer
 {
@@ -57,76 +54,24 @@ namespace GameServer
         [JsonIgnore] public int Rebuys;
     }
 
-    public class TableSession
+    public class TableSession : LineSession
     {
-        readonly Server server;
-        readonly TcpClient client;
-        readonly StreamWriter writer;
-        readonly object writeGate = new object();
-
         public Player Player { get; private set; }
         public TableGame Game { get; private set; }
         /// <summary>The last GEOLOCAITON the phone sent.</summary>
         public string Location { get; private set; }
 
-        public TableSession(Server server, TcpClient client)
+        public TableSession(Server server, TcpClient client) : base(server, client, "table")
         {
-            this.server = server;
-            this.client = client;
-            writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
         }
 
-        public async Task Run()
-        {
-            try
-            {
-                using (var reader = new StreamReader(client.GetStream(), Encoding.UTF8))
-                {
-                    string line;
-                    while ((line = await reader.ReadLineAsync()) != null)
-                    {
-                        if (line.Trim().Length == 0)
-                            continue;
-                        server.Log("table <- " + line);
-                        lock (server.Gate)
-                            Handle(line.TrimEnd('\r').Split('\t'));
-                    }
-                }
-            }
-            catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException || ex is SocketException)
-            {
-            }
-            finally
-            {
-                lock (server.Gate)
-                    Game?.Watchers.Remove(this);
-                client.Dispose();
-            }
-        }
-
-        public void Send(params string[] fields)
-        {
-            var line = string.Join("\t", fields);
-            server.Log("table -> " + line);
-            try
-            {
-                lock (writeGate)
-                    writer.WriteLine(line);
-            }
-            catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException || ex is InvalidOperationException)
-            {
-            }
-        }
-
-        public void Close() => client.Dispose();
-
-        static string N(double value) => value.ToString(CultureInfo.InvariantCulture);
+        protected override void Closed() => Game?.Watchers.Remove(this);
 
         void Broadcast(params string[] fields) => Game.Watchers.ToList().ForEach(w => w.Send(fields));
 
         TableSeat Mine => Game?.Seat(Player?.Email);
 
-        void Handle(string[] v)
+        protected override void Handle(string[] v)
         {
             string Arg(int i) => i < v.Length ? v[i] : "";
             if (v[0] == "WATCHTABLE")
@@ -426,8 +371,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The console's table lines: start TOURNAMENTID (its online players' tables open: MTOURNAMENTSTARTED), closetable TABLEID (the table's connections end), rebuy TABLEID and addon TABLEID (the
-        /// tournament's offer to the table's players), deal TOURNAMENTID (a chip-chop deal of the prize to its players).
+        /// The console's table lines: start TOURNAMENTID (its online players' tables open: MTOURNAMENTSTARTED),
+        /// closetable TABLEID (the table's connections end), rebuy TABLEID and addon TABLEID (the tournament's offer
+        /// to the table's players), deal TOURNAMENTID (a chip-chop deal of the prize to its players).
         /// </summary>
         public static string Command(Server server, string verb, string arg)
         {
