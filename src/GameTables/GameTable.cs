@@ -1,10 +1,7 @@
 using System;
-using System.Drawing;
 using System.Threading.Tasks;
 
 using Rg.Plugins.Popup.Services;
-using SkiaSharp.Views.Forms;
-using Xamarin.Essentials;
 using Xamarin.Forms;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
@@ -13,7 +10,6 @@ using WelmeRa.Views.GameTables.SubViews;
 using WelmeRa.ViewModels.GameTables;
 
 using static WelmeRa.UtilityClasses.AnimationCLS;
-using static WelmeRa.UtilityClasses.SlideCardAnimation;
 
 #pragma warning disable CA1416
 namespace WelmeRa.Views.GameTables
@@ -343,11 +339,10 @@ namespace WelmeRa.Views.GameTables
                         break;
                 }
 
-                // Runs after every action above, including ones that broke out early. SITBACKPANEL
-                // and INVITEFRIENDPANEL are kept as they are, and every other panel is reset to
-                // IAMSITOUTPANEL or STANDARDPANEL. This means the IAMBACKPANEL set by SITBACK is
-                // overwritten here straight away.
-                if ((ActionControl.ControlPNLType != GameActionPanel.SITBACKPANEL) && (ActionControl.ControlPNLType != GameActionPanel.INVITEFRIENDPANEL))
+                // Runs after every action above, including ones that broke out early. SITBACKPANEL,
+                // the IAMBACKPANEL set by SITBACK and INVITEFRIENDPANEL are kept as they are, and
+                // every other panel is reset to IAMSITOUTPANEL or STANDARDPANEL.
+                if ((ActionControl.ControlPNLType != GameActionPanel.SITBACKPANEL) && (ActionControl.ControlPNLType != GameActionPanel.IAMBACKPANEL) && (ActionControl.ControlPNLType != GameActionPanel.INVITEFRIENDPANEL))
                 {
                     ActionControl.ControlPNLType = (ActionControl.IsPlayerSitout) && (objGameTablesViewModel.MySeatNo > 0) ? GameActionPanel.IAMSITOUTPANEL : GameActionPanel.STANDARDPANEL;
                 }
@@ -376,7 +371,7 @@ namespace WelmeRa.Views.GameTables
                     // only to this instance.
                     ObjTableCreditForm = new CreditForm(timeToWait);
                     ObjTableCreditForm.IsPageOpen = true;
-                    ObjTableCreditForm.PopupCommand += (obj) => All_PopupCommand(obj);
+                    ObjTableCreditForm.PopupCommand += (obj) => All_PopupCommand(this, null, obj);
                     ObjTableCreditForm.IsShowSeatButton(IsShow);
                     // The form is told it is seated only when MySeatNo is positive. A value of 0
                     // or below means not seated.
