@@ -26,6 +26,8 @@ namespace WelmeRa.Views.GameTables
             {
                 OpenTable(new Models.Table { TourneyID = values[1], tableid = values[2], TableName = values[3], GameType = values[4] }, true);
                 Show(true);
+                // The player plays the tournament now: it leaves the watcher tables.
+                MessagingCenter.Send(app, "RemoveTourneyWatcherTables", values[1]);
                 MessagingCenter.Send(app, "RemoveGameLoadingPage");
             }));
             MessagingCenter.Subscribe<App>(app, "AddGameLoadingPage", (sender) => Device.BeginInvokeOnMainThread(() =>
@@ -42,6 +44,14 @@ namespace WelmeRa.Views.GameTables
                     table.ChangeTableTheme();
             }));
             MessagingCenter.Subscribe<App, string[]>(app, "SetPlayerNoteColor", (sender, args) => (CurrentPage as GameTable)?.SetColorCode(args));
+            // The active tables page closes a table by its id (a tournament's as "tournamentid-tableid").
+            MessagingCenter.Subscribe<App, string>(app, "CloseTableFromActiveList", (sender, id) => Device.BeginInvokeOnMainThread(() =>
+            {
+                var table = Children.OfType<GameTable>().FirstOrDefault(t => t.objGameTablesViewModel.tableid == id
+                    || t.objGameTablesViewModel.TourneyID + "-" + t.objGameTablesViewModel.tableid == id);
+                if (table != null)
+                    Close(table);
+            }));
             CurrentPageChanged += (sender, args) =>
             {
                 foreach (var table in Children.OfType<GameTable>())
@@ -62,8 +72,20 @@ namespace WelmeRa.Views.GameTables
             {
                 table = new GameTable(tableData, IsTourney);
                 Children.Add(table);
+                ModCommon.ActiveGameList[tableData.tableid] = tableData;
+                MessagingCenter.Send((App)Application.Current, "ActiveTableList");
             }
             CurrentPage = table;
+        }
+
+        /// <summary>The player leaves the table: it is closed and leaves the open tables.</summary>
+        private void Close(GameTable table)
+        {
+            table.SendLogout();
+            table.Dispose();
+            Children.Remove(table);
+            ModCommon.ActiveGameList.Remove(table.objGameTablesViewModel.tableid);
+            MessagingCenter.Send((App)Application.Current, "ActiveTableListAndCount");
         }
 
         private void Show(bool IsShow)
@@ -81,11 +103,7 @@ namespace WelmeRa.Views.GameTables
         public Task OnExit1()
         {
             if (CurrentPage is GameTable table)
-            {
-                table.SendLogout();
-                table.Dispose();
-                Children.Remove(table);
-            }
+                Close(table);
             if (Children.Count == 0)
                 Show(false);
             return Task.CompletedTask;

@@ -491,6 +491,7 @@ namespace WelmeRa.Views.GlobalTournaments
                             // command on the same socket.
                             string cmdCrInfo = string.Format("CREDITINFO\n");
                             App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(cmdCrInfo);
+                            MessagingCenter.Send((App)Application.Current, "AddTourneyWatcherTables", tournamentInfo);
 
                             TournyRegisterCommand?.Invoke();
                             ClosePopup();

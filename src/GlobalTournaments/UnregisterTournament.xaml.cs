@@ -54,6 +54,7 @@ namespace WelmeRa.Views.GlobalTournaments
                     // Credits are requested right after unregistering so the shown balance
                     // reflects the withdrawal.
                     App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
+                    Xamarin.Forms.MessagingCenter.Send((App)Xamarin.Forms.Application.Current, "RemoveTourneyWatcherTables", vm.TourID.ToString());
                     TournyRegisterCommand?.Invoke();
                     if (PopupNavigation.Instance.PopupStack.Count > 0)
                     {

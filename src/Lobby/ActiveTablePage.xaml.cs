@@ -21,7 +21,7 @@ namespace WelmeRa.Views.Lobby
         bool IsTapped;
 
         bool disposed;
-        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
 
         public ActiveTablePage()
         {
@@ -102,7 +102,7 @@ namespace WelmeRa.Views.Lobby
                 {
                     // This binds the page's TabBadge text to ActiveTableCount on the view model,
                     // which is the page's BindingContext.
-                    SetBinding(TabBadge.BadgeTextProperty, nameof(vm.ActiveTableCount));
+                    this.SetBinding(TabBadge.BadgeTextProperty, nameof(vm.ActiveTableCount));
                 }
                 catch (Exception ex)
                 {
@@ -206,11 +206,12 @@ namespace WelmeRa.Views.Lobby
 
                 // The close request goes out before the watcher entry is removed locally, so the
                 // receiver still sees the entry when it handles the message.
-                MessagingCenter.Send<App, string>(Application.Current, "CloseTableFromActiveList", TableID);
+                MessagingCenter.Send<App, string>((App)Application.Current, "CloseTableFromActiveList", TableID);
 
                 ActiveTableList.IsEnabled = true;
 
                 vm.RemoveWatcherTourney(ObjData);
+                vm.IsBusy = false;
 
             }
             catch (Exception ex)
@@ -314,7 +315,7 @@ namespace WelmeRa.Views.Lobby
                     // notify call above has already passed it the chosen table.
                     if (!ModCommon.IsGameTableOpen)
                     {
-                        MessagingCenter.Send<App, bool>(Application.Current, "ShowTableGameTable", true);
+                        MessagingCenter.Send<App, bool>((App)Application.Current, "ShowTableGameTable", true);
                     }
 
                     ModCommon.ClosePopupPage();

@@ -11,10 +11,14 @@ namespace WelmeRa.Views.Lobby
     /// <summary>The page after login: one tab a lobby page.</summary>
     public class MainTabPage : TabbedPage
     {
-        /// <summary>The home lobby is the first tab: it waits for the login to load the player's figures.</summary>
+        /// <summary>The home lobby is the first tab: it waits for the login to load the player's figures. The ring-game
+        /// lobby, the tournament lobby and the active tables follow.</summary>
         public MainTabPage()
         {
             Children.Add(new HomeLobby { Title = "Home" });
+            Children.Add(new NewGameLobby());
+            Children.Add(new NewTourneyLobby());
+            Children.Add(new ActiveTablePage());
         }
 
         /// <summary>The cashier tab is made once the player is in, since it loads the player's data.</summary>
@@ -39,6 +43,11 @@ namespace WelmeRa.Views.Lobby
         {
             MessagingCenter.Unsubscribe<App>(Application.Current, "LoadValuesAfterLogin");
             MessagingCenter.Unsubscribe<App>(Application.Current, "SetMenuOptionTabActive");
+            MessagingCenter.Unsubscribe<App, object>(Application.Current, "ShowTableFromActiveList");
+            MessagingCenter.Unsubscribe<App>(Application.Current, "ActiveTableList");
+            MessagingCenter.Unsubscribe<App>(Application.Current, "ActiveTableListAndCount");
+            MessagingCenter.Unsubscribe<App, Models.TournamentInfo>(Application.Current, "AddTourneyWatcherTables");
+            MessagingCenter.Unsubscribe<App, string>(Application.Current, "RemoveTourneyWatcherTables");
         }
 
         /// <summary>Back on the lobby asks whether to close the app.</summary>

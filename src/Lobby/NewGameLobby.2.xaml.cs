@@ -1,16 +1,10 @@
 using System;
 using System.Linq;
 using Newtonsoft.Json;
-using TouchEffect.Abstract;
 using WelmeRa.Models;
-using WelmeRa.Models.Settings;
-using WelmeRa.Services;
 using WelmeRa.UtilityClasses;
-using WelmeRa.ViewModels.Common;
 using WelmeRa.ViewModels.Lobby;
-using WelmeRa.Views.LobbyList;
 using WelmeRa.Views.Profile;
-using WelmeRa.Views.VideoPlay;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Services;

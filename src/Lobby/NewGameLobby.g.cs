@@ -409,7 +409,7 @@ namespace WelmeRa.Views.Lobby {
             swipeDownIcon.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsVisibleGestureAnimation"));
             mainGrid.Children.Add(swipeDownIcon);
 
-            relativeLayout.Children.Add(mainGrid);
+            ((System.Collections.Generic.ICollection<View>)relativeLayout.Children).Add(mainGrid);
             Content = relativeLayout;
         }
     }

@@ -33,7 +33,7 @@ namespace WelmeRa.Views.Lobby
 
         private bool disposed = false;
 
-        private SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        private SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
         #endregion
 
         #region Public Methods
@@ -130,7 +130,8 @@ namespace WelmeRa.Views.Lobby
                 {
                     vm.IsVisibleGestureAnimation = true;
                     IconSwipeDownGesture.Animate("ROTATESCROLLGESTUREANIMATION", HandScrollGestureShake(), 16, 1000, Easing.Linear, null, () => true);
-                    Task.Delay(6000).ContinueWith(v => { StopGestureAnimation(); });
+                    // The hint's views change on the main thread.
+                    Task.Delay(6000).ContinueWith(v => Device.BeginInvokeOnMainThread(StopGestureAnimation));
                     SettingsImplementationChanges.IsShowGameLobbyGestures = false;
                 }
             }
@@ -172,6 +173,11 @@ namespace WelmeRa.Views.Lobby
         #region OnTap Event
         private async void Handle_ItemTapped(object sender, ItemTappedEventArgs e)
         {
+            // The tapped row is the table to open; a second tap waits until the first is done.
+            if (e.Item == null || IsTapped)
+                return;
+            IsTapped = true;
+            ObjLobbyData = e.Item;
             await OnTapOpenGameTable();
         }
 

@@ -10,15 +10,11 @@ using DLToolkit.Forms.Controls;
 using Plugin.Toast;
 using WelmeRa.Views.IPhone;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using TouchEffect;
-using TouchEffect.Forms;
 using WelmeRa.UtilityClasses;
 using WelmeRa.NativeControls;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using WelmeRa.DataObjects.RequestModel;
-using WelmeRa.DataObjects.ResponceModel;
 using Plugin.SimpleAudioPlayer;
 
 namespace WelmeRa.Views.Lobby

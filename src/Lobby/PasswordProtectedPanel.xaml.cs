@@ -44,9 +44,9 @@ namespace WelmeRa.Views.Lobby
                     EyeOn.Opacity = 1; EyeOff.Opacity = 0; Password.IsPassword = true;
                 }
                 else { EyeOn.Opacity = 0; EyeOff.Opacity = 1; Password.IsPassword = false; }
-                if (_Password != null)
+                if (Password.Text != null)
                 {
-                    Password.CursorPosition = _Password.Length + 1;
+                    Password.CursorPosition = Password.Text.Length;
                 }
 
             }

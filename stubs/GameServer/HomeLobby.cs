@@ -27,14 +27,19 @@ namespace GameServer
             switch (method)
             {
                 case "GetAllTournaments":
-                    var rows = server.Data.Tournaments.Select(t => new
+                    // The tournament lobby asks for the game type its filter chose.
+                    var filter = GameLobby.Request(body).GameType;
+                    var rows = server.Data.Tournaments.Where(t => GameLobby.Fits(filter, t.GameType)).Select(t => new
                     {
                         TourID = t.Tournamentid,
                         TourName = t.TournamentName,
                         StartAndTime = t.StartTime,
                         BuyInPts = t.BuyIn,
                         Players = t.Registrations.Count,
-                        t.Status
+                        t.Status,
+                        ShowGameType = GameLobby.Name(server.Data, t.GameType),
+                        WinningAmt = t.Registrations.Sum(r => r.Paid).ToString(CultureInfo.InvariantCulture),
+                        t.IsBounty
                     }).ToList();
                     return JsonSerializer.Serialize(new { MTTGameTables = rows.Count > 0 ? rows : null });
                 case "GetRewardDetails":

@@ -91,6 +91,8 @@ namespace GameServer
             Send("TABLECOUNT", server.Data.Tables.Count.ToString(CultureInfo.InvariantCulture));
             Send("BADBEATVALUE", N(server.Data.BadBeatJackpot));
             Send("IPPORTLIST", string.Join("&", server.Data.GameTypes.Select(t => $"127.0.0.1-{server.TablePort}-{t}")));
+            // Table chat open, watchers may chat, no reload below the minimum; the most tables a player may open.
+            Send("CHATSETTINGS", string.Join("#", "N", "Y", "", "", "", "N", server.Data.MaxTableOpenCount.ToString(CultureInfo.InvariantCulture)));
         }
 
         public void SendCredit()

@@ -104,7 +104,7 @@ namespace GameServer
                 case "GetAppVersion":
                     return JsonSerializer.Serialize(server.Data.AppVersion);
                 default:
-                    return TablePopups.Api(server, method, body) ?? server.Cashier.Api(method, body) ?? Tournaments.Api(server, method, body) ?? SignUp.Api(server, method, body) ?? server.Profile.Api(server, method, body) ?? HomeLobby.Api(server, method, body);
+                    return TablePopups.Api(server, method, body) ?? server.Cashier.Api(method, body) ?? Tournaments.Api(server, method, body) ?? SignUp.Api(server, method, body) ?? server.Profile.Api(server, method, body) ?? HomeLobby.Api(server, method, body) ?? GameLobby.Api(server, method, body);
             }
         }
     }

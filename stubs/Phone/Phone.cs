@@ -182,7 +182,7 @@ namespace Phone
             sb.AppendLine();
             for (Element p = page; p != null; p = p.Parent)
                 if (p is TabbedPage tabs && tabs.Children.Count > 0)
-                    sb.AppendLine("tabs: " + string.Join(" ", tabs.Children.Select((c, i) => $"[{i}]{(c == tabs.CurrentPage ? "*" : "")} {c.Title}")));
+                    sb.AppendLine("tabs: " + string.Join(" ", tabs.Children.Select((c, i) => $"[{i}]{(c == tabs.CurrentPage ? "*" : "")} {c.Title}{Badge(c)}")));
             foreach (var (element, depth) in Visible(page, 0))
             {
                 if (element == page)
@@ -200,6 +200,9 @@ namespace Phone
                     sb.AppendLine("[toast] " + toast.Text);
             return sb.ToString();
         }
+
+        /// <summary>The badge on a page's tab, as "(3)".</summary>
+        static string Badge(Page page) => page.GetValue(Plugin.Badge.Abstractions.TabBadge.BadgeTextProperty) is string text && text != "" ? $" ({text})" : "";
 
         /// <summary>The visible elements under root that carry a name or a text, with their depth; list rows follow their list.</summary>
         IEnumerable<(Element, int)> Visible(Element root, int depth)
@@ -484,7 +487,7 @@ namespace Phone
                     case "slide": Slide(Arg(1), double.Parse(Arg(2), CultureInfo.InvariantCulture)); break;
                     case "tab": Tab(int.Parse(Arg(1))); break;
                     case "back": Back(); break;
-                    case "table": OpenTable(Arg(1), Arg(2)); break;
+                    case "rotate": Rotate(); break;
                     case "wait": Thread.Sleep(int.Parse(Arg(1))); break;
                     case "show": break;
                     default: return "unknown command: " + parts[0] + "\n";
@@ -497,14 +500,11 @@ namespace Phone
             return Settled();
         }
 
-        /// <summary>
-        /// Until the ring-game lobby is built: hands the game tables a lobby row (the table and its game type) and shows
-        /// them, as a tap on the row does.
-        /// </summary>
-        public void OpenTable(string tableId, string gameType) => Ui.Invoke(() =>
+        /// <summary>Two fingers turn on the page on show: its gesture layout reports the rotation.</summary>
+        public void Rotate() => Ui.Invoke(() =>
         {
-            ModCommon.ImplemultiTable.NotifyMultiGameTableControl(new WelmeRa.Models.Table { tableid = tableId, GameType = gameType });
-            MessagingCenter.Send((WelmeRa.App)Application.Current, "ShowTableGameTable", true);
+            var layout = (ScreenPage() as ContentPage)?.Content as MR.Gestures.RelativeLayout ?? throw new InvalidOperationException("nothing on the screen takes a rotation");
+            layout.OnRotated();
         });
 
         int shownOpened;

@@ -8,7 +8,7 @@ namespace Phone
         /// <summary>
         /// dotnet run --project stubs/Phone [-- --lobby HOST:PORT --web URL --picture FILE]
         /// (FILE: the picture the device's image picker returns).
-        /// Reads one command a line (tap, type, pick, toggle, row, slide, tab, back, table, wait, show, quit) and prints the screen.
+        /// Reads one command a line (tap, type, pick, toggle, row, slide, tab, back, rotate, wait, show, quit) and prints the screen.
         /// NAME is an x:Name or a shown text; quote it when it holds spaces; tap takes an index among equal texts.
         /// </summary>
         static int Main(string[] args)

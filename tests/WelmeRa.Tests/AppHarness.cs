@@ -29,6 +29,7 @@ namespace WelmeRa.Tests
             // A phone starts the app in a fresh process: no player's state from an earlier test.
             ModCommon.IsPlayMoneyUser = false;
             ModCommon.IsGameTableOpen = false;
+            ModCommon.ActiveGameList.Clear();
             Plugin.Settings.CrossSettings.Current.Clear();
             SettingsImplementationChanges.ShowLangPopup = showLangPopup;
             Phone = global::Phone.Phone.Start();

@@ -13,8 +13,8 @@ namespace WelmeRa.Tests
             var h = new AppHarness();
             h.Login(email, password);
             h.CloseNotifications();
-            Assert.True(h.Phone.WaitFor("[1] Cashier"), h.Phone.Screen());
-            h.Phone.Tab(1);
+            Assert.True(h.Phone.WaitFor("[4] Cashier"), h.Phone.Screen());
+            h.Phone.Tab(4);
             Assert.True(h.Phone.WaitFor("#TabTitle \"DASHBOARD\""), h.Phone.Screen());
             return h;
         }

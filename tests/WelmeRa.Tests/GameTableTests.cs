@@ -7,13 +7,12 @@ namespace WelmeRa.Tests
 {
     public class GameTableTests
     {
-        /// <summary>Logs the real-money player in and opens the cash table as the ring-game lobby's row does.</summary>
+        /// <summary>Logs the real-money player in and opens the cash table from the ring-game lobby's row.</summary>
         static AppHarness AtTable(System.Action<GameServer.Data> prepare = null)
         {
             var h = new AppHarness(prepare);
             h.LoginBold();
-            h.Phone.OpenTable("1001", "R");
-            Assert.True(h.Phone.WaitFor("== GameTabsPage > GameTable \"Khan Table\""), h.Phone.Screen());
+            LobbyTests.OpenTable(h, "Khan Table");
             Assert.True(h.Phone.WaitFor("\"OyunTsetseg\""), h.Phone.Screen());
             return h;
         }

@@ -23,5 +23,18 @@ namespace WelmeRa.Models
         public string BuyInPts { get; set; }
         public int Players { get; set; }
         public string Status { get; set; }
+
+        // The tournament lobby's figures and marks: the game's name, the prize, rebuys and add-ons.
+        public string ShowGameType { get; set; }
+        public string WinningAmt { get; set; }
+        public int ReBuys { get; set; }
+        public int AddOns { get; set; }
+        public bool IsPassword { get; set; }
+        public bool IsBounty { get; set; }
+        public bool IsLateReg { get; set; }
+        public bool IsTourbo { get; set; }
+        public bool IsFast { get; set; }
+        public bool IsReEntry { get; set; }
+        public bool IsDoubleUp { get; set; }
     }
 }

@@ -18,5 +18,22 @@ namespace WelmeRa.Models
         public string StakeType { get; set; }
         /// <summary>The tournament of a tournament's table; empty at a cash table.</summary>
         public string TourneyID { get; set; }
+
+        // The lobby row's figures: the name's colour, the seats taken of the seats, the players waiting, the buy-in's
+        // min/max and the table's marks (a password asks for it before the table opens).
+        public string ColorCode { get; set; }
+        public string TotalPlayers { get; set; }
+        public int Maxplayers { get; set; }
+        public int AvlPlayers { get; set; }
+        public int WaitingPlrs { get; set; }
+        public string MinMax { get; set; }
+        public bool IsPassword { get; set; }
+        public string Password { get; set; }
+        public bool IsBadBeatJackpot { get; set; }
+        public bool IsAnonymous { get; set; }
+        public bool IsRITTable { get; set; }
+        public bool IsFast { get; set; }
+        public bool IsTourbo { get; set; }
+        public bool Is5Card { get; set; }
     }
 }

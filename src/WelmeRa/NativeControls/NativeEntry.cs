@@ -62,5 +62,15 @@ namespace WelmeRa.NativeControls
             get => (bool)GetValue(IsCustomtPasswordProperty);
             set => SetValue(IsCustomtPasswordProperty, value);
         }
+
+        /// <summary>The renderer draws the password entry on the login page's background.</summary>
+        public static readonly BindableProperty IsLoginPassBGProperty =
+            BindableProperty.Create(nameof(IsLoginPassBG), typeof(bool), typeof(NativeEntry), false);
+
+        public bool IsLoginPassBG
+        {
+            get => (bool)GetValue(IsLoginPassBGProperty);
+            set => SetValue(IsLoginPassBGProperty, value);
+        }
     }
 }

@@ -90,6 +90,7 @@ namespace WelmeRa.UtilityClasses
             MessagingCenter.Unsubscribe<App>(app, "RemoveGameLoadingPage");
             MessagingCenter.Unsubscribe<App>(app, "ChangeTableTheme");
             MessagingCenter.Unsubscribe<App, string[]>(app, "SetPlayerNoteColor");
+            MessagingCenter.Unsubscribe<App, string>(app, "CloseTableFromActiveList");
         }
 
         private static readonly Random random = new Random();
@@ -157,6 +158,25 @@ namespace WelmeRa.UtilityClasses
 
         /// <summary>The image of a card of the deck, by its number (0-51), in the player's face-card deck.</summary>
         public static string GetDeckCard(int card) => FaceCardDeck + "_" + card;
+        #endregion
+
+        #region Open tables
+        /// <summary>The tables open on this phone, by their table id; MaxTableOpenCount (CHATSETTINGS) bounds them.</summary>
+        public static System.Collections.Generic.Dictionary<string, Models.Table> ActiveGameList = new System.Collections.Generic.Dictionary<string, Models.Table>();
+
+        /// <summary>The game loading page over the lobby while a table opens.</summary>
+        public static Task ShowGamePageLoading()
+        {
+            MessagingCenter.Send((App)Application.Current, "AddGameLoadingPage");
+            return Task.CompletedTask;
+        }
+
+        /// <summary>Takes the game loading page down.</summary>
+        public static Task ClosePopupPage()
+        {
+            MessagingCenter.Send((App)Application.Current, "RemoveGameLoadingPage");
+            return Task.CompletedTask;
+        }
         #endregion
     }
 }

@@ -88,5 +88,8 @@ namespace WelmeRa.UtilityClasses
         /// <summary>The player's notes on other players by user id; the app reads them from PlayerNoteData when it starts.</summary>
         public static Dictionary<long, Models.PlayerNoteDetails> ObjPlayerNote = new Dictionary<long, Models.PlayerNoteDetails>();
         #endregion
+
+        /// <summary>The ring-game lobby shows its gesture hint until the player has seen it once.</summary>
+        public static bool IsShowGameLobbyGestures { get => Get(true); set => Set(value); }
     }
 }
