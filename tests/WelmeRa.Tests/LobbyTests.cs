@@ -134,9 +134,16 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor("== GameTabsPage > GameTable \"Khan Table\""), h.Phone.Screen());
                 h.Tap("ImgLobby");
                 Assert.True(h.Phone.WaitFor("== MainTabPage > ActiveTablePage"), h.Phone.Screen());
+
+                // A running tournament's table counts too; the player sits there, so it has no close of a watcher.
+                h.Server.Command("start 504");
+                Assert.True(h.Phone.WaitFor("== GameTabsPage > GameTable \"Weekend Deepstack\""), h.Phone.Screen());
+                h.Tap("ImgLobby");
+                Assert.True(h.Phone.WaitFor(s => s.Contains("[3]* Active (2)") && s.Contains("Label \"Weekend Deepstack\"")), h.Phone.Screen());
+                Assert.Single(h.Phone.Screen().Split('\n'), l => l.Contains("Close_watcher"));
                 h.Tap("Close_watcher");
-                Assert.True(h.Phone.WaitFor(s => s.Contains("#lblActiveTable \"No active tables\"") && s.Contains("[3]* Active [4]")), h.Phone.Screen());
-                Assert.Empty(ModCommon.ActiveGameList);
+                Assert.True(h.Phone.WaitFor(s => !s.Contains("Khan Table") && s.Contains("[3]* Active (1)")), h.Phone.Screen());
+                Assert.Equal(new[] { "T504-1" }, ModCommon.ActiveGameList.Keys);
                 Assert.True(h.Phone.WaitFor(_ => h.Server.Data.TableGames.Single(g => g.TableId == "1001").Watchers.Count == 0), h.Phone.Screen());
             }
         }
