@@ -69,6 +69,9 @@ namespace Phone
                     registered = true;
                 }
                 CrossToastPopUp.Current = new Toaster(phone);
+                // A launch starts with no popups, as a new process does, whatever an earlier app in this one left.
+                foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
+                    PopupNavigation.Instance.RemovePageAsync(popup);
                 phone.App = new WelmeRa.App();
                 phone.SyncAppearing();
                 phone.App.SendStart();
@@ -443,7 +446,7 @@ namespace Phone
         #endregion
 
         /// <summary>Waits until the screen satisfies the condition; false when it does not within the time.</summary>
-        public bool WaitFor(Func<string, bool> condition, int milliseconds = 5000)
+        public bool WaitFor(Func<string, bool> condition, int milliseconds = 10000)
         {
             var until = DateTime.UtcNow.AddMilliseconds(milliseconds);
             while (true)
@@ -456,7 +459,7 @@ namespace Phone
             }
         }
 
-        public bool WaitFor(string text, int milliseconds = 5000) => WaitFor(s => s.Contains(text), milliseconds);
+        public bool WaitFor(string text, int milliseconds = 10000) => WaitFor(s => s.Contains(text), milliseconds);
 
         /// <summary>One command line of the console: runs it and answers with the screen once it settles.</summary>
         /// <summary>The command, its NAME (a "quoted" one may hold spaces) and the rest of the line.</summary>

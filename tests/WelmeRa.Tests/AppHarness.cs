@@ -37,6 +37,7 @@ namespace WelmeRa.Tests
 
         public void Login(string email, string password)
         {
+            Assert.True(Phone.WaitFor("#EntryEmail"), Phone.Screen());
             Phone.Type("EntryEmail", email);
             Phone.Type("EntryPassword", password);
             Phone.Tap("BtnLogin");

@@ -60,7 +60,9 @@ namespace WelmeRa.Tests
             {
                 SitDown(h);
                 Assert.True(h.Phone.WaitFor("Label \"BoldBat\"\n    Label \"500\""), h.Phone.Screen());
-                Assert.True(h.Phone.WaitFor(_ => App.objMainUserViewModel.PlayerChip == 2000.5), h.Phone.Screen());
+                // The buy-in goes on the table's socket and the balance request on the lobby's: when the request
+                // wins, the lobby's next periodic request (every 10 s) brings the new balance.
+                Assert.True(h.Phone.WaitFor(_ => App.objMainUserViewModel.PlayerChip == 2000.5, 15000), h.Phone.Screen());
                 Assert.Equal(1, h.Phone.Ui.Invoke(() => App.gameTabesContentPage.Children.OfType<Views.GameTables.GameTable>().Single().objGameTablesViewModel.MySeatNo));
             }
         }
