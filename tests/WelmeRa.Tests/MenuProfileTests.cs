@@ -224,7 +224,7 @@ namespace WelmeRa.Tests
                     Assert.True(h.Phone.WaitFor("Загварын тохиргоог амжилттай хадгаллаа!!!"), h.Phone.Screen());
                     Assert.Equal(1, told);
                     Assert.Equal(("GameTable2", "facecards1", "backcard3"), (Settings.TABLENAME, Settings.CARDDECK, Settings.BACKCARDNAME));
-                    Assert.Equal(("facecards1", "backcard3"), (ModCommon.FaceCardDeck, ModCommon.BackCardName));
+                    Assert.Equal("facecards1_0", ModCommon.GetDeckCard(0));
                     Reopen(h, "lblThemeSetting", "ThemeSettingPopupPage");
                     Assert.True(h.Phone.WaitFor(s => s.Contains("\"GameTable2\"\n") && s.Split("IconTick3").Length - 1 == 3), h.Phone.Screen());
                 }

@@ -140,24 +140,19 @@ namespace WelmeRa.UtilityClasses
         #region Game types and card images
         /// <summary>The game types the server offers, loaded once by GetGameList.</summary>
         public static Models.GameTypeData ObjGameTypeList;
-        /// <summary>The card images the tables draw: the player's face-card deck and card back.</summary>
-        public static string FaceCardDeck = "facecards1", BackCardName = "backcard1";
-
         public static async Task GetGameList()
         {
             var result = await WebCall.WebServiceCall.GetDataFromAPI("GetGameList", new Models.CommonFilter { SkinId = App.objMainUserViewModel.SkinID });
             ObjGameTypeList = Newtonsoft.Json.JsonConvert.DeserializeObject<Models.GameTypeData>(result);
         }
 
-        /// <summary>Takes the face-card deck and card back the player chose.</summary>
         public static void SetFaceCard()
         {
-            FaceCardDeck = SettingsImplementationChanges.CARDDECK;
-            BackCardName = SettingsImplementationChanges.BACKCARDNAME;
+            // Nothing to take: the tables read the chosen deck from the settings as they draw.
         }
 
         /// <summary>The image of a card of the deck, by its number (0-51), in the player's face-card deck.</summary>
-        public static string GetDeckCard(int card) => FaceCardDeck + "_" + card;
+        public static string GetDeckCard(int card) => SettingsImplementationChanges.CARDDECK + "_" + card;
         #endregion
 
         #region Open tables
