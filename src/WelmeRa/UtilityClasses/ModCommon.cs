@@ -142,8 +142,7 @@ namespace WelmeRa.UtilityClasses
         public static Models.GameTypeData ObjGameTypeList;
         public static async Task GetGameList()
         {
-            var result = await WebCall.WebServiceCall.GetDataFromAPI("GetGameList", new Models.CommonFilter { SkinId = App.objMainUserViewModel.SkinID });
-            ObjGameTypeList = Newtonsoft.Json.JsonConvert.DeserializeObject<Models.GameTypeData>(result);
+            ObjGameTypeList = await WebCall.WebServiceCall.GetDataFromAPI<Models.GameTypeData>("GetGameList", new Models.CommonFilter { SkinId = App.objMainUserViewModel.SkinID });
         }
 
         public static void SetFaceCard()

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Newtonsoft.Json;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
 using WelmeRa.WebCall;
@@ -53,7 +52,7 @@ namespace WelmeRa.ViewModels
                     Device = ModCommon.CurrentDevice
                 };
                 // The answer is "OK", or why the account was not made.
-                var status = JsonConvert.DeserializeObject<string>(await WebServiceCall.GetDataFromAPI("RegisterUserIPhone", request));
+                var status = await WebServiceCall.GetDataFromAPI<string>("RegisterUserIPhone", request);
                 if (status == "OK")
                     RegisterSuccess?.Invoke();
                 else

@@ -21,5 +21,9 @@ namespace WelmeRa.WebCall
                 return await response.Content.ReadAsStringAsync();
             }
         }
+
+        /// <summary>The call's JSON answer read as a T.</summary>
+        public static async Task<T> GetDataFromAPI<T>(string ApiMethod, object RequestModel)
+            => JsonConvert.DeserializeObject<T>(await GetDataFromAPI(ApiMethod, RequestModel));
     }
 }

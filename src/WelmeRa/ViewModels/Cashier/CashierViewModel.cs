@@ -9,7 +9,6 @@ using System.Net;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Newtonsoft.Json;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
 using WelmeRa.WebCall;
@@ -128,23 +127,20 @@ namespace WelmeRa.ViewModels.Cashier
             NickName = App.objMainUserViewModel.UserEmail
         };
 
-        private static async Task<T> Call<T>(string api, CashierFilter request)
-            => JsonConvert.DeserializeObject<T>(await WebServiceCall.GetDataFromAPI(api, request));
-
         private static List<AllBanks> ToRows(IEnumerable<BankDetail> banks)
             => banks.Select((b, i) => new AllBanks { MyBankName = b.BankName, BankID = b.BankID, Index = i }).ToList();
 
         public async Task<IEnumerable> ShowTransactionHistory()
-            => await Call<List<TransactionHistory>>("GetTransactionHistory", Request());
+            => await WebServiceCall.GetDataFromAPI<List<TransactionHistory>>("GetTransactionHistory", Request());
 
         public async Task ShowBankList()
         {
-            AllBankList = ToRows(await Call<List<BankDetail>>("GetBankList", Request()));
+            AllBankList = ToRows(await WebServiceCall.GetDataFromAPI<List<BankDetail>>("GetBankList", Request()));
         }
 
         public async Task<BankDetailList> GetBankDetails()
         {
-            var details = await Call<BankDetailList>("GetBankDetails", Request());
+            var details = await WebServiceCall.GetDataFromAPI<BankDetailList>("GetBankDetails", Request());
             BankStatus = details.BankStatus;
             KYCStatus = details.KYCStatus;
             BankListCount = details.objdetails.Count;
@@ -162,7 +158,7 @@ namespace WelmeRa.ViewModels.Cashier
 
         public async Task GetPendingWithdrawRequest()
         {
-            ObjPendingWithdrawTrans = await Call<PlayerPendingTransactions>("GetPendingWithdrawRequest", Request());
+            ObjPendingWithdrawTrans = await WebServiceCall.GetDataFromAPI<PlayerPendingTransactions>("GetPendingWithdrawRequest", Request());
             IsPendingReqTransExists = ObjPendingWithdrawTrans.ObjPendingTransactions.Count > 0;
         }
 
@@ -185,7 +181,7 @@ namespace WelmeRa.ViewModels.Cashier
         {
             IsShowWithdrawMsg = false;
             WithdrawMsg = "";
-            var conditions = await Call<WithdrawConditionsData>("CheckWithdrawCriteria", WithdrawRequest());
+            var conditions = await WebServiceCall.GetDataFromAPI<WithdrawConditionsData>("CheckWithdrawCriteria", WithdrawRequest());
             if (conditions.STATUS != "OK")
             {
                 WithdrawMsg = conditions.STATUS;
@@ -199,7 +195,7 @@ namespace WelmeRa.ViewModels.Cashier
 
         public async Task InitializeWithdrawProcess()
         {
-            var result = await Call<BankTransaction>("WithdrawRequest", WithdrawRequest());
+            var result = await WebServiceCall.GetDataFromAPI<BankTransaction>("WithdrawRequest", WithdrawRequest());
             withdrawResult?.TrySetResult(result);
         }
 
@@ -209,7 +205,7 @@ namespace WelmeRa.ViewModels.Cashier
             request.OpponentPlayerName = OpponentPlayerName;
             request.Amount = OpponentPlayerChips;
             request.Comments = TransferComments;
-            return await Call<BankTransaction>("PlayerToPlayerTransfer", request);
+            return await WebServiceCall.GetDataFromAPI<BankTransaction>("PlayerToPlayerTransfer", request);
         }
 
         public async Task<BankTransaction> UploadKYCDocument(byte[] Document1, byte[] Document2)
@@ -221,10 +217,10 @@ namespace WelmeRa.ViewModels.Cashier
             request.LastName = PlayerLastName;
             request.Document1 = Document1 == null ? null : Convert.ToBase64String(Document1);
             request.Document2 = Document2 == null ? null : Convert.ToBase64String(Document2);
-            return await Call<BankTransaction>("UploadKYCDocument", request);
+            return await WebServiceCall.GetDataFromAPI<BankTransaction>("UploadKYCDocument", request);
         }
 
-        public async Task<string> GetPaymentgatewayNotes() => await Call<string>("GetPaymentgatewayNotes", Request());
+        public async Task<string> GetPaymentgatewayNotes() => await WebServiceCall.GetDataFromAPI<string>("GetPaymentgatewayNotes", Request());
 
         /// <summary>Opens the chosen gateway for a deposit of the amount into the chosen bank.</summary>
         private async Task OnDeposit()

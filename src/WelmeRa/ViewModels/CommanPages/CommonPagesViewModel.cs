@@ -1,5 +1,4 @@
 using System;
-using Newtonsoft.Json;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
 using WelmeRa.WebCall;
@@ -24,7 +23,7 @@ namespace WelmeRa.ViewModels.CommanPages
                     NickName = App.objMainUserViewModel.UserEmail,
                     TourId = Convert.ToInt64(TournamentId)
                 };
-                var values = JsonConvert.DeserializeObject<string[]>(await WebServiceCall.GetDataFromAPI("GetRunningTourneyData", request));
+                var values = await WebServiceCall.GetDataFromAPI<string[]>("GetRunningTourneyData", request);
                 if (values != null)
                     MessagingCenter.Send((App)Application.Current, "OPENTOURNAMENTTABLE", values);
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Threading.Tasks;
-using Newtonsoft.Json;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
 using WelmeRa.WebCall;
@@ -19,9 +18,6 @@ namespace WelmeRa.ViewModels.GameTables
             SkinId = App.objMainUserViewModel.SkinID,
             NickName = App.objMainUserViewModel.UserEmail
         };
-
-        private static async Task<T> Call<T>(string api, TablePopupFilter request)
-            => JsonConvert.DeserializeObject<T>(await WebServiceCall.GetDataFromAPI(api, request));
 
         #region The player shown
         private string userName, playerImageURL;
@@ -45,7 +41,7 @@ namespace WelmeRa.ViewModels.GameTables
         {
             var request = Request();
             request.UserId = UserId;
-            var profile = await Call<ProfileDataOnTable>("GetProfileDataOnTable", request);
+            var profile = await WebServiceCall.GetDataFromAPI<ProfileDataOnTable>("GetProfileDataOnTable", request);
             Career_VIPI = profile.VPIP;
             Career_TotalHands = profile.TotalHands;
             Career_TotalGames = profile.TotalGames;
@@ -91,7 +87,7 @@ namespace WelmeRa.ViewModels.GameTables
             request.IsCheating = IsCheating;
             request.IsDumping = IsDumping;
             request.ComplaintText = ComplaintText;
-            var answer = await Call<BankTransaction>("SaveComplaint", request);
+            var answer = await WebServiceCall.GetDataFromAPI<BankTransaction>("SaveComplaint", request);
             CustomToast.ShortMessage(answer.STATUS == "Successfull" ? "Your complaint is sent." : answer.STATUS);
             if (answer.STATUS == "Successfull")
                 ClosePopup?.Invoke();
@@ -164,7 +160,7 @@ namespace WelmeRa.ViewModels.GameTables
             request.FromDate = FromDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             request.ToDate = ToDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             request.HandType = HandType;
-            return new ObservableCollection<object>(await Call<List<VisualizerHand>>("GetHandHistoryData", request));
+            return new ObservableCollection<object>(await WebServiceCall.GetDataFromAPI<List<VisualizerHand>>("GetHandHistoryData", request));
         }
         #endregion
     }

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Newtonsoft.Json;
 using Xamarin.Forms;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
@@ -23,11 +22,8 @@ namespace WelmeRa.ViewModels.Lobby
         public LobbyFilter LobbyFilters { get; } = new LobbyFilter();
         public LobbyFilter TourneyFilters { get; } = new LobbyFilter();
 
-        private async Task<T> Call<T>(string api, object request = null)
-        {
-            request = request ?? new CommonFilter { SkinId = App.objMainUserViewModel.SkinID };
-            return JsonConvert.DeserializeObject<T>(await WebServiceCall.GetDataFromAPI(api, request));
-        }
+        /// <summary>The request of a call that names only the skin.</summary>
+        private static CommonFilter SkinRequest() => new CommonFilter { SkinId = App.objMainUserViewModel.SkinID };
 
         /// <summary>The request of a lobby call: the player, the filter's game type and the tables open on this phone.</summary>
         private LobbyFilter Request(LobbyFilter filter) => new LobbyFilter
@@ -38,21 +34,21 @@ namespace WelmeRa.ViewModels.Lobby
             TableIds = ModCommon.ActiveGameList.Keys.ToList()
         };
 
-        public Task<MTTTables> GetAllTournaments() => Call<MTTTables>("GetAllTournaments");
+        public Task<MTTTables> GetAllTournaments() => WebServiceCall.GetDataFromAPI<MTTTables>("GetAllTournaments", SkinRequest());
 
-        public Task<RewardDetails> GetRewardDetails() => Call<RewardDetails>("GetRewardDetails");
+        public Task<RewardDetails> GetRewardDetails() => WebServiceCall.GetDataFromAPI<RewardDetails>("GetRewardDetails", SkinRequest());
 
         /// <summary>The tournament lobby's list, of the game type its tabs and filter panel chose.</summary>
-        public Task<MTTTables> GetTourneyLobbyTables() => Call<MTTTables>("GetAllTournaments", Request(TourneyFilters));
+        public Task<MTTTables> GetTourneyLobbyTables() => WebServiceCall.GetDataFromAPI<MTTTables>("GetAllTournaments", Request(TourneyFilters));
 
-        public Task<RingTables> GetLobbyTables() => Call<RingTables>("GetLobbyTables", Request(LobbyFilters));
+        public Task<RingTables> GetLobbyTables() => WebServiceCall.GetDataFromAPI<RingTables>("GetLobbyTables", Request(LobbyFilters));
 
         /// <summary>The tables open on this phone, with their figures from the game server; the badge counts them.</summary>
         private async Task<ObservableCollection<ActiveTableTabModel>> ActiveTables()
         {
             try
             {
-                var rows = await Call<ObservableCollection<ActiveTableTabModel>>("GetActiveTables", Request(null));
+                var rows = await WebServiceCall.GetDataFromAPI<ObservableCollection<ActiveTableTabModel>>("GetActiveTables", Request(null));
                 ActiveTableCount = rows.Count > 0 ? rows.Count.ToString() : "";
                 return rows;
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Newtonsoft.Json;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
 using WelmeRa.WebCall;
@@ -191,10 +190,7 @@ namespace WelmeRa.ViewModels.Profile
             NickName = App.objMainUserViewModel.UserEmail
         };
 
-        private static async Task<T> Call<T>(string api, ProfileFilter request)
-            => JsonConvert.DeserializeObject<T>(await WebServiceCall.GetDataFromAPI(api, request));
-
-        public async Task<FeedBackData> BindFeedBackList() => await Call<FeedBackData>("GetFeedBackList", Request());
+        public async Task<FeedBackData> BindFeedBackList() => await WebServiceCall.GetDataFromAPI<FeedBackData>("GetFeedBackList", Request());
 
         /// <summary>Sends the feedback; true when the site took it. The player is told either way.</summary>
         public async Task<bool> SendFeedBack()
@@ -207,7 +203,7 @@ namespace WelmeRa.ViewModels.Profile
             var request = Request();
             request.FeedbackType = FeedbackType;
             request.Message = FeedbackMessage;
-            var answer = await Call<BankTransaction>("SendFeedBack", request);
+            var answer = await WebServiceCall.GetDataFromAPI<BankTransaction>("SendFeedBack", request);
             CustomToast.ShortMessage(answer.STATUS == "Successfull" ? "Thank you, your feedback is sent." : answer.STATUS);
             return answer.STATUS == "Successfull";
         }
@@ -215,7 +211,7 @@ namespace WelmeRa.ViewModels.Profile
         /// <summary>The player's nickname, city and country from the site, into the session's view model.</summary>
         public async Task GetProfileData()
         {
-            var profile = await Call<ProfileData>("GetProfileData", Request());
+            var profile = await WebServiceCall.GetDataFromAPI<ProfileData>("GetProfileData", Request());
             App.objMainUserViewModel.Nickname = profile.Nickname;
             App.objMainUserViewModel.PlayerCity = profile.City;
             App.objMainUserViewModel.PlayerCountry = profile.Country;
@@ -245,7 +241,7 @@ namespace WelmeRa.ViewModels.Profile
         /// <summary>The site keeps the picture and names it in REFERENCE; the player's profile shows it from then on.</summary>
         private static async Task SavePicture(string api, ProfileFilter request)
         {
-            var answer = await Call<BankTransaction>(api, request);
+            var answer = await WebServiceCall.GetDataFromAPI<BankTransaction>(api, request);
             if (answer.STATUS == "Successfull")
                 App.objMainUserViewModel.ProfileImageSource = answer.REFERENCE;
             else
@@ -282,7 +278,7 @@ namespace WelmeRa.ViewModels.Profile
                 IsShowSendOTPLoader = true;
                 var request = Request();
                 request.MobileNo = ISDNum + ChangePassMobileNo;
-                CustomToast.ShortMessage((await Call<BankTransaction>("ChangePasswordSendOTP", request)).STATUS);
+                CustomToast.ShortMessage((await WebServiceCall.GetDataFromAPI<BankTransaction>("ChangePasswordSendOTP", request)).STATUS);
             }
             catch (Exception ex)
             {
@@ -333,7 +329,7 @@ namespace WelmeRa.ViewModels.Profile
             request.OTP = UserMobileOPT;
             request.Password = Obj_CurrentPassword;
             request.NewPassword = Obj_NewPassword;
-            var answer = await Call<BankTransaction>("ChangePassword", request);
+            var answer = await WebServiceCall.GetDataFromAPI<BankTransaction>("ChangePassword", request);
             if (answer.STATUS != "Successfull")
             {
                 CustomToast.ShortMessage(answer.STATUS);

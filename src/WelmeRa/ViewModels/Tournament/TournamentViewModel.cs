@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Newtonsoft.Json;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
 using WelmeRa.WebCall;
@@ -35,28 +34,24 @@ namespace WelmeRa.ViewModels.Tournament
             this.TourID = TourID;
         }
 
-        private async Task<T> Call<T>(string api, long tourId)
+        private TournamentFilter Request(long tourId) => new TournamentFilter
         {
-            var request = new TournamentFilter
-            {
-                SkinId = App.objMainUserViewModel.SkinID,
-                NickName = App.objMainUserViewModel.UserEmail,
-                TourId = tourId,
-                GenericTicket = GenericTicket,
-                SpecificTicket = SpecificTicket
-            };
-            return JsonConvert.DeserializeObject<T>(await WebServiceCall.GetDataFromAPI(api, request));
-        }
+            SkinId = App.objMainUserViewModel.SkinID,
+            NickName = App.objMainUserViewModel.UserEmail,
+            TourId = tourId,
+            GenericTicket = GenericTicket,
+            SpecificTicket = SpecificTicket
+        };
 
         public async Task GetTournamentRegStatus(long TourID)
         {
-            playerRegStatus = await Call<PlayerRegStatus>("GetTournamentRegStatus", TourID);
+            playerRegStatus = await WebServiceCall.GetDataFromAPI<PlayerRegStatus>("GetTournamentRegStatus", Request(TourID));
             WithOutTicket = playerRegStatus.WithOutTicket;
         }
 
         /// <summary>The player's tickets that this tournament takes.</summary>
-        public async Task<List<TournamentTicket>> TourTicketList() => await Call<List<TournamentTicket>>("GetTourTicketList", TourID);
+        public async Task<List<TournamentTicket>> TourTicketList() => await WebServiceCall.GetDataFromAPI<List<TournamentTicket>>("GetTourTicketList", Request(TourID));
 
-        public async Task<TournamentDetails> GetTournamentDetails() => await Call<TournamentDetails>("GetTournamentDetails", TourID);
+        public async Task<TournamentDetails> GetTournamentDetails() => await WebServiceCall.GetDataFromAPI<TournamentDetails>("GetTournamentDetails", Request(TourID));
     }
 }
