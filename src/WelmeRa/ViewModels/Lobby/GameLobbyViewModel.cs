@@ -61,7 +61,13 @@ namespace WelmeRa.ViewModels.Lobby
 
         public async Task GetActiveTables() => Items = await ActiveTables();
 
-        public Task GetActiveTablesCount() => ActiveTables();
+        /// <summary>The badge counts the tables open on this phone, the ids GetActiveTables sends, without asking the server.</summary>
+        public Task GetActiveTablesCount()
+        {
+            var count = ModCommon.ActiveGameList.Count;
+            ActiveTableCount = count > 0 ? count.ToString() : "";
+            return Task.CompletedTask;
+        }
 
         /// <summary>A tournament the player registered for waits among the watcher tables until its table opens.</summary>
         public void AddWatcherTourney(TournamentInfo Tourney)
