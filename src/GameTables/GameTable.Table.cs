@@ -51,6 +51,7 @@ namespace WelmeRa.Views.GameTables
         {
             InitializeComponent();
             this.IsTourney = IsTourney;
+            IsRITTable = TableData.IsRITTable;
             objTable = objGameTablesViewModel = new GameTablesViewModel { tableid = TableData.tableid, TableName = TableData.TableName, GameType = TableData.GameType, TourneyID = TableData.TourneyID };
             Title = TableData.TableName;
             ObjTableSettingPopup = new GameTableSettingPopup(IsRITTable, IsTourney);
