@@ -4,7 +4,8 @@ namespace WelmeRa.Views.GameTables.SubViews
 {
     /// <summary>
     /// A tournament table's bottom menu: a double rebuy (the slide menu's rebuy then asks for two) and the player's
-    /// readiness for a deal (ICM). A tap on its background sends the choice and closes it.
+    /// readiness for a deal (ICM). It starts hidden and nothing shows it; GameTable.OnBottomMenuBGTapped, which
+    /// would send the choice and close it, has no view that calls it.
     /// </summary>
     public class TourneySlideUp : StackLayout
     {
