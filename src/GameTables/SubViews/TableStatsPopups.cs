@@ -57,7 +57,7 @@ namespace WelmeRa.Views.GameTables.SubViews
         {
             base.OnAppearing();
             Rows.Children.Clear();
-            var details = await new TournamentViewModel(TourID) { TourID = TourID }.GetTournamentDetails();
+            var details = await new TournamentViewModel(TourID).GetTournamentDetails();
             foreach (var player in details.Players.OrderByDescending(p => p.Chips))
                 Show(player.Sr + ". " + player.Players + " " + player.Chips);
         }
