@@ -94,9 +94,16 @@ namespace WelmeRa.ViewModels.Lobby
             WatcherItems.Remove(Row);
         }
 
-        public ICommand RefreshCommand => new Command(() => Refresh(UpdateTournamentLobby));
-        public ICommand FlowListRefreshCommand => new Command(() => Refresh(UpdateGameLobby));
-        public ICommand ActiveTableRefreshCommand => new Command(() => Refresh(UpdateActiveTableLobby));
+        public ICommand RefreshCommand { get; }
+        public ICommand FlowListRefreshCommand { get; }
+        public ICommand ActiveTableRefreshCommand { get; }
+
+        public GameLobbyViewModel()
+        {
+            RefreshCommand = new Command(() => Refresh(UpdateTournamentLobby));
+            FlowListRefreshCommand = new Command(() => Refresh(UpdateGameLobby));
+            ActiveTableRefreshCommand = new Command(() => Refresh(UpdateActiveTableLobby));
+        }
 
         private void Refresh(Action update)
         {
