@@ -98,8 +98,9 @@ namespace WelmeRa
         /// <summary>The hand history's rows look their converters up in the app's resources.</summary>
         private void AddHandHistoryConverters()
         {
-            Resources.Add("HHFaceCards", new HandVisualizerWinCards());
-            Resources.Add("cardConverter", new HandVisualizerWinCards());
+            var cards = new HandVisualizerWinCards();
+            Resources.Add("HHFaceCards", cards);
+            Resources.Add("cardConverter", cards);
             Resources.Add("HHGameStatus", new HandGameStatus());
             Resources.Add("HHHidePreflop", new HandHidePreflop());
             Resources.Add("HHHandStrength", new HandStrengthVisibility());
