@@ -11,6 +11,6 @@ namespace WelmeRa.Models
         public string TournamentName { get; set; }
         public string TournamentGameType { get; set; }
         public bool IsTourneyChecked { get; set; }
-        public string TournamentCheckBoxImage { get => tournamentCheckBoxImage; set { tournamentCheckBoxImage = value; OnPropertyChanged(); } }
+        public string TournamentCheckBoxImage { get => tournamentCheckBoxImage; set => SetProperty(ref tournamentCheckBoxImage, value); }
     }
 }

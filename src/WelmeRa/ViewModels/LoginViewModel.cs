@@ -14,8 +14,8 @@ namespace WelmeRa.ViewModels
         private string regUserName, regPassword;
 
         public bool IsAcceptPrivacyPolicy { get; set; }
-        public string RegUserName { get => regUserName; set { regUserName = value; OnPropertyChanged(); } }
-        public string RegPassword { get => regPassword; set { regPassword = value; OnPropertyChanged(); } }
+        public string RegUserName { get => regUserName; set => SetProperty(ref regUserName, value); }
+        public string RegPassword { get => regPassword; set => SetProperty(ref regPassword, value); }
         public ICommand RegisterUserIPhone { get; }
 
         /// <summary>The account is made: the page closes.</summary>

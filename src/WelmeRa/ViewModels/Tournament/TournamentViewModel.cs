@@ -20,11 +20,11 @@ namespace WelmeRa.ViewModels.Tournament
         public int TourFeeTotal { get; set; }
         /// <summary>"true" when the event is entered without a ticket.</summary>
         public string WithOutTicket { get; set; }
-        public string BuyIn { get => buyIn; set { buyIn = value; OnPropertyChanged(); } }
-        public double TourneyChips { get => tourneyChips; set { tourneyChips = value; OnPropertyChanged(); } }
-        public double VipPoints { get => vipPoints; set { vipPoints = value; OnPropertyChanged(); } }
-        public string TicketName { get => ticketName; set { ticketName = value; OnPropertyChanged(); } }
-        public string RegisterTicketNote { get => registerTicketNote; set { registerTicketNote = value; OnPropertyChanged(); } }
+        public string BuyIn { get => buyIn; set => SetProperty(ref buyIn, value); }
+        public double TourneyChips { get => tourneyChips; set => SetProperty(ref tourneyChips, value); }
+        public double VipPoints { get => vipPoints; set => SetProperty(ref vipPoints, value); }
+        public string TicketName { get => ticketName; set => SetProperty(ref ticketName, value); }
+        public string RegisterTicketNote { get => registerTicketNote; set => SetProperty(ref registerTicketNote, value); }
 
         public PlayerRegStatus playerRegStatus;
         public List<TournamentTicket> tourTickets;
