@@ -50,6 +50,8 @@ namespace WelmeRa.Views.GameTables
         public GameTable(Models.Table TableData, bool IsTourney)
         {
             InitializeComponent();
+            Seats = new[] { Player1, Player2, Player3, Player4, Player5, Player6, Player7, Player8, Player9, Player10 };
+            Board = new[] { TableCard1, TableCard2, TableCard3, TableCard4, TableCard5 };
             this.IsTourney = IsTourney;
             IsRITTable = TableData.IsRITTable;
             objTable = objGameTablesViewModel = new GameTablesViewModel { tableid = TableData.tableid, TableName = TableData.TableName, GameType = TableData.GameType, TourneyID = TableData.TourneyID };
@@ -86,7 +88,9 @@ namespace WelmeRa.Views.GameTables
             view.GestureRecognizers.Add(tap);
         }
 
-        GameTablePlayer[] Seats => new[] { Player1, Player2, Player3, Player4, Player5, Player6, Player7, Player8, Player9, Player10 };
+        /// <summary>The ten seats and the five board cards, filled once after InitializeComponent.</summary>
+        readonly GameTablePlayer[] Seats;
+        readonly TableCard[] Board;
 
         PlayerModel GetPlayerComponent(int SeatNo) => Seats[SeatNo - 1].OBJPlayerModel;
 
@@ -172,7 +176,7 @@ namespace WelmeRa.Views.GameTables
                         SetDealerChip(Seat());
                         break;
                     case "NEWHAND":
-                        foreach (var card in new[] { TableCard1, TableCard2, TableCard3, TableCard4, TableCard5 })
+                        foreach (var card in Board)
                             card.SetCardValue(GameTableCard.BLANKIMAGE);
                         foreach (var seat in Seats)
                             seat.OBJPlayerModel.LastAction = "";
@@ -183,9 +187,8 @@ namespace WelmeRa.Views.GameTables
                         ObjPlayerCards.SetCards(ModCommon.GetDeckCard(Seat()), ModCommon.GetDeckCard(Convert.ToInt32(v[2])));
                         break;
                     case "BOARD":
-                        var board = new[] { TableCard1, TableCard2, TableCard3, TableCard4, TableCard5 };
                         for (int i = 1; i < v.Length; i++)
-                            board[i - 1].SetCardValue(ModCommon.GetDeckCard(Convert.ToInt32(v[i])));
+                            Board[i - 1].SetCardValue(ModCommon.GetDeckCard(Convert.ToInt32(v[i])));
                         break;
                     case "TURN":
                         if (Seat() == objGameTablesViewModel.MySeatNo)
