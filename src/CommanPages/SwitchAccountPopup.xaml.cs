@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using TouchEffect.EventArgs;
@@ -28,6 +29,9 @@ namespace WelmeRa.Views.CommanPages
             {
                 var vm = App.objMainUserViewModel;
                 await vm.SendLogout();
+                // The account's open tables close as the active tables page closes one: the app stays, they go with the account.
+                foreach (var id in ModCommon.ActiveGameList.Keys.ToList())
+                    MessagingCenter.Send<App, string>((App)Application.Current, "CloseTableFromActiveList", id);
                 // The login page takes the next login: the last one's tap and busy state go, and so does its password.
                 vm.Tapped = false;
                 vm.IsBusy = false;

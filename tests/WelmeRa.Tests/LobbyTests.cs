@@ -149,6 +149,24 @@ namespace WelmeRa.Tests
         }
 
         [Fact]
+        public void LoggingOutClosesTheAccountsOpenTables()
+        {
+            using (var h = new AppHarness())
+            {
+                h.LoginBold();
+                OpenTable(h, "Khan Table");
+                h.Tap("ImgLobby");
+                Assert.True(h.Phone.WaitFor("[3] Active (1)"), h.Phone.Screen());
+                h.Tap("BtnMenu");
+                h.Tap("Гарах");
+                h.Tap("ImgYes");
+                Assert.True(h.Phone.WaitFor("== LoginPage"), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => ModCommon.ActiveGameList.Count == 0 && App.gameTabesContentPage.Children.Count == 0));
+                Assert.True(h.Phone.WaitFor(_ => h.Server.Data.TableGames.Single(g => g.TableId == "1001").Watchers.Count == 0), h.Phone.Screen());
+            }
+        }
+
+        [Fact]
         public void ARegisteredTournamentWaitsAmongTheWatcherTablesTillItsCloseIsTapped()
         {
             using (var h = new AppHarness())
