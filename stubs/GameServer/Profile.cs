@@ -67,7 +67,7 @@ namespace GameServer
                 switch (method)
                 {
                     case "GetGameList":
-                        return Json(new { ObjGameListDetails = data.GameTypes.Select(t => new { GameID = t, GameName = data.GameNames.TryGetValue(t, out var name) ? name : t }) });
+                        return Json(new { ObjGameListDetails = data.GameTypes.Select(t => new { GameID = t, GameName = GameLobby.Name(data, t) }) });
                     case "GetProfileData":
                         return Json(new { p.Nickname, p.City, p.Country });
                     case "GetFeedBackList":

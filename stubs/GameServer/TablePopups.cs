@@ -162,7 +162,7 @@ namespace GameServer
                     HandID = x.Hand.HandId,
                     StartDate = Day(x.Hand.StartDate),
                     EndDate = Day(x.Hand.EndDate),
-                    GameTypeName = data.GameNames.TryGetValue(x.Hand.GameType, out var name) ? name : x.Hand.GameType,
+                    GameTypeName = GameLobby.Name(data, x.Hand.GameType),
                     IsWon = x.Won,
                     Player1Name = data.Player(x.Hand.Winner)?.Nickname,
                     Player2Name = data.Player(x.Hand.Players.FirstOrDefault(e => !string.Equals(e, x.Hand.Winner, StringComparison.OrdinalIgnoreCase)))?.Nickname
@@ -180,7 +180,7 @@ namespace GameServer
             string Figure(double value) => value.ToString("0.##", CultureInfo.InvariantCulture);
             return Json(new
             {
-                Gametype = data.GameNames.TryGetValue(t.GameType, out var name) ? name : t.GameType,
+                Gametype = GameLobby.Name(data, t.GameType),
                 clock.Limit,
                 clock.MoveTime,
                 clock.BonusTime,

@@ -196,7 +196,7 @@ namespace GameServer
             var t = Game.Table;
             var blinds = t.Blinds.Split('/');
             Send("TABLEINFO", t.TableId, t.TableName, N(Game.GameId), Game.MoneyType, Game.StakeType, blinds[0], blinds[1], N(Game.MinBuyIn), N(Game.MaxBuyIn),
-                Game.Rake, Game.RakeCap, server.Data.GameNames.TryGetValue(t.GameType, out var name) ? name : t.GameType,
+                Game.Rake, Game.RakeCap, GameLobby.Name(server.Data, t.GameType),
                 Game.Tournament?.Tournamentid.ToString(CultureInfo.InvariantCulture) ?? "");
             foreach (var seat in Game.Seats)
                 Send(SeatLine(seat));
