@@ -132,6 +132,10 @@ namespace GameServer
                 return sessions.ToList();
         }
 
+        /// <summary>The sessions where the player of the e-mail is logged in.</summary>
+        public List<LobbySession> SessionsOf(string email) =>
+            Sessions().Where(s => s.Player != null && string.Equals(s.Player.Email, email, StringComparison.OrdinalIgnoreCase)).ToList();
+
         /// <summary>
         /// A line of the server's console: kick EMAIL, say TEXT (to every player), chat EMAIL TEXT, tell EMAIL TEXT.
         /// Answers what it did.
@@ -144,7 +148,7 @@ namespace GameServer
             lock (Gate)
             {
                 var online = Sessions().Where(s => s.Player != null).ToList();
-                var to = online.Where(s => string.Equals(s.Player.Email, parts[1], StringComparison.OrdinalIgnoreCase)).ToList();
+                var to = SessionsOf(parts[1]);
                 string text = parts.Length > 2 ? parts[2] : "";
                 switch (parts[0])
                 {

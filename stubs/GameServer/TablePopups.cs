@@ -172,7 +172,7 @@ namespace GameServer
         /// <summary>A running tournament's figures: its clock, and its prize pool and stacks from its entries.</summary>
         static string TourneyFigures(Data data, string tourId)
         {
-            var t = data.Tournaments.FirstOrDefault(x => x.Tournamentid.ToString(CultureInfo.InvariantCulture) == tourId);
+            var t = Tournaments.Find(data, tourId);
             if (t == null || t.Status != "Running" || !data.TourneyInfo.TryGetValue(tourId, out var clock))
                 return "null";
             var prize = t.BuyIn == "FREEROLL" ? 0 : double.Parse(t.BuyIn.Split('-')[0], CultureInfo.InvariantCulture);

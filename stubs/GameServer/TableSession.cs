@@ -200,8 +200,8 @@ namespace GameServer
                 Game.Tournament?.Tournamentid.ToString(CultureInfo.InvariantCulture) ?? "");
             foreach (var seat in Game.Seats)
                 Send(SeatLine(seat));
-            var entry = Game.Tournament?.Registrations.FirstOrDefault(r => r.TableId == tableId && string.Equals(r.Email, email, StringComparison.OrdinalIgnoreCase));
-            if (entry != null && Mine == null)
+            var entry = Game.Tournament == null ? null : Tournaments.Entry(Game.Tournament, Player);
+            if (entry?.TableId == tableId && Mine == null)
             {
                 var seat = new TableSeat { Seat = Enumerable.Range(1, t.MaxPlayers).First(n => Game.Seats.All(s => s.Seat != n)), Email = Player.Email, Credit = entry.Chips };
                 Game.Seats.Add(seat);
@@ -299,7 +299,7 @@ namespace GameServer
             }
             seat.Credit += t.StartingChips * times;
             seat.Rebuys += times;
-            var entry = t.Registrations.FirstOrDefault(r => string.Equals(r.Email, Player.Email, StringComparison.OrdinalIgnoreCase));
+            var entry = Tournaments.Entry(t, Player);
             if (entry != null)
                 entry.Chips = seat.Credit;
             Broadcast("CREDIT", N(seat.Seat), N(seat.Credit));
@@ -382,10 +382,10 @@ namespace GameServer
             switch (verb)
             {
                 case "start":
-                    var started = data.Tournaments.FirstOrDefault(x => x.Status == "Running" && x.Tournamentid.ToString(CultureInfo.InvariantCulture) == arg);
+                    var started = Tournaments.Find(data, arg);
                     var told = 0;
-                    foreach (var entry in started?.Registrations ?? new List<Registration>())
-                        foreach (var lobby in server.Sessions().Where(s => s.Player != null && string.Equals(s.Player.Email, entry.Email, StringComparison.OrdinalIgnoreCase)))
+                    foreach (var entry in started?.Status == "Running" ? started.Registrations : new List<Registration>())
+                        foreach (var lobby in server.SessionsOf(entry.Email))
                         {
                             lobby.Send("MTOURNAMENTSTARTED", arg, entry.TableId, started.TournamentName, started.GameType);
                             told++;
@@ -408,7 +408,7 @@ namespace GameServer
                     }
                     return $"offered to {to.Count} session(s)";
                 case "deal":
-                    var tournament = data.Tournaments.FirstOrDefault(x => x.Tournamentid.ToString(CultureInfo.InvariantCulture) == arg);
+                    var tournament = Tournaments.Find(data, arg);
                     if (tournament == null)
                         return "no tournament " + arg;
                     var pool = tournament.Registrations.Sum(r => r.Paid);

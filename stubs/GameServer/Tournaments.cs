@@ -74,9 +74,9 @@ namespace GameServer
 
     public static class Tournaments
     {
-        static Tournament Find(Server server, string id) => server.Data.Tournaments.FirstOrDefault(t => t.Tournamentid.ToString(CultureInfo.InvariantCulture) == id?.Trim());
+        internal static Tournament Find(Data data, string id) => data.Tournaments.FirstOrDefault(t => t.Tournamentid.ToString(CultureInfo.InvariantCulture) == id?.Trim());
 
-        static Registration Entry(Tournament t, Player p) => t.Registrations.FirstOrDefault(r => string.Equals(r.Email, p?.Email, StringComparison.OrdinalIgnoreCase));
+        internal static Registration Entry(Tournament t, Player p) => t.Registrations.FirstOrDefault(r => string.Equals(r.Email, p?.Email, StringComparison.OrdinalIgnoreCase));
 
         /// <summary>
         /// REGISTERPLAYER TOURID EMAIL TICKET R IP MODE DEVICE and UNREGISTERPLAYER TOURID M of the logged-in player:
@@ -86,7 +86,7 @@ namespace GameServer
         public static void Socket(Server server, Player player, string[] v)
         {
             string Arg(int i) => i < v.Length ? v[i] : "";
-            var t = Find(server, Arg(1));
+            var t = Find(server.Data, Arg(1));
             if (player == null || t == null || t.Status != "Registering")
             {
                 server.Log($"tournaments: {v[0]} of {Arg(1)} refused");
@@ -146,7 +146,7 @@ namespace GameServer
         {
             var r = JsonSerializer.Deserialize<TournamentRequest>(body, Data.Json);
             var p = server.Data.Player(r.NickName);
-            var t = Find(server, r.TourId.ToString(CultureInfo.InvariantCulture));
+            var t = Find(server.Data, r.TourId.ToString(CultureInfo.InvariantCulture));
             switch (method)
             {
                 case "GetTournamentDetails":
