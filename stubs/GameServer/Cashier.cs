@@ -55,9 +55,9 @@ namespace GameServer
                 approvals++;
         }
 
-        static string Json(object value) => JsonSerializer.Serialize(value);
+        internal static string Json(object value) => JsonSerializer.Serialize(value);
 
-        static object Status(string status, string reference = "") => new { STATUS = status, REFERENCE = reference };
+        internal static string Status(string status, string reference = "") => Json(new { STATUS = status, REFERENCE = reference });
 
         string Next(string prefix) => prefix + (++serial).ToString(CultureInfo.InvariantCulture);
 
@@ -99,12 +99,12 @@ namespace GameServer
                 case "WithdrawRequest":
                     refusal = WithdrawRefusal(p, r);
                     if (refusal != null)
-                        return Json(Status(refusal));
+                        return Status(refusal);
                     var withdrawal = new PendingWithdrawal { RequestId = Next("R"), TransId = Next("W"), WithdrawDate = DateTime.UtcNow, Amount = r.Amount, Status = "Pending" };
                     p.PendingWithdrawals.Add(withdrawal);
                     p.Chips -= r.Amount;
                     p.Transactions.Add(new Transaction { TransDate = withdrawal.WithdrawDate, Amount = r.Amount, TransMode = "W" });
-                    return Json(Status("Successfull", withdrawal.TransId));
+                    return Status("Successfull", withdrawal.TransId);
                 case "CancelPendingRequest":
                     var pending = p?.PendingWithdrawals.FirstOrDefault(w => w.RequestId == r.RequestId && w.TransId == r.TransactionId);
                     if (pending == null)
@@ -116,22 +116,22 @@ namespace GameServer
                 case "PlayerToPlayerTransfer":
                     var to = server.Data.Players.FirstOrDefault(o => string.Equals(o.Nickname, r.OpponentPlayerName?.Trim(), StringComparison.OrdinalIgnoreCase)) ?? server.Data.Player(r.OpponentPlayerName);
                     if (to == null || to == p)
-                        return Json(Status("No such player ", r.OpponentPlayerName));
+                        return Status("No such player ", r.OpponentPlayerName);
                     if (r.Amount <= 0 || r.Amount > p.Chips)
-                        return Json(Status("Not enough chips for ", r.Amount.ToString(CultureInfo.InvariantCulture)));
+                        return Status("Not enough chips for ", r.Amount.ToString(CultureInfo.InvariantCulture));
                     p.Chips -= r.Amount;
                     to.Chips += r.Amount;
                     var now = DateTime.UtcNow;
                     p.Transactions.Add(new Transaction { TransDate = now, Amount = -r.Amount, TransMode = "T" });
                     to.Transactions.Add(new Transaction { TransDate = now, Amount = r.Amount, TransMode = "T" });
-                    return Json(Status("Succesfull", Next("P")));
+                    return Status("Succesfull", Next("P"));
                 case "UploadKYCDocument":
                     if (new[] { r.PANCardNumber, r.AdharCardNumber, r.FirstName, r.LastName }.Any(string.IsNullOrWhiteSpace))
-                        return Json(Status("Please fill in the card numbers and your name."));
+                        return Status("Please fill in the card numbers and your name.");
                     if (!IsPicture(r.Document1) || !IsPicture(r.Document2))
-                        return Json(Status("Please send a picture of each card."));
+                        return Status("Please send a picture of each card.");
                     p.KYCStatus = "Pending";
-                    return Json(Status("Successfull", Next("K")));
+                    return Status("Successfull", Next("K"));
                 case "UpdateTransaction":
                     if (!orders.TryGetValue(r.OrderId ?? "", out var order) || order.TxnId != r.TxnId || order.Hash != r.hash)
                         return "null";

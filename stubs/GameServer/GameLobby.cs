@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.Json;
+using static GameServer.LineSession;
 
 namespace GameServer
 {
@@ -42,8 +43,6 @@ namespace GameServer
             string.IsNullOrEmpty(body) ? new LobbyRequest() : JsonSerializer.Deserialize<LobbyRequest>(body, Data.Json);
 
         public static string Name(Data data, string gameType) => data.GameNames.TryGetValue(gameType, out var name) ? name : gameType;
-
-        static string N(double value) => value.ToString(CultureInfo.InvariantCulture);
 
         /// <summary>The answer of a lobby API method, or null when it is not one.</summary>
         public static string Api(Server server, string method, string body)

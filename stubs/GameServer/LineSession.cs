@@ -74,6 +74,6 @@ namespace GameServer
 
         public void Close() => client.Dispose();
 
-        protected static string N(double value) => value.ToString(CultureInfo.InvariantCulture);
+        protected internal static string N(double value) => value.ToString(CultureInfo.InvariantCulture);
     }
 }

@@ -33,7 +33,7 @@ namespace GameServer
                         SendCredit();
                     break;
                 case "CURRTIME":
-                    Send("CURRTIME", DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+                    Send("CURRTIME", TablePopups.Day(DateTime.UtcNow));
                     break;
                 case "LOGINDETAILS":
                     server.LoginDetails.Add(string.Join("\t", v.Skip(1)));

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.Json;
+using static GameServer.Cashier;
 
 namespace GameServer
 {
@@ -45,10 +46,6 @@ namespace GameServer
             lock (otps)
                 return otps.TryGetValue(email, out var otp) ? otp : null;
         }
-
-        static string Json(object value) => JsonSerializer.Serialize(value);
-
-        static string Status(string status) => Json(new { STATUS = status, REFERENCE = "" });
 
         static List<FeedbackMessage> Sent(Data data, Player p)
         {

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.Json;
+using static GameServer.Cashier;
 
 namespace GameServer
 {
@@ -114,11 +115,7 @@ namespace GameServer
     {
         static readonly string[] Methods = { "GetHandDetailsData", "GetTourneyHandDetailsData", "GetHandHistoryData", "GetTourneyInfoData", "GetProfileDataOnTable", "SaveComplaint", "SavePlayerAvatar", "UploadProfileImage" };
 
-        static string Json(object value) => JsonSerializer.Serialize(value);
-
-        static string Status(string status, string reference = "") => Json(new { STATUS = status, REFERENCE = reference });
-
-        static string Day(DateTime date) => date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+        internal static string Day(DateTime date) => date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
         /// <summary>The hand's rounds, each with the pot after it (a win takes nothing in) and its actions by player; none for no hand.</summary>
         static string Details(Data data, Hand hand)

@@ -321,7 +321,7 @@ namespace GameServer
                 HandId = data.Hands.Select(h => h.HandId).DefaultIfEmpty(9000).Max() + 1, GameId = Game.GameId, GameType = Game.Table.GameType,
                 TournamentId = (int)(Game.Tournament?.Tournamentid ?? 0), StartDate = DateTime.Now
             };
-            Game.Hand.Rounds.Add(new HandRound { GameStatus = "PREFLOP", ActionValues = "", TransDate = Now() });
+            Game.Hand.Rounds.Add(new HandRound { GameStatus = "PREFLOP", ActionValues = "", TransDate = TablePopups.Day(DateTime.Now) });
             Game.Dealer = (playing.FirstOrDefault(s => s.Seat > Game.Dealer) ?? playing[0]).Seat;
             Broadcast("NEWHAND", N(Game.Hand.HandId));
             Broadcast("DEALER", N(Game.Dealer));
@@ -345,7 +345,7 @@ namespace GameServer
             var deck = Deck(hand.HandId);
             var board = string.Join(" ", deck.Take(5));
             var winner = Game.Seats.Where(s => s.State == "PLAYING" && (move == "CHECK" || s != seat)).OrderByDescending(s => s.Credit).First();
-            hand.Rounds.Add(new HandRound { GameStatus = "SHOWDOWN", ActionValues = board, TransDate = Now() });
+            hand.Rounds.Add(new HandRound { GameStatus = "SHOWDOWN", ActionValues = board, TransDate = TablePopups.Day(DateTime.Now) });
             hand.Winner = winner.Email;
             hand.EndDate = DateTime.Now;
             server.Data.Hands.Add(hand);
@@ -360,8 +360,6 @@ namespace GameServer
             Game.Hand.Rounds[0].Actions.Add(new HandAction { Email = seat.Email, PlayerPosition = seat.Seat == Game.Dealer ? "D" : "", ActionType = move, PlayerCurrentCredit = seat.Credit });
             Broadcast("ACTION", N(seat.Seat), move, "0");
         }
-
-        static string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
         /// <summary>The hand's deck: the board is its first five cards, the players' cards follow.</summary>
         static int[] Deck(int handId)
