@@ -223,11 +223,12 @@ namespace GameServer
             var tournament = data.Tournaments.FirstOrDefault(x => x.Status == "Running" && x.Registrations.Any(r => r.TableId == tableId));
             if (tournament == null)
                 return null;
-            var clock = data.TourneyInfo.TryGetValue(tournament.Tournamentid.ToString(CultureInfo.InvariantCulture), out var c) ? c : null;
+            var clock = data.TourneyInfo[tournament.Tournamentid.ToString(CultureInfo.InvariantCulture)];
             game = new TableGame
             {
-                TableId = tableId, GameId = 13, MoneyType = "T", StakeType = "NL", Rake = "0", RakeCap = "0", Tournament = tournament,
-                Table = new Table { TableId = tableId, TableName = tournament.TournamentName, GameType = tournament.GameType, Blinds = clock?.Levels[clock.Level] ?? "50/100", MaxPlayers = 9 }
+                // The stake is the initials of the clock's limit: No Limit NL, Pot Limit PL.
+                TableId = tableId, GameId = tournament.GameId, MoneyType = "T", StakeType = string.Concat(clock.Limit.Split(' ').Select(w => w[0])), Rake = "0", RakeCap = "0", Tournament = tournament,
+                Table = new Table { TableId = tableId, TableName = tournament.TournamentName, GameType = tournament.GameType, Blinds = clock.Levels[clock.Level], MaxPlayers = tournament.MaxPlayers }
             };
             data.TableGames.Add(game);
             return game;

@@ -13,6 +13,9 @@ namespace GameServer
         public long Tournamentid { get; set; }
         public string TournamentName { get; set; }
         public string GameType { get; set; }
+        /// <summary>The game id and the seats of its tables.</summary>
+        public int GameId { get; set; }
+        public int MaxPlayers { get; set; }
         /// <summary>Registering, Running or Finished.</summary>
         public string Status { get; set; }
         public string StartTime { get; set; }
