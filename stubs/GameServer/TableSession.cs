@@ -58,8 +58,6 @@ namespace GameServer
     {
         public Player Player { get; private set; }
         public TableGame Game { get; private set; }
-        /// <summary>The last GEOLOCAITON the phone sent.</summary>
-        public string Location { get; private set; }
 
         public TableSession(Server server, TcpClient client) : base(server, client, "table")
         {
@@ -157,7 +155,7 @@ namespace GameServer
                     Broadcast("CHAT", Player.Nickname, Arg(2));
                     break;
                 case "GEOLOCAITON":
-                    Location = Arg(1) + " " + Arg(2);
+                    // The phone's position: nothing at this table reads it.
                     break;
                 case "REBUY":
                 case "REBUYOK":

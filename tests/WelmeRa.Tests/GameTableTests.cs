@@ -8,9 +8,9 @@ namespace WelmeRa.Tests
     public class GameTableTests
     {
         /// <summary>Logs the real-money player in and opens the cash table from the ring-game lobby's row.</summary>
-        static AppHarness AtTable(System.Action<GameServer.Data> prepare = null)
+        static AppHarness AtTable()
         {
-            var h = new AppHarness(prepare);
+            var h = new AppHarness();
             h.LoginBold();
             LobbyTests.OpenTable(h, "Khan Table");
             Assert.True(h.Phone.WaitFor("\"OyunTsetseg\""), h.Phone.Screen());
@@ -18,19 +18,19 @@ namespace WelmeRa.Tests
         }
 
         /// <summary>Takes a seat from the waiting list with the buy-in; the player's turn comes with the first hand.</summary>
-        static void SitDown(AppHarness h, int buyIn = 500)
+        static void SitDown(AppHarness h)
         {
             h.Tap("BtnJoinWaitList");
             Assert.True(h.Phone.WaitFor("== CreditForm"), h.Phone.Screen());
-            h.Phone.Slide("BlindsRangeSlider", buyIn);
+            h.Phone.Slide("BlindsRangeSlider", 500);
             h.Tap("ImgSeatOnTable");
             Assert.True(h.Phone.WaitFor("#BtnCheck"), h.Phone.Screen());
         }
 
-        static GameServer.TableSeat Seat(AppHarness h, string table = "1001")
+        static GameServer.TableSeat Seat(AppHarness h)
         {
             lock (h.Server.Gate)
-                return h.Server.Data.TableGames.Single(g => g.TableId == table).Seat("bold@welmera.test");
+                return h.Server.Data.TableGames.Single(g => g.TableId == "1001").Seat("bold@welmera.test");
         }
 
         static void Menu(AppHarness h, string row)
