@@ -1,8 +1,5 @@
 using System.Linq;
-using Rg.Plugins.Popup.Services;
 using WelmeRa.UtilityClasses;
-using WelmeRa.ViewModels.Tournament;
-using WelmeRa.Views.GlobalTournaments;
 using Xunit;
 
 namespace WelmeRa.Tests
@@ -158,10 +155,7 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor("Label \"Sunday Bounty\""), h.Phone.Screen());
                 h.Phone.Row("TourneyList2", 0);
                 Assert.True(h.Phone.WaitFor("#lblTourName \"Sunday Bounty\""), h.Phone.Screen());
-                h.Tap("BtnRegister");
-                var field = typeof(TournamentRegistration).GetField("tvm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                Assert.True(h.Phone.WaitFor(_ => h.Phone.Ui.Invoke(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is TournamentRegistration popup
-                    && ((TournamentViewModel)field.GetValue(popup)).playerRegStatus != null)), h.Phone.Screen());
+                TournamentTests.OpenRegistration(h);
                 h.Tap("Pay cash");
                 h.Tap("OK");
                 Assert.True(h.Phone.WaitFor("== TournamentGameDetails"), h.Phone.Screen());

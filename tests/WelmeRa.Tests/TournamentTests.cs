@@ -38,7 +38,7 @@ namespace WelmeRa.Tests
         }
 
         /// <summary>Opens the registration popup and waits until it has read the player's registration status.</summary>
-        static void OpenRegistration(AppHarness h)
+        internal static void OpenRegistration(AppHarness h)
         {
             h.Tap("BtnRegister");
             var field = typeof(TournamentRegistration).GetField("tvm", BindingFlags.NonPublic | BindingFlags.Instance);
