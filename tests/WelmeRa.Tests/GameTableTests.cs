@@ -78,13 +78,15 @@ namespace WelmeRa.Tests
                 h.Tap("ImgConfirm");
                 Assert.True(h.Phone.WaitFor("Label \"FOLD\""), h.Phone.Screen());
                 Assert.DoesNotContain("#BtnFold", h.Phone.Screen());
-                Assert.Equal("FOLD", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
+                lock (h.Server.Gate)
+                    Assert.Equal("FOLD", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
 
                 h.Tap("BtnSitOut");
                 h.Tap("BtnIamBack");
                 h.Tap("BtnCheck");
                 Assert.True(h.Phone.WaitFor(s => !s.Contains("\"BlankCard\"") && s.Contains("\"WINNER\"")), h.Phone.Screen());
-                Assert.Equal("CHECK", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
+                lock (h.Server.Gate)
+                    Assert.Equal("CHECK", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
             }
         }
 
@@ -179,7 +181,9 @@ namespace WelmeRa.Tests
                 SitDown(h);
                 h.Tap("BtnCheck");
                 Assert.True(h.Phone.WaitFor("\"WINNER\""), h.Phone.Screen());
-                var hand = h.Server.Data.Hands.Last().HandId;
+                int hand;
+                lock (h.Server.Gate)
+                    hand = h.Server.Data.Hands.Last().HandId;
                 Menu(h, "MenuHandHistory");
                 Assert.True(h.Phone.WaitFor($"#lblHandNumber \"Hand {hand}\""), h.Phone.Screen());
                 Assert.Contains("#lblHandBlinds \"5/10\"", h.Phone.Screen());
@@ -218,7 +222,8 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor("#lblRebuyCostValue \"55\""), h.Phone.Screen());
                 h.Tap("ImgRebuy1");
                 Assert.True(h.Phone.WaitFor("Label \"7200\""), h.Phone.Screen());
-                Assert.Equal(45, h.Server.Data.Player("bold@welmera.test").Chips);
+                lock (h.Server.Gate)
+                    Assert.Equal(45, h.Server.Data.Player("bold@welmera.test").Chips);
             }
         }
 
@@ -230,15 +235,19 @@ namespace WelmeRa.Tests
                 h.LoginBold();
                 h.Server.Command("start 504");
                 Assert.True(h.Phone.WaitFor("Label \"26500\""), h.Phone.Screen());
-                GameServer.TableGame Game() => h.Server.Data.TableGames.Single(g => g.TableId == "T504-1");
+                bool? Answer()
+                {
+                    lock (h.Server.Gate)
+                        return h.Server.Data.TableGames.Single(g => g.TableId == "T504-1").DealAnswers.TryGetValue("bold@welmera.test", out var yes) ? yes : (bool?)null;
+                }
                 h.Server.Command("deal 504");
                 Assert.True(h.Phone.WaitFor("\"bold@welmera.test\""), h.Phone.Screen());
                 Assert.Contains("\"220\"", h.Phone.Screen());
                 h.Tap("ImgAccept");
-                Assert.True(h.Phone.WaitFor(_ => Game().DealAnswers.TryGetValue("bold@welmera.test", out var yes) && yes), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => Answer() == true), h.Phone.Screen());
                 h.Server.Command("deal 504");
                 h.Tap("ImgReject");
-                Assert.True(h.Phone.WaitFor(_ => !Game().DealAnswers["bold@welmera.test"]), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => Answer() == false), h.Phone.Screen());
             }
         }
 
@@ -257,7 +266,8 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
                 Assert.False(ModCommon.IsGameTableOpen);
                 Assert.True(h.Phone.WaitFor(_ => Seat(h) == null), h.Phone.Screen());
-                Assert.Equal(2500.5, h.Server.Data.Player("bold@welmera.test").Chips);
+                lock (h.Server.Gate)
+                    Assert.Equal(2500.5, h.Server.Data.Player("bold@welmera.test").Chips);
             }
         }
 

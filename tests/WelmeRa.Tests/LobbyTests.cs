@@ -141,7 +141,11 @@ namespace WelmeRa.Tests
                 h.Tap("Close_watcher");
                 Assert.True(h.Phone.WaitFor(s => !s.Contains("Khan Table") && s.Contains("[3]* Active (1)")), h.Phone.Screen());
                 Assert.Equal(new[] { "T504-1" }, ModCommon.ActiveGameList.Keys);
-                Assert.True(h.Phone.WaitFor(_ => h.Server.Data.TableGames.Single(g => g.TableId == "1001").Watchers.Count == 0), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ =>
+                {
+                    lock (h.Server.Gate)
+                        return h.Server.Data.TableGames.Single(g => g.TableId == "1001").Watchers.Count == 0;
+                }), h.Phone.Screen());
             }
         }
 
