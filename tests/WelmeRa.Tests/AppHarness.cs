@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using GameServer;
-using Rg.Plugins.Popup.Services;
 using WelmeRa;
 using WelmeRa.UtilityClasses;
 using Xunit;
@@ -85,8 +84,6 @@ namespace WelmeRa.Tests
                 foreach (var table in App.gameTabesContentPage.Children.OfType<Views.GameTables.GameTable>())
                     table.Dispose();
                 App.objMainUserViewModel.CloseSocketConnection();
-                foreach (var popup in PopupNavigation.Instance.PopupStack.Reverse())
-                    PopupNavigation.Instance.RemovePageAsync(popup);
             });
             Phone.Dispose();
             Server.Dispose();
