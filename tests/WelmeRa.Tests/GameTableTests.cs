@@ -132,6 +132,8 @@ namespace WelmeRa.Tests
 
                 h.Tap("BoldBat");
                 Assert.True(h.Phone.WaitFor("== ShowOwnProfileData"), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor("\"1450\""), h.Phone.Screen());
+                Assert.Contains("\"BoldBat\"", h.Phone.Screen());
                 h.Tap("Emoji4");
                 Assert.True(h.Phone.WaitFor("Label \"Emoji4\""), h.Phone.Screen());
 
@@ -190,9 +192,14 @@ namespace WelmeRa.Tests
                 h.Phone.Back();
 
                 Menu(h, "MenuInfo");
-                Assert.True(h.Phone.WaitFor("\"Khan Table\""), h.Phone.Screen());
-                Assert.Contains("\"5%\"", h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor("== GameTableInfoPopup"), h.Phone.Screen());
+                var screen = h.Phone.Screen();
+                foreach (var text in new[] { "#lblTable \"Table ID:\"", "\"Khan Table\"", "\"5%\"", "\"Yes (Optional)\"", "#lblIsRIT \"RunItTwice:\"" })
+                    Assert.Contains(text, screen);
+                var info = (Views.CocossharpGameTable.POPUPPAGES.GameTableInfoPopup)h.Phone.TopPage();
                 h.Tap("ImgConfirm");
+                Assert.True(h.Phone.WaitFor("== GameTabsPage"), h.Phone.Screen());
+                Assert.False(info.IsPageOpen);
 
                 Menu(h, "MenuCashier");
                 Assert.True(h.Phone.WaitFor("#TabTitle \"DASHBOARD\""), h.Phone.Screen());

@@ -77,25 +77,6 @@ namespace WelmeRa.Tests
         }
 
         [Fact]
-        public void TableInfoShowsTheTablesFiguresUntilOk()
-        {
-            using (var h = new AppHarness())
-            {
-                var info = Open(h, () => new GameTableInfoPopup
-                {
-                    IsPageOpen = true, tableid = "1001", TableName = "Khan Table", Min_Limit = "100", Max_Limit = "1000",
-                    Rake = "5", ShowGameLimit = "No Limit", RakeCap = "3", ShowGameType = "13", RITStatus = "Yes (Optional)"
-                });
-                var screen = h.Phone.Screen();
-                foreach (var text in new[] { "#lblTable \"Table ID:\"", "\"Khan Table\"", "\"5%\"", "\"Yes (Optional)\"", "#lblIsRIT \"RunItTwice:\"" })
-                    Assert.Contains(text, screen);
-                h.Tap("ImgConfirm");
-                Assert.True(h.Phone.WaitFor(_ => Closed(h)), h.Phone.Screen());
-                Assert.False(info.IsPageOpen);
-            }
-        }
-
-        [Fact]
         public void ComplaintAboutAPlayerNeedsAReasonAndKeeps190Characters()
         {
             using (var h = new AppHarness())
@@ -200,42 +181,18 @@ namespace WelmeRa.Tests
             }
         }
 
-        /// <summary>The player's own profile, as the table opens it on the own seat.</summary>
-        static ShowOwnProfileData OpenOwnProfile(AppHarness h, List<string[]> sent) => Open(h, () =>
-        {
-            var profile = new ShowOwnProfileData { PlayerName = "BoldBat", PlayerID = 101L, objEmoji = "7", IsPageOpen = true };
-            profile.PopupCommand += cmd => { lock (sent) sent.Add(cmd); };
-            return profile;
-        });
-
         [Fact]
         public void AvatarChosenFromTheOwnProfileBecomesThePlayersPicture()
         {
             using (var h = new AppHarness())
             {
                 h.LoginBold();
-                OpenOwnProfile(h, new List<string[]>());
+                Open(h, () => new ShowOwnProfileData { PlayerName = "BoldBat", PlayerID = 101L, objEmoji = "7", IsPageOpen = true });
                 h.Tap("ImgPlayerAvatar");
                 Assert.True(h.Phone.WaitFor("== SetPlayerAvatarPopup"), h.Phone.Screen());
                 h.Tap("Avatar3");
                 Assert.True(h.Phone.WaitFor("#ImgPlayerAvatar \"Avatar3\""), h.Phone.Screen());
                 Assert.Equal("Avatar3", h.Server.Data.Pictures["bold@welmera.test"]);
-            }
-        }
-
-        [Fact]
-        public void OwnProfileShowsTheCareerAndSendsAnEmoji()
-        {
-            using (var h = new AppHarness())
-            {
-                h.LoginBold();
-                var sent = new List<string[]>();
-                OpenOwnProfile(h, sent);
-                Assert.True(h.Phone.WaitFor("\"1450\""), h.Phone.Screen());
-                Assert.Contains("\"BoldBat\"", h.Phone.Screen());
-                h.Tap("Emoji4");
-                Assert.True(h.Phone.WaitFor(_ => Closed(h)), h.Phone.Screen());
-                Assert.Equal(new[] { "EMOJI", "7", "Emoji4" }, sent.Single());
             }
         }
 
