@@ -137,14 +137,15 @@ namespace GameServer
             Sessions().Where(s => s.Player != null && string.Equals(s.Player.Email, email, StringComparison.OrdinalIgnoreCase)).ToList();
 
         /// <summary>
-        /// A line of the server's console: kick EMAIL, say TEXT (to every player), chat EMAIL TEXT, tell EMAIL TEXT.
-        /// Answers what it did.
+        /// A line of the server's console: kick EMAIL, say TEXT (to every player), chat EMAIL TEXT, tell EMAIL TEXT, and
+        /// the table lines of TableSession.Command: start TOURNAMENTID, closetable TABLEID, rebuy TABLEID, addon TABLEID,
+        /// deal TOURNAMENTID. Answers what it did.
         /// </summary>
         public string Command(string line)
         {
             var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length < 2)
-                return "usage: kick EMAIL | say TEXT | chat EMAIL TEXT | tell EMAIL TEXT";
+                return "usage: kick EMAIL | say TEXT | chat EMAIL TEXT | tell EMAIL TEXT | start TOURNAMENTID | closetable TABLEID | rebuy TABLEID | addon TABLEID | deal TOURNAMENTID";
             lock (Gate)
             {
                 var online = Sessions().Where(s => s.Player != null).ToList();
