@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.Json;
+using static GameServer.Cashier;
 
 namespace GameServer
 {
@@ -46,10 +47,6 @@ namespace GameServer
                 return otps.TryGetValue(email, out var otp) ? otp : null;
         }
 
-        static string Json(object value) => JsonSerializer.Serialize(value);
-
-        static string Status(string status) => Json(new { STATUS = status, REFERENCE = "" });
-
         static List<FeedbackMessage> Sent(Data data, Player p)
         {
             if (!data.Feedback.TryGetValue(p.Email, out var sent))
@@ -67,7 +64,7 @@ namespace GameServer
                 switch (method)
                 {
                     case "GetGameList":
-                        return Json(new { ObjGameListDetails = data.GameTypes.Select(t => new { GameID = t, GameName = data.GameNames.TryGetValue(t, out var name) ? name : t }) });
+                        return Json(new { ObjGameListDetails = data.GameTypes.Select(t => new { GameID = t, GameName = GameLobby.Name(data, t) }) });
                     case "GetProfileData":
                         return Json(new { p.Nickname, p.City, p.Country });
                     case "GetFeedBackList":

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.Json;
+using static GameServer.Cashier;
 
 namespace GameServer
 {
@@ -114,11 +115,7 @@ namespace GameServer
     {
         static readonly string[] Methods = { "GetHandDetailsData", "GetTourneyHandDetailsData", "GetHandHistoryData", "GetTourneyInfoData", "GetProfileDataOnTable", "SaveComplaint", "SavePlayerAvatar", "UploadProfileImage" };
 
-        static string Json(object value) => JsonSerializer.Serialize(value);
-
-        static string Status(string status, string reference = "") => Json(new { STATUS = status, REFERENCE = reference });
-
-        static string Day(DateTime date) => date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+        internal static string Day(DateTime date) => date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
         /// <summary>The hand's rounds, each with the pot after it (a win takes nothing in) and its actions by player; none for no hand.</summary>
         static string Details(Data data, Hand hand)
@@ -162,7 +159,7 @@ namespace GameServer
                     HandID = x.Hand.HandId,
                     StartDate = Day(x.Hand.StartDate),
                     EndDate = Day(x.Hand.EndDate),
-                    GameTypeName = data.GameNames.TryGetValue(x.Hand.GameType, out var name) ? name : x.Hand.GameType,
+                    GameTypeName = GameLobby.Name(data, x.Hand.GameType),
                     IsWon = x.Won,
                     Player1Name = data.Player(x.Hand.Winner)?.Nickname,
                     Player2Name = data.Player(x.Hand.Players.FirstOrDefault(e => !string.Equals(e, x.Hand.Winner, StringComparison.OrdinalIgnoreCase)))?.Nickname
@@ -172,7 +169,7 @@ namespace GameServer
         /// <summary>A running tournament's figures: its clock, and its prize pool and stacks from its entries.</summary>
         static string TourneyFigures(Data data, string tourId)
         {
-            var t = data.Tournaments.FirstOrDefault(x => x.Tournamentid.ToString(CultureInfo.InvariantCulture) == tourId);
+            var t = Tournaments.Find(data, tourId);
             if (t == null || t.Status != "Running" || !data.TourneyInfo.TryGetValue(tourId, out var clock))
                 return "null";
             var prize = t.BuyIn == "FREEROLL" ? 0 : double.Parse(t.BuyIn.Split('-')[0], CultureInfo.InvariantCulture);
@@ -180,7 +177,7 @@ namespace GameServer
             string Figure(double value) => value.ToString("0.##", CultureInfo.InvariantCulture);
             return Json(new
             {
-                Gametype = data.GameNames.TryGetValue(t.GameType, out var name) ? name : t.GameType,
+                Gametype = GameLobby.Name(data, t.GameType),
                 clock.Limit,
                 clock.MoveTime,
                 clock.BonusTime,

@@ -58,8 +58,6 @@ namespace GameServer
     {
         public Player Player { get; private set; }
         public TableGame Game { get; private set; }
-        /// <summary>The last GEOLOCAITON the phone sent.</summary>
-        public string Location { get; private set; }
 
         public TableSession(Server server, TcpClient client) : base(server, client, "table")
         {
@@ -157,7 +155,7 @@ namespace GameServer
                     Broadcast("CHAT", Player.Nickname, Arg(2));
                     break;
                 case "GEOLOCAITON":
-                    Location = Arg(1) + " " + Arg(2);
+                    // The phone's position: nothing at this table reads it.
                     break;
                 case "REBUY":
                 case "REBUYOK":
@@ -196,12 +194,12 @@ namespace GameServer
             var t = Game.Table;
             var blinds = t.Blinds.Split('/');
             Send("TABLEINFO", t.TableId, t.TableName, N(Game.GameId), Game.MoneyType, Game.StakeType, blinds[0], blinds[1], N(Game.MinBuyIn), N(Game.MaxBuyIn),
-                Game.Rake, Game.RakeCap, server.Data.GameNames.TryGetValue(t.GameType, out var name) ? name : t.GameType,
+                Game.Rake, Game.RakeCap, GameLobby.Name(server.Data, t.GameType),
                 Game.Tournament?.Tournamentid.ToString(CultureInfo.InvariantCulture) ?? "");
             foreach (var seat in Game.Seats)
                 Send(SeatLine(seat));
-            var entry = Game.Tournament?.Registrations.FirstOrDefault(r => r.TableId == tableId && string.Equals(r.Email, email, StringComparison.OrdinalIgnoreCase));
-            if (entry != null && Mine == null)
+            var entry = Game.Tournament == null ? null : Tournaments.Entry(Game.Tournament, Player);
+            if (entry?.TableId == tableId && Mine == null)
             {
                 var seat = new TableSeat { Seat = Enumerable.Range(1, t.MaxPlayers).First(n => Game.Seats.All(s => s.Seat != n)), Email = Player.Email, Credit = entry.Chips };
                 Game.Seats.Add(seat);
@@ -223,11 +221,12 @@ namespace GameServer
             var tournament = data.Tournaments.FirstOrDefault(x => x.Status == "Running" && x.Registrations.Any(r => r.TableId == tableId));
             if (tournament == null)
                 return null;
-            var clock = data.TourneyInfo.TryGetValue(tournament.Tournamentid.ToString(CultureInfo.InvariantCulture), out var c) ? c : null;
+            var clock = data.TourneyInfo[tournament.Tournamentid.ToString(CultureInfo.InvariantCulture)];
             game = new TableGame
             {
-                TableId = tableId, GameId = 13, MoneyType = "T", StakeType = "NL", Rake = "0", RakeCap = "0", Tournament = tournament,
-                Table = new Table { TableId = tableId, TableName = tournament.TournamentName, GameType = tournament.GameType, Blinds = clock?.Levels[clock.Level] ?? "50/100", MaxPlayers = 9 }
+                // The stake is the initials of the clock's limit: No Limit NL, Pot Limit PL.
+                TableId = tableId, GameId = tournament.GameId, MoneyType = "T", StakeType = string.Concat(clock.Limit.Split(' ').Select(w => w[0])), Rake = "0", RakeCap = "0", Tournament = tournament,
+                Table = new Table { TableId = tableId, TableName = tournament.TournamentName, GameType = tournament.GameType, Blinds = clock.Levels[clock.Level], MaxPlayers = tournament.MaxPlayers }
             };
             data.TableGames.Add(game);
             return game;
@@ -299,7 +298,7 @@ namespace GameServer
             }
             seat.Credit += t.StartingChips * times;
             seat.Rebuys += times;
-            var entry = t.Registrations.FirstOrDefault(r => string.Equals(r.Email, Player.Email, StringComparison.OrdinalIgnoreCase));
+            var entry = Tournaments.Entry(t, Player);
             if (entry != null)
                 entry.Chips = seat.Credit;
             Broadcast("CREDIT", N(seat.Seat), N(seat.Credit));
@@ -321,7 +320,7 @@ namespace GameServer
                 HandId = data.Hands.Select(h => h.HandId).DefaultIfEmpty(9000).Max() + 1, GameId = Game.GameId, GameType = Game.Table.GameType,
                 TournamentId = (int)(Game.Tournament?.Tournamentid ?? 0), StartDate = DateTime.Now
             };
-            Game.Hand.Rounds.Add(new HandRound { GameStatus = "PREFLOP", ActionValues = "", TransDate = Now() });
+            Game.Hand.Rounds.Add(new HandRound { GameStatus = "PREFLOP", ActionValues = "", TransDate = TablePopups.Day(DateTime.Now) });
             Game.Dealer = (playing.FirstOrDefault(s => s.Seat > Game.Dealer) ?? playing[0]).Seat;
             Broadcast("NEWHAND", N(Game.Hand.HandId));
             Broadcast("DEALER", N(Game.Dealer));
@@ -345,7 +344,7 @@ namespace GameServer
             var deck = Deck(hand.HandId);
             var board = string.Join(" ", deck.Take(5));
             var winner = Game.Seats.Where(s => s.State == "PLAYING" && (move == "CHECK" || s != seat)).OrderByDescending(s => s.Credit).First();
-            hand.Rounds.Add(new HandRound { GameStatus = "SHOWDOWN", ActionValues = board, TransDate = Now() });
+            hand.Rounds.Add(new HandRound { GameStatus = "SHOWDOWN", ActionValues = board, TransDate = TablePopups.Day(DateTime.Now) });
             hand.Winner = winner.Email;
             hand.EndDate = DateTime.Now;
             server.Data.Hands.Add(hand);
@@ -360,8 +359,6 @@ namespace GameServer
             Game.Hand.Rounds[0].Actions.Add(new HandAction { Email = seat.Email, PlayerPosition = seat.Seat == Game.Dealer ? "D" : "", ActionType = move, PlayerCurrentCredit = seat.Credit });
             Broadcast("ACTION", N(seat.Seat), move, "0");
         }
-
-        static string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
         /// <summary>The hand's deck: the board is its first five cards, the players' cards follow.</summary>
         static int[] Deck(int handId)
@@ -382,10 +379,10 @@ namespace GameServer
             switch (verb)
             {
                 case "start":
-                    var started = data.Tournaments.FirstOrDefault(x => x.Status == "Running" && x.Tournamentid.ToString(CultureInfo.InvariantCulture) == arg);
+                    var started = Tournaments.Find(data, arg);
                     var told = 0;
-                    foreach (var entry in started?.Registrations ?? new List<Registration>())
-                        foreach (var lobby in server.Sessions().Where(s => s.Player != null && string.Equals(s.Player.Email, entry.Email, StringComparison.OrdinalIgnoreCase)))
+                    foreach (var entry in started?.Status == "Running" ? started.Registrations : new List<Registration>())
+                        foreach (var lobby in server.SessionsOf(entry.Email))
                         {
                             lobby.Send("MTOURNAMENTSTARTED", arg, entry.TableId, started.TournamentName, started.GameType);
                             told++;
@@ -408,7 +405,7 @@ namespace GameServer
                     }
                     return $"offered to {to.Count} session(s)";
                 case "deal":
-                    var tournament = data.Tournaments.FirstOrDefault(x => x.Tournamentid.ToString(CultureInfo.InvariantCulture) == arg);
+                    var tournament = Tournaments.Find(data, arg);
                     if (tournament == null)
                         return "no tournament " + arg;
                     var pool = tournament.Registrations.Sum(r => r.Paid);

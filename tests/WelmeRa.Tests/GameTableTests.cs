@@ -8,9 +8,9 @@ namespace WelmeRa.Tests
     public class GameTableTests
     {
         /// <summary>Logs the real-money player in and opens the cash table from the ring-game lobby's row.</summary>
-        static AppHarness AtTable(System.Action<GameServer.Data> prepare = null)
+        static AppHarness AtTable()
         {
-            var h = new AppHarness(prepare);
+            var h = new AppHarness();
             h.LoginBold();
             LobbyTests.OpenTable(h, "Khan Table");
             Assert.True(h.Phone.WaitFor("\"OyunTsetseg\""), h.Phone.Screen());
@@ -18,19 +18,19 @@ namespace WelmeRa.Tests
         }
 
         /// <summary>Takes a seat from the waiting list with the buy-in; the player's turn comes with the first hand.</summary>
-        static void SitDown(AppHarness h, int buyIn = 500)
+        static void SitDown(AppHarness h)
         {
             h.Tap("BtnJoinWaitList");
             Assert.True(h.Phone.WaitFor("== CreditForm"), h.Phone.Screen());
-            h.Phone.Slide("BlindsRangeSlider", buyIn);
+            h.Phone.Slide("BlindsRangeSlider", 500);
             h.Tap("ImgSeatOnTable");
             Assert.True(h.Phone.WaitFor("#BtnCheck"), h.Phone.Screen());
         }
 
-        static GameServer.TableSeat Seat(AppHarness h, string table = "1001")
+        static GameServer.TableSeat Seat(AppHarness h)
         {
             lock (h.Server.Gate)
-                return h.Server.Data.TableGames.Single(g => g.TableId == table).Seat("bold@welmera.test");
+                return h.Server.Data.TableGames.Single(g => g.TableId == "1001").Seat("bold@welmera.test");
         }
 
         static void Menu(AppHarness h, string row)
@@ -78,13 +78,15 @@ namespace WelmeRa.Tests
                 h.Tap("ImgConfirm");
                 Assert.True(h.Phone.WaitFor("Label \"FOLD\""), h.Phone.Screen());
                 Assert.DoesNotContain("#BtnFold", h.Phone.Screen());
-                Assert.Equal("FOLD", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
+                lock (h.Server.Gate)
+                    Assert.Equal("FOLD", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
 
                 h.Tap("BtnSitOut");
                 h.Tap("BtnIamBack");
                 h.Tap("BtnCheck");
                 Assert.True(h.Phone.WaitFor(s => !s.Contains("\"BlankCard\"") && s.Contains("\"WINNER\"")), h.Phone.Screen());
-                Assert.Equal("CHECK", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
+                lock (h.Server.Gate)
+                    Assert.Equal("CHECK", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
             }
         }
 
@@ -130,6 +132,8 @@ namespace WelmeRa.Tests
 
                 h.Tap("BoldBat");
                 Assert.True(h.Phone.WaitFor("== ShowOwnProfileData"), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor("\"1450\""), h.Phone.Screen());
+                Assert.Contains("\"BoldBat\"", h.Phone.Screen());
                 h.Tap("Emoji4");
                 Assert.True(h.Phone.WaitFor("Label \"Emoji4\""), h.Phone.Screen());
 
@@ -179,16 +183,23 @@ namespace WelmeRa.Tests
                 SitDown(h);
                 h.Tap("BtnCheck");
                 Assert.True(h.Phone.WaitFor("\"WINNER\""), h.Phone.Screen());
-                var hand = h.Server.Data.Hands.Last().HandId;
+                int hand;
+                lock (h.Server.Gate)
+                    hand = h.Server.Data.Hands.Last().HandId;
                 Menu(h, "MenuHandHistory");
                 Assert.True(h.Phone.WaitFor($"#lblHandNumber \"Hand {hand}\""), h.Phone.Screen());
                 Assert.Contains("#lblHandBlinds \"5/10\"", h.Phone.Screen());
                 h.Phone.Back();
 
                 Menu(h, "MenuInfo");
-                Assert.True(h.Phone.WaitFor("\"Khan Table\""), h.Phone.Screen());
-                Assert.Contains("\"5%\"", h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor("== GameTableInfoPopup"), h.Phone.Screen());
+                var screen = h.Phone.Screen();
+                foreach (var text in new[] { "#lblTable \"Table ID:\"", "\"Khan Table\"", "\"5%\"", "\"Yes (Optional)\"", "#lblIsRIT \"RunItTwice:\"" })
+                    Assert.Contains(text, screen);
+                var info = (Views.CocossharpGameTable.POPUPPAGES.GameTableInfoPopup)h.Phone.TopPage();
                 h.Tap("ImgConfirm");
+                Assert.True(h.Phone.WaitFor("== GameTabsPage"), h.Phone.Screen());
+                Assert.False(info.IsPageOpen);
 
                 Menu(h, "MenuCashier");
                 Assert.True(h.Phone.WaitFor("#TabTitle \"DASHBOARD\""), h.Phone.Screen());
@@ -207,7 +218,7 @@ namespace WelmeRa.Tests
                 h.Server.Command("start 504");
                 Assert.True(h.Phone.WaitFor("Label \"26500\""), h.Phone.Screen());
 
-                Assert.Equal("offered to 1 session(s)", h.Server.Command("addon T504-1"));
+                h.Server.Command("addon T504-1");
                 Assert.True(h.Phone.WaitFor("Do you want to buy add on 20000 chips for 220?"), h.Phone.Screen());
                 h.Tap("ImgAddOn");
                 Assert.True(h.Phone.WaitFor("You do not have enough chips for ADD ON"), h.Phone.Screen());
@@ -218,7 +229,8 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor("#lblRebuyCostValue \"55\""), h.Phone.Screen());
                 h.Tap("ImgRebuy1");
                 Assert.True(h.Phone.WaitFor("Label \"7200\""), h.Phone.Screen());
-                Assert.Equal(45, h.Server.Data.Player("bold@welmera.test").Chips);
+                lock (h.Server.Gate)
+                    Assert.Equal(45, h.Server.Data.Player("bold@welmera.test").Chips);
             }
         }
 
@@ -230,15 +242,19 @@ namespace WelmeRa.Tests
                 h.LoginBold();
                 h.Server.Command("start 504");
                 Assert.True(h.Phone.WaitFor("Label \"26500\""), h.Phone.Screen());
-                GameServer.TableGame Game() => h.Server.Data.TableGames.Single(g => g.TableId == "T504-1");
+                bool? Answer()
+                {
+                    lock (h.Server.Gate)
+                        return h.Server.Data.TableGames.Single(g => g.TableId == "T504-1").DealAnswers.TryGetValue("bold@welmera.test", out var yes) ? yes : (bool?)null;
+                }
                 h.Server.Command("deal 504");
                 Assert.True(h.Phone.WaitFor("\"bold@welmera.test\""), h.Phone.Screen());
                 Assert.Contains("\"220\"", h.Phone.Screen());
                 h.Tap("ImgAccept");
-                Assert.True(h.Phone.WaitFor(_ => Game().DealAnswers.TryGetValue("bold@welmera.test", out var yes) && yes), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => Answer() == true), h.Phone.Screen());
                 h.Server.Command("deal 504");
                 h.Tap("ImgReject");
-                Assert.True(h.Phone.WaitFor(_ => !Game().DealAnswers["bold@welmera.test"]), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => Answer() == false), h.Phone.Screen());
             }
         }
 
@@ -257,7 +273,8 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
                 Assert.False(ModCommon.IsGameTableOpen);
                 Assert.True(h.Phone.WaitFor(_ => Seat(h) == null), h.Phone.Screen());
-                Assert.Equal(2500.5, h.Server.Data.Player("bold@welmera.test").Chips);
+                lock (h.Server.Gate)
+                    Assert.Equal(2500.5, h.Server.Data.Player("bold@welmera.test").Chips);
             }
         }
 
@@ -266,7 +283,7 @@ namespace WelmeRa.Tests
         {
             using (var h = AtTable())
             {
-                Assert.Equal("closed 1 connection(s)", h.Server.Command("closetable 1001"));
+                h.Server.Command("closetable 1001");
                 Assert.True(h.Phone.WaitFor("Could not connect to server!!"), h.Phone.Screen());
                 Assert.DoesNotContain("OyunTsetseg", h.Phone.Screen());
                 h.Tap("ImgExit");

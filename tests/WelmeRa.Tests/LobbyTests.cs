@@ -1,8 +1,5 @@
 using System.Linq;
-using Rg.Plugins.Popup.Services;
 using WelmeRa.UtilityClasses;
-using WelmeRa.ViewModels.Tournament;
-using WelmeRa.Views.GlobalTournaments;
 using Xunit;
 
 namespace WelmeRa.Tests
@@ -10,10 +7,10 @@ namespace WelmeRa.Tests
     public class LobbyTests
     {
         /// <summary>The ring-game lobby's tab, once it lists its tables.</summary>
-        public static void GameLobby(AppHarness h, string shown = "Label \"Steppe PLO\"")
+        public static void GameLobby(AppHarness h)
         {
             h.Phone.Tab(1);
-            Assert.True(h.Phone.WaitFor(shown), h.Phone.Screen());
+            Assert.True(h.Phone.WaitFor("Label \"Steppe PLO\""), h.Phone.Screen());
         }
 
         /// <summary>A tap on the table's row in the ring-game lobby opens it over the lobby.</summary>
@@ -144,7 +141,11 @@ namespace WelmeRa.Tests
                 h.Tap("Close_watcher");
                 Assert.True(h.Phone.WaitFor(s => !s.Contains("Khan Table") && s.Contains("[3]* Active (1)")), h.Phone.Screen());
                 Assert.Equal(new[] { "T504-1" }, ModCommon.ActiveGameList.Keys);
-                Assert.True(h.Phone.WaitFor(_ => h.Server.Data.TableGames.Single(g => g.TableId == "1001").Watchers.Count == 0), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ =>
+                {
+                    lock (h.Server.Gate)
+                        return h.Server.Data.TableGames.Single(g => g.TableId == "1001").Watchers.Count == 0;
+                }), h.Phone.Screen());
             }
         }
 
@@ -176,10 +177,7 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor("Label \"Sunday Bounty\""), h.Phone.Screen());
                 h.Phone.Row("TourneyList2", 0);
                 Assert.True(h.Phone.WaitFor("#lblTourName \"Sunday Bounty\""), h.Phone.Screen());
-                h.Tap("BtnRegister");
-                var field = typeof(TournamentRegistration).GetField("tvm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                Assert.True(h.Phone.WaitFor(_ => h.Phone.Ui.Invoke(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is TournamentRegistration popup
-                    && ((TournamentViewModel)field.GetValue(popup)).playerRegStatus != null)), h.Phone.Screen());
+                TournamentTests.OpenRegistration(h);
                 h.Tap("Pay cash");
                 h.Tap("OK");
                 Assert.True(h.Phone.WaitFor("== TournamentGameDetails"), h.Phone.Screen());
