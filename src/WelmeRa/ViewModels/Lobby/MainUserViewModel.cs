@@ -629,6 +629,8 @@ namespace WelmeRa.ViewModels.Lobby
             try
             {
                 isCloseApplication = true;
+                // A reconnect under way stops too, or it would log the player in again after the close.
+                ReconnectSocketTimer?.Stop();
                 objAsyncSocketClient.OnCommandReceived -= async (obj) => await ObjAsyncSocketClient_CommandReceived(obj);
                 objAsyncSocketClient.OnDisconnected -= ObjAsyncSocketClient_Disconnected;
                 objAsyncSocketClient.OnConnected -= ObjAsyncSocketClient_OnConnected;
