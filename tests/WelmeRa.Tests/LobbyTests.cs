@@ -7,14 +7,14 @@ namespace WelmeRa.Tests
     public class LobbyTests
     {
         /// <summary>The ring-game lobby's tab, once it lists its tables.</summary>
-        public static void GameLobby(AppHarness h)
+        internal static void GameLobby(AppHarness h)
         {
             h.Phone.Tab(1);
             Assert.True(h.Phone.WaitFor("Label \"Steppe PLO\""), h.Phone.Screen());
         }
 
         /// <summary>A tap on the table's row in the ring-game lobby opens it over the lobby.</summary>
-        public static void OpenTable(AppHarness h, string name)
+        internal static void OpenTable(AppHarness h, string name)
         {
             GameLobby(h);
             h.Tap(name);
