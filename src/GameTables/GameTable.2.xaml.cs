@@ -176,10 +176,10 @@ namespace WelmeRa.Views.GameTables
                                            objGameTablesViewModel.MinStake,
                                            objGameTablesViewModel.MaxStake,
                                            objGameTablesViewModel.Min_Limit));
-                            // Auto-post-blind and the auto-muck setting from the table settings
-                            // popup are sent only after LOGIN, so they apply to the player now
-                            // seated.
-                            objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("AUTOPOSTBLINDON\t{0}\n" +
+                            // Auto-post-blind (only while the table settings popup has it on; the
+                            // protocol has no "off" command) and the auto-muck setting are sent only
+                            // after LOGIN, so they apply to the player now seated.
+                            objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format((ObjTableSettingPopup.IsAutopPostBlind ? "AUTOPOSTBLINDON\t{0}\n" : "") +
                                                                 "AUTOMUCK\t{0}\t{1}\n", App.objMainUserViewModel.UserEmail, ObjTableSettingPopup.AUTOMUCK.ToString()));
                         }
                         // CREDITINFO goes through the main user socket, not the table socket, and

@@ -197,10 +197,13 @@ namespace WelmeRa.Views.GameTables
                     case "ACTION":
                         GetPlayerComponent(Seat()).LastAction = v[2];
                         PlayGameTableSound(v[2]);
+                        if (v[2] == "FOLD" && Seat() == objGameTablesViewModel.MySeatNo)
+                            ObjPlayerCards.SetCards(GameTableCard.BLANKIMAGE, GameTableCard.BLANKIMAGE);
                         break;
                     case "WINNER":
                         GetPlayerComponent(Seat()).LastAction = "WINNER";
                         SetWinningCards(v);
+                        ObjPlayerCards.SetCards(GameTableCard.BLANKIMAGE, GameTableCard.BLANKIMAGE);
                         break;
                     case "ASKCREDIT":
                         OpenCreditPopup(new AskCreditData

@@ -402,9 +402,9 @@ namespace WelmeRa.Views.GameTables
                                         ObjgameTableInfoPopup.Min_Limit = objGameTablesViewModel.Min_Limit;
                                         ObjgameTableInfoPopup.Max_Limit = objGameTablesViewModel.Max_Limit;
                                         ObjgameTableInfoPopup.Rake = objGameTablesViewModel.RPercent;
-                                        ObjgameTableInfoPopup.ShowGameLimit = objGameTablesViewModel.ShowGameType;
+                                        ObjgameTableInfoPopup.ShowGameLimit = objGameTablesViewModel.StakeType;
                                         ObjgameTableInfoPopup.RakeCap = objGameTablesViewModel.MRake;
-                                        ObjgameTableInfoPopup.ShowGameType = objGameTablesViewModel.GameID;
+                                        ObjgameTableInfoPopup.ShowGameType = objGameTablesViewModel.ShowGameType;
                                         if (objGameTablesViewModel.IsForceFullyRIT)
                                         {
                                             // These game ids are the ones shown as having

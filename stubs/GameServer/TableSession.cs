@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Net.Sockets;
 using System.Text.Json.Serialization;
+using System.Threading.Tasks;
 
 namespace GameServer
 {
@@ -35,6 +36,8 @@ namespace GameServer
         [JsonIgnore] public List<TableSession> Watchers = new List<TableSession>();
         /// <summary>Seats held for a player of the waiting list while the buy-in form is open.</summary>
         [JsonIgnore] public Dictionary<int, string> Reserved = new Dictionary<int, string>();
+        /// <summary>The seconds a held seat waits for its buy-in (the form's countdown); then it is free again.</summary>
+        [JsonIgnore] public int BuyInSeconds = 30;
         /// <summary>The players' answers to a deal: true accepted.</summary>
         [JsonIgnore] public Dictionary<string, bool> DealAnswers = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
         [JsonIgnore] public Hand Hand;
@@ -90,7 +93,8 @@ namespace GameServer
                     if (seat == null && free > 0 && !Game.Reserved.ContainsValue(Player.Email))
                     {
                         Game.Reserved[free] = Player.Email;
-                        Send("ASKCREDIT", free.ToString(CultureInfo.InvariantCulture), "30");
+                        Send("ASKCREDIT", free.ToString(CultureInfo.InvariantCulture), N(Game.BuyInSeconds));
+                        FreeUnpaidSeat(Game, free, Player.Email);
                     }
                     break;
                 case "UNJOINWAIT":
@@ -253,6 +257,14 @@ namespace GameServer
         }
 
         /// <summary>The buy-in of the seat the waiting list held, within the table's limits and the player's balance.</summary>
+        /// <summary>A seat still held for the player once the buy-in's seconds have passed is free again.</summary>
+        void FreeUnpaidSeat(TableGame game, int number, string email) => Task.Delay(TimeSpan.FromSeconds(game.BuyInSeconds)).ContinueWith(_ =>
+        {
+            lock (server.Gate)
+                if (game.Reserved.TryGetValue(number, out var holder) && holder == email && game.Reserved.Remove(number))
+                    game.Watchers.ToList().ForEach(w => w.Send("EMPTYSEAT", N(number)));
+        });
+
         void SitDown(int number, double buyIn)
         {
             if (Mine != null || Game.Seats.Any(s => s.Seat == number) || (Game.Reserved.TryGetValue(number, out var holder) && holder != Player.Email))

@@ -66,6 +66,9 @@ namespace Rg.Plugins.Popup.Pages
             get => (bool)GetValue(HasKeyboardOffsetProperty);
             set => SetValue(HasKeyboardOffsetProperty, value);
         }
+
+        /// <summary>Not handled: the back button closes the popup, unless the popup answers otherwise.</summary>
+        protected override bool OnBackButtonPressed() => false;
     }
 }
 

@@ -8,9 +8,9 @@ namespace WelmeRa.Tests
     public class GameTableTests
     {
         /// <summary>Logs the real-money player in and opens the cash table from the ring-game lobby's row.</summary>
-        static AppHarness AtTable()
+        static AppHarness AtTable(System.Action<GameServer.Data> prepare = null)
         {
-            var h = new AppHarness();
+            var h = new AppHarness(prepare);
             h.LoginBold();
             LobbyTests.OpenTable(h, "Khan Table");
             Assert.True(h.Phone.WaitFor("\"OyunTsetseg\""), h.Phone.Screen());
@@ -56,10 +56,19 @@ namespace WelmeRa.Tests
         [Fact]
         public void BuyInThroughTheCreditFormSeatsThePlayerAndLeavesTheBalance()
         {
-            using (var h = AtTable())
+            using (var h = AtTable(data => data.TableGames.Single(g => g.TableId == "1001").BuyInSeconds = 3))
             {
+                // A held seat whose form counts down without a buy-in is free again, and a new join opens a new form.
+                var game = h.Server.Data.TableGames.Single(g => g.TableId == "1001");
+                h.Tap("BtnJoinWaitList");
+                Assert.True(h.Phone.WaitFor("== CreditForm"), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor("== GameTabsPage"), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => { lock (h.Server.Gate) return game.Reserved.Count == 0; }), h.Phone.Screen());
+                lock (h.Server.Gate)
+                    game.BuyInSeconds = 30;
                 SitDown(h);
                 Assert.True(h.Phone.WaitFor("Label \"BoldBat\"\n    Label \"500\""), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => Seat(h).AutoPostBlind), h.Phone.Screen());
                 // The buy-in goes on the table's socket and the balance request on the lobby's: when the request
                 // wins, the lobby's next periodic request (every 10 s) brings the new balance.
                 Assert.True(h.Phone.WaitFor(_ => App.objMainUserViewModel.PlayerChip == 2000.5, 15000), h.Phone.Screen());
@@ -84,7 +93,7 @@ namespace WelmeRa.Tests
                 h.Tap("BtnSitOut");
                 h.Tap("BtnIamBack");
                 h.Tap("BtnCheck");
-                Assert.True(h.Phone.WaitFor(s => !s.Contains("\"BlankCard\"") && s.Contains("\"WINNER\"")), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(s => s.Contains("#TableCard5 \"") && !s.Contains("#TableCard5 \"BlankCard\"") && s.Contains("\"WINNER\"")), h.Phone.Screen());
                 lock (h.Server.Gate)
                     Assert.Equal("CHECK", h.Server.Data.Hands.Last().Rounds[0].Actions.Last().ActionType);
             }
@@ -155,13 +164,13 @@ namespace WelmeRa.Tests
         }
 
         [Fact]
-        public void TableSettingsAutoMuckGoesWithTheSeatAndTheThemeReskinsTheTable()
+        public void TableSettingsAutoMuckAndAutoPostBlindGoWithTheSeatAndTheThemeReskinsTheTable()
         {
             using (var h = AtTable())
             {
                 Menu(h, "MenuSettings");
                 Assert.True(h.Phone.WaitFor("== GameTableSettingPopup"), h.Phone.Screen());
-                h.Tap("chkAutoMuck");
+                h.Tap("chkAutoPostBlind");
                 h.Tap("TblBox");
                 Assert.True(h.Phone.WaitFor("== ThemeSettingPopupPage"), h.Phone.Screen());
                 h.Phone.Row("TableItemList", 1);
@@ -170,8 +179,9 @@ namespace WelmeRa.Tests
                 h.Tap("ImgConfirm");
                 Assert.True(h.Phone.WaitFor("#TableBackground \"GameTable2\""), h.Phone.Screen());
                 SitDown(h);
-                Assert.True(h.Phone.WaitFor(_ => Seat(h).AutoPostBlind), h.Phone.Screen());
-                Assert.False(Seat(h).AutoMuck);
+                // AUTOMUCK follows AUTOPOSTBLINDON on the same line when that goes.
+                Assert.True(h.Phone.WaitFor(_ => Seat(h).AutoMuck), h.Phone.Screen());
+                Assert.False(Seat(h).AutoPostBlind);
             }
         }
 
@@ -196,10 +206,15 @@ namespace WelmeRa.Tests
                 var screen = h.Phone.Screen();
                 foreach (var text in new[] { "#lblTable \"Table ID:\"", "\"Khan Table\"", "\"5%\"", "\"Yes (Optional)\"", "#lblIsRIT \"RunItTwice:\"" })
                     Assert.Contains(text, screen);
+                Assert.Contains("#lblLimit \"Limit:\"\n  Label \"NL\"\n  Label #lblGameType \"Game type:\"\n  Label \"Texas Hold'em\"", screen);
                 var info = (Views.CocossharpGameTable.POPUPPAGES.GameTableInfoPopup)h.Phone.TopPage();
                 h.Tap("ImgConfirm");
                 Assert.True(h.Phone.WaitFor("== GameTabsPage"), h.Phone.Screen());
                 Assert.False(info.IsPageOpen);
+                Menu(h, "MenuInfo");
+                Assert.True(h.Phone.WaitFor("== GameTableInfoPopup"), h.Phone.Screen());
+                h.Phone.Back();
+                Assert.True(h.Phone.WaitFor("== GameTabsPage"), h.Phone.Screen());
 
                 Menu(h, "MenuCashier");
                 Assert.True(h.Phone.WaitFor("#TabTitle \"DASHBOARD\""), h.Phone.Screen());
@@ -267,8 +282,9 @@ namespace WelmeRa.Tests
                 h.Tap("ImgClose");
                 Assert.True(h.Phone.WaitFor("Ширээнээс гарахын өмнө арга хэмжээ авна уу."), h.Phone.Screen());
                 h.Tap("BtnCheck");
+                Assert.True(h.Phone.WaitFor("\"WINNER\""), h.Phone.Screen());
                 h.Tap("ImgClose");
-                Assert.True(h.Phone.WaitFor("== TableExitPopup"), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor("#TableExitMessage \"Are you sure want to leave the table.\""), h.Phone.Screen());
                 h.Tap("ImgExit");
                 Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
                 Assert.False(ModCommon.IsGameTableOpen);

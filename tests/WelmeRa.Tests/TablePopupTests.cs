@@ -178,6 +178,8 @@ namespace WelmeRa.Tests
                 Search(1);
                 Assert.Contains("\"VisualizerWon\"", h.Phone.Screen());
                 Assert.Contains("\"BoldBat\"", h.Phone.Screen());
+                h.Phone.Back();
+                Assert.True(h.Phone.WaitFor("== MainTabPage"), h.Phone.Screen());
             }
         }
 
