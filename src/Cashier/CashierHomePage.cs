@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -81,20 +83,36 @@ namespace WelmeRa.Views.Cashier
             txtAccountHoldName.IsEnabled = false;
         }
 
+        /// <summary>The dashboard's figures follow the player's, as the lobby socket's CREDITINFO changes them.</summary>
         private void BindDashBoardData()
         {
             var player = App.objMainUserViewModel;
-            lblCash.Text = $"Cash: ₮ {player.PlayerChip:n2}";
-            lblSaintPoints.Text = $"Saint points: {player.VIPChips:n2}";
-            lblVIPPoints.Text = $"VIP level: {player.VIPLevel}";
-            lblTourneyChips.Text = $"Tourney chips: {player.PlayerTourneyChips:n2}";
+            void Bind(Label label, string path, string format) => label.SetBinding(Label.TextProperty, new Binding(path, source: player, stringFormat: format));
+            Bind(lblCash, nameof(player.PlayerChip), "Cash: ₮ {0:n2}");
+            Bind(lblSaintPoints, nameof(player.VIPChips), "Saint points: {0:n2}");
+            Bind(lblVIPPoints, nameof(player.VIPLevel), "VIP level: {0}");
+            Bind(lblTourneyChips, nameof(player.PlayerTourneyChips), "Tourney chips: {0:n2}");
             lblYourIP.Text = $"Your IP: {ModCommon.MyIPAddress}";
-            lblAvailCredit.Text = $"Available: ₮ {player.PlayerChip:n2}";
-            lblCreditATable.Text = $"At tables: ₮ {player.PlayerInGameChip:n2}";
-            lblTotalCredit.Text = $"Total: ₮ {player.PlayerChip + player.PlayerInGameChip:n2}";
-            lblPPoints.Text = $"Play points: {player.PlayerPlayChip:n2}";
-            lblRealBonus.Text = $"Bonus: ₮ {player.PlayerBonus:n2}";
-            lblTourChips.Text = $"Tourney credit: {player.PlayerTourneyChips:n2}";
+            Bind(lblAvailCredit, nameof(player.PlayerChip), "Available: ₮ {0:n2}");
+            Bind(lblCreditATable, nameof(player.PlayerInGameChip), "At tables: ₮ {0:n2}");
+            lblTotalCredit.SetBinding(Label.TextProperty, new MultiBinding
+            {
+                Bindings = { new Binding(nameof(player.PlayerChip), source: player), new Binding(nameof(player.PlayerInGameChip), source: player) },
+                Converter = new SumConverter(),
+                ConverterParameter = "Total: ₮ {0:n2}"
+            });
+            Bind(lblPPoints, nameof(player.PlayerPlayChip), "Play points: {0:n2}");
+            Bind(lblRealBonus, nameof(player.PlayerBonus), "Bonus: ₮ {0:n2}");
+            Bind(lblTourChips, nameof(player.PlayerTourneyChips), "Tourney credit: {0:n2}");
+        }
+
+        /// <summary>The sum of the bound figures, in the format given as the parameter.</summary>
+        private sealed class SumConverter : IMultiValueConverter
+        {
+            public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) =>
+                string.Format((string)parameter, values.OfType<double>().Sum());
+
+            public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture) => throw new NotSupportedException();
         }
 
         private async void GetHistory()

@@ -64,9 +64,11 @@ namespace WelmeRa.Views.GameTables
             };
         }
 
-        /// <summary>The table's tab, made and connected the first time it is opened.</summary>
+        /// <summary>The table's tab, made and connected the first time it is opened; a tournament waiting for its table has none yet.</summary>
         private void OpenTable(Models.Table tableData, bool IsTourney)
         {
+            if (string.IsNullOrEmpty(tableData.tableid))
+                return;
             var table = Children.OfType<GameTable>().FirstOrDefault(t => t.objGameTablesViewModel.tableid == tableData.tableid);
             if (table == null)
             {
@@ -90,7 +92,7 @@ namespace WelmeRa.Views.GameTables
 
         private void Show(bool IsShow)
         {
-            if (IsShow == ModCommon.IsGameTableOpen)
+            if (IsShow == ModCommon.IsGameTableOpen || (IsShow && Children.Count == 0))
                 return;
             ModCommon.IsGameTableOpen = IsShow;
             if (IsShow)

@@ -538,18 +538,19 @@ namespace WelmeRa.Views.GlobalTournaments
         {
             try
             {
-                // The cashier push is posted to the main thread, and ClosePopup runs right away
-                // without waiting for it.
+                // The cashier push (on the app's page: the popup is on no navigation stack) is
+                // posted to the main thread, and ClosePopup runs right away without waiting for it.
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     try
                     {
                         // This skips the push when a cashier page is already on top, so repeated
                         // taps don't stack cashier pages.
-                        if (Navigation.ModalStack.Count == 0 || Navigation.ModalStack.Last().GetType() != typeof(CashierHomePage))
+                        var navigation = Application.Current.MainPage.Navigation;
+                        if (navigation.ModalStack.Count == 0 || navigation.ModalStack.Last().GetType() != typeof(CashierHomePage))
                         {
                             App.objMainUserViewModel.isBackBtnVisible = true;
-                            Navigation.PushModalAsync(new CashierHomePage("DEPOSIT"));
+                            navigation.PushModalAsync(new CashierHomePage("DEPOSIT"));
                         }
                     }
                     catch (Exception)

@@ -102,13 +102,13 @@ namespace WelmeRa.Views.Lobby
         /// <summary>A tap on the lobby closes the menu; it closes the filter panel too, whose ticked type the list then shows.</summary>
         void OnImageBGTap(object sender, EventArgs e)
         {
-            MenuOption_OnMenuClicked(false);
             if (TourneyFilterOption.IsVisible)
             {
                 TourneyFilterOption.IsVisible = false;
                 TourneyFilterOption.ApplyFilters();
                 LoadTourneyData();
             }
+            MenuOption_OnMenuClicked(false);
         }
 
         /// <summary>The filter panel's reset: the panel closes and the lobby shows all games.</summary>

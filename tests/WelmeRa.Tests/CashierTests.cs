@@ -31,6 +31,12 @@ namespace WelmeRa.Tests
             using (var h = OpenCashier())
             {
                 Assert.True(h.Phone.WaitFor($"Cash: ₮ {2500.5:n2}"), h.Phone.Screen());
+                // The dashboard follows the balance: the lobby's next CREDITINFO (its timer's, sent at once here) shows it.
+                lock (h.Server.Gate)
+                    h.Server.Data.Player("bold@welmera.test").Chips = 1234;
+                h.Phone.Ui.Invoke(() => App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n"));
+                Assert.True(h.Phone.WaitFor($"Cash: ₮ {1234:n2}"), h.Phone.Screen());
+                Assert.Contains($"Total: ₮ {1234:n2}", h.Phone.Screen());
                 Assert.True(h.Phone.WaitFor("\"Withdraw\""), h.Phone.Screen());
                 Tab(h, "lblDeposit", "DEPOSIT");
                 Assert.True(h.Phone.WaitFor($"₮ {1500:0,0}"), h.Phone.Screen());

@@ -108,7 +108,7 @@ namespace WelmeRa.Tests
                 h.Tap("btnGameFilter_1");
                 h.Tap("FilterAT");
                 h.Tap("MainGrid");
-                Assert.True(h.Phone.WaitFor(s => s.Contains("Label \"Sunday Bounty\"") && !s.Contains("#TourneyFilterOption")), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(s => s.Contains("Label \"Sunday Bounty\"") && !s.Contains("#TourneyFilterOption") && !s.Contains("#FrameTourn")), h.Phone.Screen());
                 h.Phone.Rotate();
                 Assert.True(h.Phone.WaitFor("ListView #TourneyList1\n"), h.Phone.Screen());
                 h.Phone.Row("TourneyList1", 3);
@@ -185,6 +185,11 @@ namespace WelmeRa.Tests
                 h.Phone.Tab(3);
                 h.Tap("lblWatcherTab");
                 Assert.True(h.Phone.WaitFor("FlowListView #ActiveTableList\n      Label \"Sunday Bounty\""), h.Phone.Screen());
+                // The tournament has no table yet: its row opens none and counts none; the loading goes.
+                h.Phone.Row("ActiveTableList", 0);
+                Assert.Equal(0, h.Phone.Ui.Invoke(() => ModCommon.ActiveGameList.Count));
+                Assert.True(h.Phone.WaitFor(s => s.StartsWith("== MainTabPage > ActiveTablePage") && !s.Contains("Active (")), h.Phone.Screen());
+                Assert.False(ModCommon.IsGameTableOpen);
                 h.Tap("Close_watcher");
                 Assert.True(h.Phone.WaitFor(s => !s.Contains("Sunday Bounty") && !s.Contains("busy")), h.Phone.Screen());
             }

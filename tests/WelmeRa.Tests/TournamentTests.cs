@@ -98,6 +98,11 @@ namespace WelmeRa.Tests
                 OpenDetails(h, 502, "High Roller");
                 OpenRegistration(h);
                 Assert.Contains("Not enough balance to register.", h.Phone.Screen());
+                h.Tap("Deposit");
+                Assert.True(h.Phone.WaitFor("#TabTitle \"DEPOSIT\""), h.Phone.Screen());
+                h.Phone.Back();
+                Assert.True(h.Phone.WaitFor("#lblTourName \"High Roller\""), h.Phone.Screen());
+                OpenRegistration(h);
                 h.Tap("OK");
                 Assert.True(h.Phone.WaitFor("Бүртгүүлэхэд хангалттай үлдэгдэл байхгүй"), h.Phone.Screen());
                 h.Tap("Cancel");
