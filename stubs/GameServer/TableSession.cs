@@ -256,7 +256,6 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>The buy-in of the seat the waiting list held, within the table's limits and the player's balance.</summary>
         /// <summary>A seat still held for the player once the buy-in's seconds have passed is free again.</summary>
         void FreeUnpaidSeat(TableGame game, int number, string email) => Task.Delay(TimeSpan.FromSeconds(game.BuyInSeconds)).ContinueWith(_ =>
         {
@@ -265,6 +264,7 @@ namespace GameServer
                     game.Watchers.ToList().ForEach(w => w.Send("EMPTYSEAT", N(number)));
         });
 
+        /// <summary>The buy-in of the seat the waiting list held, within the table's limits and the player's balance.</summary>
         void SitDown(int number, double buyIn)
         {
             if (Mine != null || Game.Seats.Any(s => s.Seat == number) || (Game.Reserved.TryGetValue(number, out var holder) && holder != Player.Email))
