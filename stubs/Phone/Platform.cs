@@ -47,10 +47,11 @@ namespace Phone
 
         public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));
 
+        /// <summary>Queues work; once the phone is off (Stop), work is dropped.</summary>
         public void Enqueue(Action work)
         {
-            if (!queue.IsAddingCompleted)
-                queue.Add(work);
+            try { queue.Add(work); }
+            catch (InvalidOperationException) { }
         }
 
         /// <summary>Runs work on the UI thread and waits for it; its exception comes back to the caller.</summary>
@@ -69,7 +70,13 @@ namespace Phone
 
         public void Invoke(Action work) => Invoke(() => { work(); return true; });
 
-        public void Stop() => queue.CompleteAdding();
+        /// <summary>Takes no more work and waits for the work already queued to end, so nothing of this phone runs after.</summary>
+        public void Stop()
+        {
+            queue.CompleteAdding();
+            if (!IsCurrent)
+                thread.Join();
+        }
     }
 
     sealed class PlatformServices : IPlatformServices

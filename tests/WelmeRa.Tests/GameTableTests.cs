@@ -117,7 +117,9 @@ namespace WelmeRa.Tests
 
                 h.Tap("BtnCheck");
                 h.Tap("BtnStandUp");
-                Assert.True(h.Phone.WaitFor(_ => Seat(h).State == "SITOUT"), h.Phone.Screen());
+                // Sit back is tapped once the seat shows the player sat out, as a finger would.
+                Assert.True(h.Phone.WaitFor(s => s.Contains("#BtnSitBack") && s.Contains("Label \"Sit out\"")), h.Phone.Screen());
+                Assert.Equal("SITOUT", Seat(h).State);
                 h.Tap("BtnSitBack");
                 Assert.True(h.Phone.WaitFor("#BtnIamBack"), h.Phone.Screen());
                 Assert.DoesNotContain("#BtnPostBB", h.Phone.Screen());

@@ -19,8 +19,9 @@ namespace WelmeRa.Tests
                 Assert.Equal(40, vm.VIPChips);
                 Assert.Equal(25, vm.PlayerBonus);
                 Assert.Equal(3, vm.VIPLevel);
-                Assert.Equal(125000.75, vm.BadBeatJackPot);
-                Assert.Equal(h.Server.TablePort.ToString(), ModCommon.OMAHAPORT);
+                // The jackpot and the table ports come in lines after the credit: they are waited for too.
+                Assert.True(h.Phone.WaitFor(_ => vm.BadBeatJackPot == 125000.75));
+                Assert.True(h.Phone.WaitFor(_ => ModCommon.OMAHAPORT == h.Server.TablePort.ToString()));
                 Assert.True(h.Phone.WaitFor(_ => { lock (h.Server.Gate) return h.Server.LoginDetails.Any(d => d.StartsWith("bold@welmera.test\t1\t") && d.Contains("LOGGED IN")); }));
             }
         }
