@@ -50,6 +50,9 @@ namespace Phone
         /// <summary>Queues work; once the phone is off (Stop), work is dropped.</summary>
         public void Enqueue(Action work)
         {
+            if (queue.IsAddingCompleted)
+                return;
+            // A stop between the check and the add: the work is dropped all the same.
             try { queue.Add(work); }
             catch (InvalidOperationException) { }
         }
