@@ -136,6 +136,7 @@ namespace WelmeRa.Views.Cashier
             catch (Exception ex)
             {
                 ModCommon.TraceLog("Error CancelWithdrawRequest OnConfirmCancel " + ex.Message.ToString() + ex.StackTrace);
+                IsInProcess = false;
 
             }
 
