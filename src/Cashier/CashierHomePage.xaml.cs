@@ -105,6 +105,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
+                vm.IsEnablePage = true;
                 ModCommon.TraceLog("Error Cashier-SetTabs " + ex.Message.ToString());
             }
         }
@@ -254,6 +255,7 @@ namespace WelmeRa.Views.Cashier
                     // After a successful withdrawal, the withdraw button stays disabled for 60
                     // seconds. The handler stays suspended for that whole time.
                     BtnWithdrawMoney.IsEnabled = false;
+                    vm.IsShowLoadrPage = false;
                     await Task.Delay(TimeSpan.FromSeconds(60));
                     BtnWithdrawMoney.IsEnabled = true;
                 }
@@ -331,12 +333,13 @@ namespace WelmeRa.Views.Cashier
             {
                 vm.IsShowLoadrPage = true;
                 // The loader stays visible for the whole withdraw initialisation. An exception
-                // skips hiding it.
+                // also hides it.
                 await vm.InitializeWithdrawProcess();
                 vm.IsShowLoadrPage = false;
             }
             catch (Exception ex)
             {
+                vm.IsShowLoadrPage = false;
                 ModCommon.TraceLog("Error Cashier-WithdrawConfirmation_PopupConfirm " + ex.Message.ToString());
             }
         }
