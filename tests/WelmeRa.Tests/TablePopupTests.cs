@@ -64,6 +64,12 @@ namespace WelmeRa.Tests
                 Assert.True(h.Phone.WaitFor(_ => Closed(h)), h.Phone.Screen());
                 Assert.Equal(new[] { "CREDIT", "bold@welmera.test", "300" }, sent.Single());
 
+                // Max tops a seat with chips up by all the slider allows, here the whole balance.
+                OpenForm(new AskCreditData { Min_Limit = 100, Max_Limit = 1000, TableCredit = 200, Credit = 500, BigBlind = 10, SeatNo = 3, IsManually = true }, 30);
+                h.Tap("btnMax");
+                Assert.True(h.Phone.WaitFor(_ => Closed(h)), h.Phone.Screen());
+                Assert.Equal(new[] { "CREDIT", "bold@welmera.test", "500" }, sent.Last());
+
                 // 50 chips on an empty seat are below the table's 100: refused, and the form counts down to its close.
                 var timed = OpenForm(new AskCreditData { Min_Limit = 100, Max_Limit = 1000, TableCredit = 0, Credit = 50, BigBlind = 10, SeatNo = 3 }, 5);
                 Assert.True(h.Phone.WaitFor("\"5s\""), h.Phone.Screen());
@@ -72,7 +78,7 @@ namespace WelmeRa.Tests
                 Assert.True(timed.IsPageOpen);
                 Assert.True(h.Phone.WaitFor(_ => Closed(h), 10000), h.Phone.Screen());
                 Assert.False(timed.IsPageOpen);
-                Assert.Single(sent);
+                Assert.Equal(2, sent.Count);
             }
         }
 

@@ -573,7 +573,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                             }
                         }
                     }
-                    else if (BlindsRangeSlider.MaximumValue < ObjCreditBox.Max_Limit)
+                    else if ((ObjCreditBox.TableCredit + BlindsRangeSlider.MaximumValue) < ObjCreditBox.Min_Limit)
                     {
                         UtilityClasses.CustomToast.ShortMessage("Боломжгүй! Таны оруулсан дүн дээд хязгаараас бага байна.");
                         ClickCounter = 0;
