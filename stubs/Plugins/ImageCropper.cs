@@ -6,7 +6,7 @@ using Xamarin.Forms;
 
 namespace WelmeRa.NativeControls
 {
-    public class ImageCropper : IDisposable
+    public class ImageCropper
     {
         /// <summary>The picture the device's user picks next.</summary>
         public static string PickedFile { get; set; }
@@ -33,11 +33,6 @@ namespace WelmeRa.NativeControls
         {
             Show(page, imageFile);
             return Task.CompletedTask;
-        }
-
-        /// <summary>The stand-in holds nothing to release.</summary>
-        public void Dispose()
-        {
         }
     }
 }

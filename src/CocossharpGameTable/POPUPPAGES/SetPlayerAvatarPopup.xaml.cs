@@ -48,14 +48,14 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     {
                         await ClosePopup();
 
-                        using (var imgCropper = new ImageCropper())
+                        var imgCropper = new ImageCropper();
                         {
-                            await imgCropper.ShowCamera(this, null);
                             imgCropper.Success = imageFile =>
                             {
                                 ModCommon.TraceLog("SetPlayerAvatarPopup- From OnCameraIcon ");
                                 UploadPlayerAvatar(imageFile);
                             };
+                            await imgCropper.ShowCamera(this, null);
                         }
                     }
                     catch (Exception Inner_ex)
@@ -86,14 +86,14 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     {
                         await ClosePopup();
 
-                        using (var imgCropper = new ImageCropper())
+                        var imgCropper = new ImageCropper();
                         {
-                            await imgCropper.ShowGallary(this, null);
                             imgCropper.Success = imageFile =>
                             {
                                 ModCommon.TraceLog("SetPlayerAvatarPopup- From OnGallaryIcon ");
                                 UploadPlayerAvatar(imageFile);
                             };
+                            await imgCropper.ShowGallary(this, null);
                         }
                     }
                     catch (Exception Inner_ex)
