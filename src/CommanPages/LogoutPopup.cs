@@ -69,6 +69,7 @@ namespace WelmeRa.Views.CommanPages
             catch (Exception ex)
             {
                 ModCommon.TraceLog("ERROR LogoutPopup OnBtnYes MESSAGE : " + ex.Message + " ,STACK TRACE : " + ex.StackTrace);
+                DisableButton(false);
             }
         }
         public void DisableButton(bool IsDisable)
