@@ -85,8 +85,8 @@ namespace WelmeRa.Views.GameTables
                 else
                 {
                     // While the view model is not yet set, this retries every 2 seconds with no
-                    // limit. The retry runs on a thread-pool continuation, not the UI thread.
-                    Task.Delay(2000).ContinueWith(t => ChangeHideTopTable());
+                    // limit. The retry is marshalled back onto the UI thread.
+                    Task.Delay(2000).ContinueWith(t => Device.BeginInvokeOnMainThread(ChangeHideTopTable));
                 }
             }
             catch (Exception)
@@ -118,7 +118,7 @@ namespace WelmeRa.Views.GameTables
                 else
                 {
                     // This uses the same unbounded 2-second retry as ChangeHideTopTable.
-                    Task.Delay(2000).ContinueWith(t => ChangeSetTopTable());
+                    Task.Delay(2000).ContinueWith(t => Device.BeginInvokeOnMainThread(ChangeSetTopTable));
                 }
             }
             catch (Exception)
