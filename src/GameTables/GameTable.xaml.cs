@@ -123,9 +123,9 @@ namespace WelmeRa.Views.GameTables
                 if (objGameTablesViewModel.objAsyncSocketClient.SendCommand != null)
                 {
                     // The server command is tab-separated and ends with a newline. Latitude and
-                    // longitude use ToString() with the current culture, so a device locale with a
-                    // comma decimal separator sends commas.
-                    objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("GEOLOCAITON\t{0}\t{1}\n", position.Latitude.ToString(), position.Longitude.ToString()));
+                    // longitude use the invariant culture, so the decimal separator is always a dot
+                    // whatever the device locale.
+                    objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("GEOLOCAITON\t{0}\t{1}\n", position.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture), position.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)));
                 }
             }
             catch (Exception ex)
