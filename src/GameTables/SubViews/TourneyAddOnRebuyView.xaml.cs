@@ -130,17 +130,19 @@ namespace WelmeRa.Views.GameTables.SubViews
 			try
 			{
 				// Runs on a System.Timers thread pool thread, not the UI thread; TimerCount is a
-				// bindable property set from here.
+				// bindable property, so it is set on the main thread.
 				tint = tint.Subtract(TimeSpan.FromSeconds(1));
 				if (ObjTourneyRebuyData.HeaderText == "Rebuy")
 				{
 					// Rebuy shows seconds only, so a remaining time of 1:05 displays as "05 sec";
 					// add-on shows "01:05 sec".
-					TimerCount = tint.ToString("ss") + " sec";
+					string countText = tint.ToString("ss") + " sec";
+					Device.BeginInvokeOnMainThread(() => TimerCount = countText);
 				}
 				else
 				{
-					TimerCount = tint.ToString(@"mm\:ss") + " sec";
+					string countText = tint.ToString(@"mm\:ss") + " sec";
+					Device.BeginInvokeOnMainThread(() => TimerCount = countText);
 				}
 				
 				// Closes once minutes and seconds both reach zero; the hours component is not
