@@ -72,14 +72,23 @@ namespace WelmeRa.Views.GlobalTournaments
             MessagingCenter.Subscribe<Application>(this, "ResumeMessage", async (sender) =>
             {
 
-                // The order matters here. The view model is initialised, marked registered and set
-                // to link the table and load the user before the refresh. The table hub reconnects
-                // only after the refresh has finished, using the CurrentTableId it leaves behind.
+                // The order matters here. The view model is initialised and keeps its registration
+                // state; for a registered player it is set to link the table and load the user
+                // before the refresh. The table hub reconnects only after the refresh has finished,
+                // using the CurrentTableId it leaves behind.
                 IsBusy = true;
+                bool isRegistered = vmObj.IsPlayerRegistered;
                 await vmObj.InitializeAsync();
-                vmObj.IsPlayerRegistered = true;
-                vmObj.isTableLinkAndLoadUser = true;
-                await vmObj.RefreshTournamentAsync();
+                vmObj.IsPlayerRegistered = isRegistered;
+                if (isRegistered)
+                {
+                    vmObj.isTableLinkAndLoadUser = true;
+                    await vmObj.RefreshTournamentAsync();
+                }
+                else
+                {
+                    vmObj.LoadPublicTournamentAsync();
+                }
                 IsBusy = false;
 
                 if (vmObj.isTableJoined)
