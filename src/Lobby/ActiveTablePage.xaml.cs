@@ -216,6 +216,8 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {
+                ActiveTableList.IsEnabled = true;
+                vm.IsBusy = false;
                 ModCommon.TraceLog("Error ActiveTab-OnCloseTable " + ex.Message);
             }
         }
@@ -279,9 +281,8 @@ namespace WelmeRa.Views.Lobby
                     return;
                 }
 
-                // TableData is set on every tap, even an ignored one, and OnTableTap reads it
+                // TableData is set only on an accepted tap, and OnTableTap reads it
                 // later on the main thread.
-                TableData = e.Item;
 
                 // IsTapped blocks a second tap from opening another game while the loading popup
                 // is up. It is cleared in OnTableTap, in the catch below, and in OnAppearing, so a
@@ -289,6 +290,7 @@ namespace WelmeRa.Views.Lobby
                 if (!IsTapped)
                 {
                     IsTapped = true;
+                    TableData = e.Item;
                     await ModCommon.ShowGamePageLoading();
 
                     OnTableTap();

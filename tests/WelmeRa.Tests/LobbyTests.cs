@@ -138,6 +138,11 @@ namespace WelmeRa.Tests
                 h.Tap("ImgLobby");
                 Assert.True(h.Phone.WaitFor(s => s.Contains("[3]* Active (2)") && s.Contains("Label \"Weekend Deepstack\"")), h.Phone.Screen());
                 Assert.Single(h.Phone.Screen().Split('\n'), l => l.Contains("Close_watcher"));
+                // A second row tapped while the first one's table opens changes nothing: the first one's opens.
+                h.Phone.Ui.Invoke(() => { h.Phone.Row("ActiveTableList", 0); h.Phone.Row("ActiveTableList", 1); });
+                Assert.True(h.Phone.WaitFor("== GameTabsPage > GameTable \"Khan Table\""), h.Phone.Screen());
+                h.Tap("ImgLobby");
+                Assert.True(h.Phone.WaitFor("== MainTabPage > ActiveTablePage"), h.Phone.Screen());
                 h.Tap("Close_watcher");
                 Assert.True(h.Phone.WaitFor(s => !s.Contains("Khan Table") && s.Contains("[3]* Active (1)")), h.Phone.Screen());
                 Assert.Equal(new[] { "T504-1" }, ModCommon.ActiveGameList.Keys);
