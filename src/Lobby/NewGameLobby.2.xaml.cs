@@ -216,14 +216,15 @@ namespace WelmeRa.Views.Lobby
             {
                 vm.IsShowNoDataFoundIcon = false;
                 vm.IsBusy = true;
-                // The busy indicator is cleared only after the tables are placed into the visible
-                // list.
+                // On success, the busy indicator is cleared only after the tables are placed into
+                // the visible list.
                 ObjLobbyTables = await vm.GetLobbyTables();
                 this.SetDataToList();
                 vm.IsBusy = false;
             }
             catch (Exception ex)
             {
+                vm.IsBusy = false;
                 ModCommon.TraceLog("Error Lobby-LoadLobbydata " + ex.Message.ToString());
             }
         }
