@@ -15,7 +15,6 @@ using Xamarin.Forms.Xaml;
 
 namespace WelmeRa.Views.Lobby
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewGameLobby : ContentPage
     {
         public NewGameLobby()
