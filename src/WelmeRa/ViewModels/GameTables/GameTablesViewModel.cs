@@ -24,7 +24,14 @@ namespace WelmeRa.ViewModels.GameTables
             {
                 if (objAsyncSocketClient != null)
                 {
-                    objAsyncSocketClient.ObjSocket.Disconnect(false);
+                    try
+                    {
+                        objAsyncSocketClient.ObjSocket.Disconnect(false);
+                    }
+                    catch (System.Net.Sockets.SocketException)
+                    {
+                        // Already disconnected; continue tearing down the client.
+                    }
                     objAsyncSocketClient.ObjSocket.Close();
                     objAsyncSocketClient.ObjSocket = null;
                     objAsyncSocketClient.Connected = false;
