@@ -597,6 +597,8 @@ namespace WelmeRa.ViewModels.Lobby
                             objAsyncSocketClient.OnCommandReceived -= async (obj) => await ObjAsyncSocketClient_CommandReceived(obj);
                             objAsyncSocketClient.OnDisconnected -= ObjAsyncSocketClient_Disconnected;
                             objAsyncSocketClient.OnConnected -= ObjAsyncSocketClient_OnConnected;
+                            objAsyncSocketClient.Dispose();
+                            objAsyncSocketClient = null;
                         }
                     }
                 }, false, "203.0.113.1").Start();
