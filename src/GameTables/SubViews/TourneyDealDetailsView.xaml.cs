@@ -113,7 +113,8 @@ namespace WelmeRa.Views.GameTables.SubViews
             try
             {
                 tint = tint.Subtract(TimeSpan.FromSeconds(1));
-                TimerCount = string.Format("{0}", tint.ToString(@"mm\:ss")) + " sec";
+                string countText = string.Format("{0}", tint.ToString(@"mm\:ss")) + " sec";
+                Device.BeginInvokeOnMainThread(() => TimerCount = countText);
 
                 // The popup closes when the countdown reaches zero, or below it if a tick arrives
                 // late.
