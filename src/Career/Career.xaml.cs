@@ -5,7 +5,7 @@ namespace WelmeRa.Views.Career
 {
 	public partial class Career : ContentPage
 	{
-		private sealed partial class vb
+		private sealed partial class CareerRowTemplateLoader
 		{
 			internal object[] parentValues;
 

@@ -24,13 +24,13 @@ namespace WelmeRa.Views.Lobby
         /// <summary>The filter panel, under the name the tabs give it.</summary>
         private MainLobbyFilters LobbyFilters => FilterOption;
 
-        private sealed partial class fx
+        private sealed partial class ListTemplateLoader
         {
             internal object[] parentValues;
             internal NewGameLobby root;
         }
 
-        private sealed partial class fy
+        private sealed partial class FlowTemplateLoader
         {
             internal object[] parentValues;
             internal NewGameLobby root;

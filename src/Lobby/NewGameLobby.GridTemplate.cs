@@ -6,7 +6,7 @@ namespace WelmeRa.Views.Lobby {
 
     public partial class NewGameLobby : global::Xamarin.Forms.ContentPage, IDisposable {
 
-        private sealed partial class fy
+        private sealed partial class FlowTemplateLoader
         {
             /// <summary>
             /// Builds one lobby row: a 2x2 grid of two 60-unit rows and two equal star columns,

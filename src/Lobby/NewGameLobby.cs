@@ -5,7 +5,7 @@ using WelmeRa.UtilityClasses;
 
 namespace WelmeRa.Views.Lobby {
 	public partial class NewGameLobby : ContentPage, IDisposable {
-		private sealed partial class fx {
+		private sealed partial class ListTemplateLoader {
 			/// <summary>
 			/// Builds one lobby row: a 4-column, 2-row grid wrapped in a RippleViewCell. Every call
 			/// creates new views, so each row gets its own controls and bindings.

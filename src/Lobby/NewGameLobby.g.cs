@@ -294,7 +294,7 @@ namespace WelmeRa.Views.Lobby {
             gameTableList.SeparatorVisibility = SeparatorVisibility.Default;
             gameTableList.SeparatorColor = Color.Transparent;
             gameTableList.HasUnevenRows = true;
-            var listTemplateLoader = new NewGameLobby.fx();
+            var listTemplateLoader = new NewGameLobby.ListTemplateLoader();
             var listTemplate = new DataTemplate(listTemplateLoader.LoadDataTemplate);
             listTemplateLoader.parentValues = new object[] { listTemplate, gameTableList, mainGrid, relativeLayout, this };
             listTemplateLoader.root = this;
@@ -311,7 +311,7 @@ namespace WelmeRa.Views.Lobby {
             gameTableList2.HasUnevenRows = true;
             gameTableList2.SetValue(FlowListView.FlowColumnCountProperty, new int?(2));
             gameTableList2.FlowItemTapped += Handle_ItemTapped;
-            var flowTemplateLoader = new NewGameLobby.fy();
+            var flowTemplateLoader = new NewGameLobby.FlowTemplateLoader();
             var flowTemplate = new DataTemplate(flowTemplateLoader.LoadDataTemplate);
             flowTemplateLoader.parentValues = new object[] { flowTemplate, gameTableList2, mainGrid, relativeLayout, this };
             flowTemplateLoader.root = this;

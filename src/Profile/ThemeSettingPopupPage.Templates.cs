@@ -28,21 +28,21 @@ namespace WelmeRa.Views.Profile
             return new Grid { Padding = 5D, Children = { picture, tick } };
         }
 
-        private sealed class dg
+        private sealed class TableTileLoader
         {
             public object[] parentValues;
             public ThemeSettingPopupPage root;
             public object LoadDataTemplate() => Tile("TableName");
         }
 
-        private sealed class dh
+        private sealed class FaceCardTileLoader
         {
             public object[] parentValues;
             public ThemeSettingPopupPage root;
             public object LoadDataTemplate() => Tile("CardName");
         }
 
-        private sealed class di
+        private sealed class BackCardTileLoader
         {
             public object[] parentValues;
             public ThemeSettingPopupPage root;

@@ -601,8 +601,8 @@ namespace WelmeRa.Views.Profile {
             __FlowListView68.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.FillAndExpand);
             __FlowListView68.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.FillAndExpand);
             global::Xamarin.Forms.DataTemplate dataTemplate7 = __DataTemplate68;
-            global::WelmeRa.Views.Profile.ThemeSettingPopupPage.dg dg = new global::WelmeRa.Views.Profile.ThemeSettingPopupPage.dg();
-            dg.parentValues = new object[] {
+            global::WelmeRa.Views.Profile.ThemeSettingPopupPage.TableTileLoader tableTileLoader = new global::WelmeRa.Views.Profile.ThemeSettingPopupPage.TableTileLoader();
+            tableTileLoader.parentValues = new object[] {
                     __DataTemplate68,
                     __FlowListView68,
                     __Grid54,
@@ -612,8 +612,8 @@ namespace WelmeRa.Views.Profile {
                     __RelativeLayout56,
                     __ScrollView56,
                     __ContentPage101};
-            dg.root = __ThemeSettingPopupPage;
-            ((global::Xamarin.Forms.Internals.IDataTemplate)(dataTemplate7)).LoadTemplate = new System.Func<object>(dg.LoadDataTemplate);
+            tableTileLoader.root = __ThemeSettingPopupPage;
+            ((global::Xamarin.Forms.Internals.IDataTemplate)(dataTemplate7)).LoadTemplate = new System.Func<object>(tableTileLoader.LoadDataTemplate);
             __FlowListView68.SetValue(global::DLToolkit.Forms.Controls.FlowListView.FlowColumnTemplateProperty, __DataTemplate68);
             __Grid54.Children.Add(__FlowListView68);
             __Image74.SetValue(global::Xamarin.Forms.Image.SourceProperty, new global::Xamarin.Forms.ImageSourceConverter().ConvertFromInvariantString("label_bg"));
@@ -679,8 +679,8 @@ namespace WelmeRa.Views.Profile {
             __FlowListView70.SetValue(global::DLToolkit.Forms.Controls.FlowListView.FlowColumnCountProperty, 2);
             __FlowListView70.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
             global::Xamarin.Forms.DataTemplate dataTemplate8 = __DataTemplate70;
-            global::WelmeRa.Views.Profile.ThemeSettingPopupPage.dh dh = new global::WelmeRa.Views.Profile.ThemeSettingPopupPage.dh();
-            dh.parentValues = new object[] {
+            global::WelmeRa.Views.Profile.ThemeSettingPopupPage.FaceCardTileLoader faceCardTileLoader = new global::WelmeRa.Views.Profile.ThemeSettingPopupPage.FaceCardTileLoader();
+            faceCardTileLoader.parentValues = new object[] {
                     __DataTemplate70,
                     __FlowListView70,
                     __Grid54,
@@ -690,8 +690,8 @@ namespace WelmeRa.Views.Profile {
                     __RelativeLayout56,
                     __ScrollView56,
                     __ContentPage101};
-            dh.root = __ThemeSettingPopupPage;
-            ((global::Xamarin.Forms.Internals.IDataTemplate)(dataTemplate8)).LoadTemplate = new System.Func<object>(dh.LoadDataTemplate);
+            faceCardTileLoader.root = __ThemeSettingPopupPage;
+            ((global::Xamarin.Forms.Internals.IDataTemplate)(dataTemplate8)).LoadTemplate = new System.Func<object>(faceCardTileLoader.LoadDataTemplate);
             __FlowListView70.SetValue(global::DLToolkit.Forms.Controls.FlowListView.FlowColumnTemplateProperty, __DataTemplate70);
             __Grid54.Children.Add(__FlowListView70);
             __Image86.SetValue(global::Xamarin.Forms.Image.SourceProperty, new global::Xamarin.Forms.ImageSourceConverter().ConvertFromInvariantString("label_bg"));
@@ -757,8 +757,8 @@ namespace WelmeRa.Views.Profile {
             __FlowListView71.SetValue(global::DLToolkit.Forms.Controls.FlowListView.FlowColumnCountProperty, 2);
             __FlowListView71.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
             global::Xamarin.Forms.DataTemplate dataTemplate9 = __DataTemplate71;
-            global::WelmeRa.Views.Profile.ThemeSettingPopupPage.di di = new global::WelmeRa.Views.Profile.ThemeSettingPopupPage.di();
-            di.parentValues = new object[] {
+            global::WelmeRa.Views.Profile.ThemeSettingPopupPage.BackCardTileLoader backCardTileLoader = new global::WelmeRa.Views.Profile.ThemeSettingPopupPage.BackCardTileLoader();
+            backCardTileLoader.parentValues = new object[] {
                     __DataTemplate71,
                     __FlowListView71,
                     __Grid54,
@@ -768,8 +768,8 @@ namespace WelmeRa.Views.Profile {
                     __RelativeLayout56,
                     __ScrollView56,
                     __ContentPage101};
-            di.root = __ThemeSettingPopupPage;
-            ((global::Xamarin.Forms.Internals.IDataTemplate)(dataTemplate9)).LoadTemplate = new System.Func<object>(di.LoadDataTemplate);
+            backCardTileLoader.root = __ThemeSettingPopupPage;
+            ((global::Xamarin.Forms.Internals.IDataTemplate)(dataTemplate9)).LoadTemplate = new System.Func<object>(backCardTileLoader.LoadDataTemplate);
             __FlowListView71.SetValue(global::DLToolkit.Forms.Controls.FlowListView.FlowColumnTemplateProperty, __DataTemplate71);
             __Grid54.Children.Add(__FlowListView71);
             __ScrollView54.Content = __Grid54;
