@@ -56,10 +56,10 @@ namespace WelmeRa.Views.Cashier
                 // Clear every row back to the unselected radio first so exactly one row ends up
                 // marked; the branches below find the choice by ImageOpacity2 == 1 rather than
                 // using ObjTemp directly.
-                foreach (var kk in BankListData)
+                foreach (var bank in BankListData)
                 {
-                    kk.ImageOpacity2 = 0;
-                    kk.ImageOpacity1 = 1;
+                    bank.ImageOpacity2 = 0;
+                    bank.ImageOpacity1 = 1;
                 }
 
                 // ObjTemp must be the same object held in BankListData, otherwise nothing is

@@ -49,9 +49,9 @@ namespace WelmeRa.Views.CommanPages
                     var UserData = App.objMainUserViewModel.UserEmail + "|" + App.objMainUserViewModel.Password + "|" +
                                   App.objMainUserViewModel.SkinID.ToString() + "|" + 0.ToString() + "|" + ModCommon.GetRandomString();
 
-                    var decrypted = enc.Encrypt(UserData);
+                    var encrypted = enc.Encrypt(UserData);
                     
-                    liveSource.Url = ModCommon.BaseURL + "/myaccount/setSession2.asp?sid=" + decrypted;
+                    liveSource.Url = ModCommon.BaseURL + "/myaccount/setSession2.asp?sid=" + encrypted;
 
                     Browser.Source = htmlSource;
                     await Task.Delay(1000);

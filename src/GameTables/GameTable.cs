@@ -126,7 +126,7 @@ namespace WelmeRa.Views.GameTables
                 await Task.Delay(2000).ContinueWith(t => ChangeSetTopTable());
             }
         }
-        private void OnSetPlayerCreditAction(int seatPosition, double obj2)
+        private void OnSetPlayerCreditAction(int seatPosition, double credit)
         {
             try
             {                
@@ -134,34 +134,34 @@ namespace WelmeRa.Views.GameTables
                 switch (seatPosition)
                 {
                     case 1:
-                        Player1.OBJPlayerModel.PlayerCredit = obj2;
+                        Player1.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     case 2:
-                        Player2.OBJPlayerModel.PlayerCredit = obj2;
+                        Player2.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     case 3:
-                        Player3.OBJPlayerModel.PlayerCredit = obj2;
+                        Player3.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     case 4:
-                        Player4.OBJPlayerModel.PlayerCredit = obj2;
+                        Player4.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     case 5:
-                        Player5.OBJPlayerModel.PlayerCredit = obj2;
+                        Player5.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     case 6:
-                        Player6.OBJPlayerModel.PlayerCredit = obj2;
+                        Player6.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     case 7:
-                        Player7.OBJPlayerModel.PlayerCredit = obj2;
+                        Player7.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     case 8:
-                        Player8.OBJPlayerModel.PlayerCredit = obj2;
+                        Player8.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     case 9:
-                        Player9.OBJPlayerModel.PlayerCredit = obj2;
+                        Player9.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     case 10:
-                        Player10.OBJPlayerModel.PlayerCredit = obj2;
+                        Player10.OBJPlayerModel.PlayerCredit = credit;
                         break;
                     default:
                         break;

@@ -140,33 +140,33 @@ namespace WelmeRa.Views.GameTables
                 // Field 2 of the command must hold at least five space-separated deck indexes;
                 // fewer makes the index lookups below throw, and the catch then leaves every board
                 // card unchanged.
-                string[] _arrayValNCs = cmdArray[2].Trim().Split(new char[] { ' ' });
-                string _pcard1_value = ModCommon.GetDeckCard(Convert.ToInt32(_arrayValNCs[0]));
-                string _pcard2_value = ModCommon.GetDeckCard(Convert.ToInt32(_arrayValNCs[1]));
-                string _pcard3_value = ModCommon.GetDeckCard(Convert.ToInt32(_arrayValNCs[2]));
-                string _pcard4_value = ModCommon.GetDeckCard(Convert.ToInt32(_arrayValNCs[3]));
-                string _pcard5_value = ModCommon.GetDeckCard(Convert.ToInt32(_arrayValNCs[4]));
+                string[] winningCardIndexes = cmdArray[2].Trim().Split(new char[] { ' ' });
+                string winningCard1 = ModCommon.GetDeckCard(Convert.ToInt32(winningCardIndexes[0]));
+                string winningCard2 = ModCommon.GetDeckCard(Convert.ToInt32(winningCardIndexes[1]));
+                string winningCard3 = ModCommon.GetDeckCard(Convert.ToInt32(winningCardIndexes[2]));
+                string winningCard4 = ModCommon.GetDeckCard(Convert.ToInt32(winningCardIndexes[3]));
+                string winningCard5 = ModCommon.GetDeckCard(Convert.ToInt32(winningCardIndexes[4]));
 
                 // A board card that matches none of the five winning cards gets the highlight
                 // image, so after this pass only the cards that make up the winning hand keep
                 // their faces.
-                if (TableCard1.CardSource != _pcard1_value && TableCard1.CardSource != _pcard2_value && TableCard1.CardSource != _pcard3_value && TableCard1.CardSource != _pcard4_value && TableCard1.CardSource != _pcard5_value)
+                if (TableCard1.CardSource != winningCard1 && TableCard1.CardSource != winningCard2 && TableCard1.CardSource != winningCard3 && TableCard1.CardSource != winningCard4 && TableCard1.CardSource != winningCard5)
                 {
                     TableCard1.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                 }
-                if (TableCard2.CardSource != _pcard1_value && TableCard2.CardSource != _pcard2_value && TableCard2.CardSource != _pcard3_value && TableCard2.CardSource != _pcard4_value && TableCard2.CardSource != _pcard5_value)
+                if (TableCard2.CardSource != winningCard1 && TableCard2.CardSource != winningCard2 && TableCard2.CardSource != winningCard3 && TableCard2.CardSource != winningCard4 && TableCard2.CardSource != winningCard5)
                 {
                     TableCard2.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                 }
-                if (TableCard3.CardSource != _pcard1_value && TableCard3.CardSource != _pcard2_value && TableCard3.CardSource != _pcard3_value && TableCard3.CardSource != _pcard4_value && TableCard3.CardSource != _pcard5_value)
+                if (TableCard3.CardSource != winningCard1 && TableCard3.CardSource != winningCard2 && TableCard3.CardSource != winningCard3 && TableCard3.CardSource != winningCard4 && TableCard3.CardSource != winningCard5)
                 {
                     TableCard3.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                 }
-                if (TableCard4.CardSource != _pcard1_value && TableCard4.CardSource != _pcard2_value && TableCard4.CardSource != _pcard3_value && TableCard4.CardSource != _pcard4_value && TableCard4.CardSource != _pcard5_value)
+                if (TableCard4.CardSource != winningCard1 && TableCard4.CardSource != winningCard2 && TableCard4.CardSource != winningCard3 && TableCard4.CardSource != winningCard4 && TableCard4.CardSource != winningCard5)
                 {
                     TableCard4.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                 }
-                if (TableCard5.CardSource != _pcard1_value && TableCard5.CardSource != _pcard2_value && TableCard5.CardSource != _pcard3_value && TableCard5.CardSource != _pcard4_value && TableCard5.CardSource != _pcard5_value)
+                if (TableCard5.CardSource != winningCard1 && TableCard5.CardSource != winningCard2 && TableCard5.CardSource != winningCard3 && TableCard5.CardSource != winningCard4 && TableCard5.CardSource != winningCard5)
                 {
                     TableCard5.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                 }
@@ -176,23 +176,23 @@ namespace WelmeRa.Views.GameTables
                 // cards.
                 if (IsRITTable)
                 {
-                    if (TableRITCard1.CardSource != _pcard1_value && TableRITCard1.CardSource != _pcard2_value && TableRITCard1.CardSource != _pcard3_value && TableRITCard1.CardSource != _pcard4_value && TableRITCard1.CardSource != _pcard5_value)
+                    if (TableRITCard1.CardSource != winningCard1 && TableRITCard1.CardSource != winningCard2 && TableRITCard1.CardSource != winningCard3 && TableRITCard1.CardSource != winningCard4 && TableRITCard1.CardSource != winningCard5)
                     {
                         TableRITCard1.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                     }
-                    if (TableRITCard2.CardSource != _pcard1_value && TableRITCard2.CardSource != _pcard2_value && TableRITCard2.CardSource != _pcard3_value && TableRITCard2.CardSource != _pcard4_value && TableRITCard2.CardSource != _pcard5_value)
+                    if (TableRITCard2.CardSource != winningCard1 && TableRITCard2.CardSource != winningCard2 && TableRITCard2.CardSource != winningCard3 && TableRITCard2.CardSource != winningCard4 && TableRITCard2.CardSource != winningCard5)
                     {
                         TableRITCard2.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                     }
-                    if (TableRITCard3.CardSource != _pcard1_value && TableRITCard3.CardSource != _pcard2_value && TableRITCard3.CardSource != _pcard3_value && TableRITCard3.CardSource != _pcard4_value && TableRITCard3.CardSource != _pcard5_value)
+                    if (TableRITCard3.CardSource != winningCard1 && TableRITCard3.CardSource != winningCard2 && TableRITCard3.CardSource != winningCard3 && TableRITCard3.CardSource != winningCard4 && TableRITCard3.CardSource != winningCard5)
                     {
                         TableRITCard3.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                     }
-                    if (TableRITCard4.CardSource != _pcard1_value && TableRITCard4.CardSource != _pcard2_value && TableRITCard4.CardSource != _pcard3_value && TableRITCard4.CardSource != _pcard4_value && TableRITCard4.CardSource != _pcard5_value)
+                    if (TableRITCard4.CardSource != winningCard1 && TableRITCard4.CardSource != winningCard2 && TableRITCard4.CardSource != winningCard3 && TableRITCard4.CardSource != winningCard4 && TableRITCard4.CardSource != winningCard5)
                     {
                         TableRITCard4.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                     }
-                    if (TableRITCard5.CardSource != _pcard1_value && TableRITCard5.CardSource != _pcard2_value && TableRITCard5.CardSource != _pcard3_value && TableRITCard5.CardSource != _pcard4_value && TableRITCard5.CardSource != _pcard5_value)
+                    if (TableRITCard5.CardSource != winningCard1 && TableRITCard5.CardSource != winningCard2 && TableRITCard5.CardSource != winningCard3 && TableRITCard5.CardSource != winningCard4 && TableRITCard5.CardSource != winningCard5)
                     {
                         TableRITCard5.SetCardValue(GameCardValues.HIGHLIGHTIMAGE);
                     }

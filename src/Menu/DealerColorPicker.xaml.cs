@@ -52,22 +52,21 @@ namespace WelmeRa.Views.Menu
             {
                 // Clearing every tick first keeps the choice single; without it earlier picks
                 // would stay marked and index 0 could return a stale colour.
-                foreach (var xx in vm._ChooseDealerColor)
+                foreach (var dealerColor in vm._ChooseDealerColor)
                 {
-                    xx.ImageOpacity2 = 0;
+                    dealerColor.ImageOpacity2 = 0;
                 }
 
                 ObjTemp.ImageOpacity2 = 1;
 
                 // The tick's opacity doubles as the selection flag, so exactly one item has
                 // ImageOpacity2 == 1 after the reset loop; both lookups read it back.
-                List<string> getselecteditem = vm._ChooseDealerColor.Where(x => x.ImageOpacity2 == 1).Select(x => x.SoundID).ToList();
+                List<string> selectedIds = vm._ChooseDealerColor.Where(x => x.ImageOpacity2 == 1).Select(x => x.SoundID).ToList();
 
-                var getTypeColortoless = vm._ChooseDealerColor.Where(x => x.ImageOpacity2 == 1).Select(x => x.BackColor).ToList();
-                if (getselecteditem.Count > 0)
+                var selectedColors = vm._ChooseDealerColor.Where(x => x.ImageOpacity2 == 1).Select(x => x.BackColor).ToList();
+                if (selectedIds.Count > 0)
                 {
-                    var ss = getselecteditem[0];
-                    vm.SelectedDealerColor = getTypeColortoless[0];
+                    vm.SelectedDealerColor = selectedColors[0];
                     DealerColorCommand?.Invoke(vm.SelectedDealerColor);
                 }
             }

@@ -64,14 +64,14 @@ namespace WelmeRa.Views.Menu {
                 }
                 ObjTemp.ImageOpacity2 = 1;
 
-                List<string> Lvalue = vm._ChoosePlayerColor.Where(x => x.ImageOpacity2 == 1).Select(x => x.SoundID).ToList();
-                List<string> Lvalue1 = vm._ChoosePlayerColor.Where(x => x.ImageOpacity2 == 1).Select(x => x.BackColor).ToList();
+                List<string> selectedIds = vm._ChoosePlayerColor.Where(x => x.ImageOpacity2 == 1).Select(x => x.SoundID).ToList();
+                List<string> selectedColors = vm._ChoosePlayerColor.Where(x => x.ImageOpacity2 == 1).Select(x => x.BackColor).ToList();
 
                 // Checks the SoundID list but reads the BackColor list. Both use the same filter,
                 // so their counts always match.
-                if (Lvalue.Count > 0)
+                if (selectedIds.Count > 0)
                 {
-                    vm.SelectedThemeColor = Lvalue1[0];
+                    vm.SelectedThemeColor = selectedColors[0];
                     // If the hosting screen has not subscribed, the colour is still stored but no
                     // event is raised.
                     if (PlayerColorCommand != null)

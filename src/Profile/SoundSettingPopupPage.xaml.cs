@@ -133,8 +133,8 @@ namespace WelmeRa.Views.Profile
                     var image = sender as Image;
                     // The tapped image's binding context is the row item, so its SoundID selects
                     // the sound to preview.
-                    var test = image.BindingContext as dynamic;
-                    var sound_id = test.SoundID;
+                    var sound = image.BindingContext as dynamic;
+                    var sound_id = sound.SoundID;
                     PlaySound(sound_id);
                 }
             }

@@ -91,12 +91,12 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
         {
             try
             {
-                dynamic abc = e.Item;
+                dynamic emoji = e.Item;
 
                 // Sends a three-part command: the "EMOJI" tag, objEmoji as text, then the tapped
                 // item's Key. Convert.ToString turns a null objEmoji into an empty string instead
                 // of throwing.
-                PopupCommand?.Invoke(new string[] { "EMOJI", Convert.ToString(objEmoji), Convert.ToString(abc.Key)});
+                PopupCommand?.Invoke(new string[] { "EMOJI", Convert.ToString(objEmoji), Convert.ToString(emoji.Key)});
 
                 
                 // PopupClose is raised before the pop, so listeners hear of the close even when
