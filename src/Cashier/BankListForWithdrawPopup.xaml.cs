@@ -58,7 +58,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-BankItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-BankItemTapped " + ex.Message);
             }
         }
         public async void BankListItemTapped(dynamic ObjTemp)
@@ -129,7 +129,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message);
             }
         }
 

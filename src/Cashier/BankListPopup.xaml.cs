@@ -45,7 +45,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-BankItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-BankItemTapped " + ex.Message);
             }
         }
 
@@ -118,7 +118,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message);
             }
         }
 

@@ -72,7 +72,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error CancelWithdrawRequest OnCancelRequest " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error CancelWithdrawRequest OnCancelRequest " + ex.Message + ex.StackTrace);
             }
         }
 
@@ -95,7 +95,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error CancelWithdrawRequest ShowConfirmationoPopup " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error CancelWithdrawRequest ShowConfirmationoPopup " + ex.Message + ex.StackTrace);
             }
         }
 
@@ -135,7 +135,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error CancelWithdrawRequest OnConfirmCancel " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error CancelWithdrawRequest OnConfirmCancel " + ex.Message + ex.StackTrace);
                 IsInProcess = false;
 
             }
@@ -154,7 +154,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error CancelWithdrawRequest ClosePopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error CancelWithdrawRequest ClosePopup " + ex.Message);
             }
         }
 

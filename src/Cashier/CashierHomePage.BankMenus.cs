@@ -41,7 +41,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {               
-                ModCommon.TraceLog("Error Cashier-HideAllTabs " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-HideAllTabs " + ex.Message);
             }
         }
 
@@ -56,7 +56,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-LoadBankMenuSlide " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-LoadBankMenuSlide " + ex.Message);
             }
         }
 
@@ -82,7 +82,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-LoadSaveBankMenuSlide " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-LoadSaveBankMenuSlide " + ex.Message);
             }
         }
 
@@ -109,7 +109,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-LoadWithdrawBankMenuSlide " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-LoadWithdrawBankMenuSlide " + ex.Message);
             }
         }
 
@@ -132,7 +132,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-OnBankDetails " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-OnBankDetails " + ex.Message);
             }
         }
 
@@ -157,12 +157,12 @@ namespace WelmeRa.Views.Cashier
                 }
                 catch (Exception ex)
                 {
-                    ModCommon.TraceLog("Error IPhoneMenuOption OnDashboardClick" + ex.Message.ToString());
+                    ModCommon.TraceLog("Error IPhoneMenuOption OnDashboardClick" + ex.Message);
                 }
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-OnTapSelectBank " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-OnTapSelectBank " + ex.Message);
             }
         }
     }

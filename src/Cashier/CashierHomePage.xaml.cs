@@ -106,7 +106,7 @@ namespace WelmeRa.Views.Cashier
             catch (Exception ex)
             {
                 vm.IsEnablePage = true;
-                ModCommon.TraceLog("Error Cashier-SetTabs " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-SetTabs " + ex.Message);
             }
         }
 
@@ -149,7 +149,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-SetPaymentTab " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-SetPaymentTab " + ex.Message);
             }
         }
 
@@ -183,7 +183,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-OnButtonSaveBank " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-OnButtonSaveBank " + ex.Message);
             }
         }
         public async void OnKYCButton(object sender, EventArgs args)
@@ -221,7 +221,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-Oncontrol3Popup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-Oncontrol3Popup " + ex.Message);
             }
         }
      
@@ -268,7 +268,7 @@ namespace WelmeRa.Views.Cashier
             catch (Exception ex)
             {
                 vm.IsShowLoadrPage = false;
-                ModCommon.TraceLog("Error Cashier-OnWithdrawMoney " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-OnWithdrawMoney " + ex.Message);
             }
         }
 
@@ -293,7 +293,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error CashierHomePage OnBtnPendingRequest " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error CashierHomePage OnBtnPendingRequest " + ex.Message + ex.StackTrace);
             }
         }
         /// <summary>
@@ -323,7 +323,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-OnShowWithdrawConfirmPopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-OnShowWithdrawConfirmPopup " + ex.Message);
             }
         }
 
@@ -340,7 +340,7 @@ namespace WelmeRa.Views.Cashier
             catch (Exception ex)
             {
                 vm.IsShowLoadrPage = false;
-                ModCommon.TraceLog("Error Cashier-WithdrawConfirmation_PopupConfirm " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-WithdrawConfirmation_PopupConfirm " + ex.Message);
             }
         }
 
@@ -355,7 +355,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-OnSelectBankImg " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-OnSelectBankImg " + ex.Message);
             }
         }
         public async void ForWithdrawBank(object sender, EventArgs args)
@@ -382,7 +382,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-ForWithdrawBank " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-ForWithdrawBank " + ex.Message);
             }
         }
 
@@ -439,7 +439,7 @@ namespace WelmeRa.Views.Cashier
                                     }
                                     catch (Exception ex)
                                     {
-                                        ModCommon.TraceLog("Error Cashier - OnUploadBankDocImageClick[INNER] " + ex.Message.ToString());
+                                        ModCommon.TraceLog("Error Cashier - OnUploadBankDocImageClick[INNER] " + ex.Message);
                                     }
                                 });
                             }
@@ -449,7 +449,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier - OnUploadBankDocImageClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier - OnUploadBankDocImageClick " + ex.Message);
             }
         }
 
@@ -470,7 +470,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier - OnDeleteBankDocImageClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier - OnDeleteBankDocImageClick " + ex.Message);
             }
         }
 
@@ -509,7 +509,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier - CheckPendingWithdrawRequests " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier - CheckPendingWithdrawRequests " + ex.Message);
             }
         }
 
@@ -532,7 +532,7 @@ namespace WelmeRa.Views.Cashier
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-GetFileSize " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-GetFileSize " + ex.Message);
             }
             return sizeAccepted;
         }

@@ -175,7 +175,7 @@ namespace WelmeRa.Views.Cashier
 			}
 			catch (Exception ex)
 			{
-				ModCommon.TraceLog("Error PaymentGatewayWebView-Handle_ItemTapped " + ex.Message.ToString());
+				ModCommon.TraceLog("Error PaymentGatewayWebView-Handle_ItemTapped " + ex.Message);
 			}
 		}
         private async void OnBtnClosePage(VisualElement sender, TouchCompletedEventArgs args)
@@ -221,13 +221,13 @@ namespace WelmeRa.Views.Cashier
 					}
 					catch (Exception ex)
 					{
-						ModCommon.TraceLog("Error PaymentGatewayWebView-OnBackButtonPressed[INNER] " + ex.Message.ToString());
+						ModCommon.TraceLog("Error PaymentGatewayWebView-OnBackButtonPressed[INNER] " + ex.Message);
 					}
 				});
 			}
 			catch (Exception ex)
 			{
-				ModCommon.TraceLog("Error PaymentGatewayWebView-OnBackButtonPressed " + ex.Message.ToString());
+				ModCommon.TraceLog("Error PaymentGatewayWebView-OnBackButtonPressed " + ex.Message);
 			}
 			return true;
 		}
@@ -242,7 +242,7 @@ namespace WelmeRa.Views.Cashier
 			}
 			catch (Exception ex)
 			{
-				ModCommon.TraceLog("Error PaymentGatewayWebView-PopupCloseCommand " + ex.Message.ToString());
+				ModCommon.TraceLog("Error PaymentGatewayWebView-PopupCloseCommand " + ex.Message);
 			}
 		}
 	}

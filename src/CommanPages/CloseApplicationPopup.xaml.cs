@@ -64,7 +64,7 @@ namespace WelmeRa.Views.CommanPages
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error CloseApplicationPopup OnBtnYes " + ex.Message.ToString());
+                ModCommon.TraceLog("Error CloseApplicationPopup OnBtnYes " + ex.Message);
             }
         }
 
@@ -100,7 +100,7 @@ namespace WelmeRa.Views.CommanPages
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error CloseApplicationPopup ClosePopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error CloseApplicationPopup ClosePopup " + ex.Message);
             }
         }
 
@@ -122,7 +122,7 @@ namespace WelmeRa.Views.CommanPages
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error CloseApplicationPopup DisableButton " + ex.Message.ToString());
+                ModCommon.TraceLog("Error CloseApplicationPopup DisableButton " + ex.Message);
             }
         }
 

@@ -91,7 +91,7 @@ namespace WelmeRa.Views.CommanPages
 			}
 			catch (Exception ex)
 			{
-				ModCommon.TraceLog("Error AppUpdate_OnBtnUpdatePopup" + ex.Message.ToString());
+				ModCommon.TraceLog("Error AppUpdate_OnBtnUpdatePopup" + ex.Message);
 			}
 		}
 
@@ -122,7 +122,7 @@ namespace WelmeRa.Views.CommanPages
 
 			catch (Exception ex)
 			{
-				ModCommon.TraceLog("Error AppUpdate_OnBtnUpdatePopup" + ex.Message.ToString());
+				ModCommon.TraceLog("Error AppUpdate_OnBtnUpdatePopup" + ex.Message);
 			}
 		}
 
@@ -137,7 +137,7 @@ namespace WelmeRa.Views.CommanPages
 			}
 			catch (Exception ex)
 			{
-				ModCommon.TraceLog("Error AppUpdate_OnBtnCanclePopup" + ex.Message.ToString());
+				ModCommon.TraceLog("Error AppUpdate_OnBtnCanclePopup" + ex.Message);
 			}
 		}
 

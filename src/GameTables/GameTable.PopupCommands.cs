@@ -255,7 +255,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception e)
             {
-                ModCommon.TraceLog("Error GameTable - CloseMenuControl" + e.Message.ToString() + e.StackTrace);
+                ModCommon.TraceLog("Error GameTable - CloseMenuControl" + e.Message + e.StackTrace);
             }
         }
     }

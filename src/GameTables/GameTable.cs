@@ -170,7 +170,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error GameTable -  OnSetPlayerCreditAction " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error GameTable -  OnSetPlayerCreditAction " + ex.Message + ex.StackTrace);
             }
         }
 
@@ -350,7 +350,7 @@ namespace WelmeRa.Views.GameTables
 
             catch (Exception ex)
             {
-                ModCommon.TraceLog($"Error ActionControl_OnButtonClickEvent Command = {ActionType} ,Msg={ex.Message.ToString()} ,StackTrace={ex.StackTrace} ");
+                ModCommon.TraceLog($"Error ActionControl_OnButtonClickEvent Command = {ActionType} ,Msg={ex.Message} ,StackTrace={ex.StackTrace} ");
             }
         }
 
@@ -382,7 +382,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OpenCreditPopup " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error OpenCreditPopup " + ex.Message + ex.StackTrace);
             }
 
         }
@@ -414,7 +414,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error SetColorCode " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error SetColorCode " + ex.Message + ex.StackTrace);
             }
         }
 
@@ -460,7 +460,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error ShowMenuControl " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error ShowMenuControl " + ex.Message + ex.StackTrace);
             }
         }
 
@@ -477,7 +477,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error PlayGameTableSound " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error PlayGameTableSound " + ex.Message + ex.StackTrace);
             }
 
             return Task.CompletedTask;
@@ -502,7 +502,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error ChangePlayerProfile " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error ChangePlayerProfile " + ex.Message + ex.StackTrace);
             }
         }
 
@@ -519,7 +519,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error SendLogout " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error SendLogout " + ex.Message + ex.StackTrace);
             }
         }
 
@@ -531,7 +531,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error GameTable - OnReloadTable" + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error GameTable - OnReloadTable" + ex.Message + ex.StackTrace);
             }
         }
 
@@ -565,7 +565,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error GameTable - IsShowTournamentWatcher" + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error GameTable - IsShowTournamentWatcher" + ex.Message + ex.StackTrace);
             }
         }
         #endregion Public Methods

@@ -58,7 +58,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error GameTableSettingPopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error GameTableSettingPopup " + ex.Message);
             }
         }
 
@@ -81,7 +81,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnAppearing " + ex.Message.ToString());
+                ModCommon.TraceLog("Error OnAppearing " + ex.Message);
             }
         }
 
@@ -132,7 +132,7 @@ namespace WelmeRa.Views.GameTables
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Handle_TouchCompleted " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Handle_TouchCompleted " + ex.Message);
             }
         }
 

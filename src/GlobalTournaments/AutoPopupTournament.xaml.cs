@@ -32,7 +32,7 @@ namespace WelmeRa.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error AutoPopupTournament-OnAppearing " + ex.Message.ToString());
+                ModCommon.TraceLog("Error AutoPopupTournament-OnAppearing " + ex.Message);
             }
         }
 
@@ -44,7 +44,7 @@ namespace WelmeRa.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error AutoPopupTournament-BindRunningTourneyList " + ex.Message.ToString());
+                ModCommon.TraceLog("Error AutoPopupTournament-BindRunningTourneyList " + ex.Message);
             }
         }
 
@@ -75,7 +75,7 @@ namespace WelmeRa.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error AutoPopupTournament-Handle_ItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error AutoPopupTournament-Handle_ItemTapped " + ex.Message);
             }
         }
 
@@ -123,7 +123,7 @@ namespace WelmeRa.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnBtnJoinClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error OnBtnJoinClick " + ex.Message);
             }
         }
 
@@ -141,7 +141,7 @@ namespace WelmeRa.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error AutoPopupTournament ClosePopup " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error AutoPopupTournament ClosePopup " + ex.Message + ex.StackTrace);
             }
         }
 

@@ -64,7 +64,7 @@ namespace WelmeRa.Views.GlobalTournaments
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Tournament-OnConfirmButtonnClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Tournament-OnConfirmButtonnClick " + ex.Message);
             }
         }
 

@@ -60,7 +60,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception SelectLobbyAction)
             {
-                WelmeRa.UtilityClasses.ModCommon.TraceLog("Error HomeLobby-Handle_ItemTapped " + SelectLobbyAction.Message.ToString());
+                WelmeRa.UtilityClasses.ModCommon.TraceLog("Error HomeLobby-Handle_ItemTapped " + SelectLobbyAction.Message);
             }
         }
 
@@ -84,7 +84,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                WelmeRa.UtilityClasses.ModCommon.TraceLog("Error HomePage SetLeaderBoardPage " + ex.Message.ToString());
+                WelmeRa.UtilityClasses.ModCommon.TraceLog("Error HomePage SetLeaderBoardPage " + ex.Message);
             }
         }
         #endregion

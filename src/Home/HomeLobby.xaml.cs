@@ -44,7 +44,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomePage-OnAppearing " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomePage-OnAppearing " + ex.Message);
             }
         }
 
@@ -85,7 +85,7 @@ namespace WelmeRa.Views.Home
                 }
                 catch (Exception ex)
                 {
-                    ModCommon.TraceLog("Error HomePage MessagingCenter LoadValuesAfterLogin " + ex.Message.ToString());
+                    ModCommon.TraceLog("Error HomePage MessagingCenter LoadValuesAfterLogin " + ex.Message);
                 }
             });
             // Each message flips the menu between shown and hidden.
@@ -105,7 +105,7 @@ namespace WelmeRa.Views.Home
                 }
                 catch (Exception ex)
                 {
-                    ModCommon.TraceLog("Error HomePage-ShowNotifications " + ex.Message.ToString());
+                    ModCommon.TraceLog("Error HomePage-ShowNotifications " + ex.Message);
                 }
             });
         }
@@ -131,7 +131,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomePage OnOpenCashierTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomePage OnOpenCashierTapped " + ex.Message);
             }
         }
 
@@ -148,7 +148,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomePage OnBellTap " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomePage OnBellTap " + ex.Message);
             }
         }
 
@@ -170,7 +170,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomePage OnBellTap " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomePage OnBellTap " + ex.Message);
             }
         }
 
@@ -200,7 +200,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomePage OnImageBGTap " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomePage OnImageBGTap " + ex.Message);
             }
         }
         /// <summary>
@@ -240,7 +240,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomePage Menuoption " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomePage Menuoption " + ex.Message);
             }
         }
 
@@ -288,7 +288,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomePage-GetUpcomingTournaments " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomePage-GetUpcomingTournaments " + ex.Message);
             }
         }
 
@@ -315,14 +315,14 @@ namespace WelmeRa.Views.Home
                     }
                     catch (Exception ex)
                     {
-                        ModCommon.TraceLog("Error HomeLobby-OpenTourneyLobby[INNER] " + ex.Message.ToString());
+                        ModCommon.TraceLog("Error HomeLobby-OpenTourneyLobby[INNER] " + ex.Message);
                     }
                 });
             }
             catch (Exception ex)
             {
 
-                ModCommon.TraceLog("Error HomeLobby OpenTourneyLobby" + ex.Message.ToString() + ex.StackTrace.ToString());
+                ModCommon.TraceLog("Error HomeLobby OpenTourneyLobby" + ex.Message + ex.StackTrace.ToString());
             }
         }
 
@@ -344,7 +344,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomeLobby-tournament_Expand " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomeLobby-tournament_Expand " + ex.Message);
             }
         }
 
@@ -363,7 +363,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomeLobby-Promo_Expand " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomeLobby-Promo_Expand " + ex.Message);
             }
         }
 
@@ -382,7 +382,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomeLobby-VIP_Expand " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomeLobby-VIP_Expand " + ex.Message);
             }
         }
 
@@ -398,7 +398,7 @@ namespace WelmeRa.Views.Home
                 }
                 catch (Exception ex)
                 {
-                    ModCommon.TraceLog("Error HomeLobby DisplayAdminMSG" + ex.Message.ToString() + ex.StackTrace.ToString());
+                    ModCommon.TraceLog("Error HomeLobby DisplayAdminMSG" + ex.Message + ex.StackTrace.ToString());
                 }
             });
 
@@ -442,7 +442,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomeLobby-MenuOption_OnMenuClicked " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomeLobby-MenuOption_OnMenuClicked " + ex.Message);
             }
         }
 
@@ -465,7 +465,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomeLobby-GetRewardsDetails " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomeLobby-GetRewardsDetails " + ex.Message);
             }
         }
 
@@ -490,7 +490,7 @@ namespace WelmeRa.Views.Home
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HomeLobby-OnNickname_Tapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HomeLobby-OnNickname_Tapped " + ex.Message);
             }
         }
 

@@ -53,7 +53,7 @@ namespace WelmeRa.Views.IPhone
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error IPhoneRegister-OnBtnClose " + ex.Message.ToString());
+                ModCommon.TraceLog("Error IPhoneRegister-OnBtnClose " + ex.Message);
             }
         }
 
@@ -84,7 +84,7 @@ namespace WelmeRa.Views.IPhone
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error IPhoneRegister-OnAcceptBtnClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error IPhoneRegister-OnAcceptBtnClick " + ex.Message);
             }
         }
 
@@ -104,7 +104,7 @@ namespace WelmeRa.Views.IPhone
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error IPhoneRegister-OnAcceptLableClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error IPhoneRegister-OnAcceptLableClick " + ex.Message);
             }
         }
 
@@ -120,7 +120,7 @@ namespace WelmeRa.Views.IPhone
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error IPhoneRegister-OnRegisterSuccess " + ex.Message.ToString());
+                ModCommon.TraceLog("Error IPhoneRegister-OnRegisterSuccess " + ex.Message);
             }
         }
 
@@ -155,7 +155,7 @@ namespace WelmeRa.Views.IPhone
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error IPhoneRegister-OnTapPass " + ex.Message.ToString());
+                ModCommon.TraceLog("Error IPhoneRegister-OnTapPass " + ex.Message);
             }
         }
 
@@ -192,7 +192,7 @@ namespace WelmeRa.Views.IPhone
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Register-ShowPageLoders " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Register-ShowPageLoders " + ex.Message);
             }
         }
     }

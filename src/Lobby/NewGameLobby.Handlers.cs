@@ -225,7 +225,7 @@ namespace WelmeRa.Views.Lobby
             catch (Exception ex)
             {
                 vm.IsBusy = false;
-                ModCommon.TraceLog("Error Lobby-LoadLobbydata " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Lobby-LoadLobbydata " + ex.Message);
             }
         }
         /// <summary> 
@@ -274,7 +274,7 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Lobby-SetDataToList " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Lobby-SetDataToList " + ex.Message);
             }
         }
 
@@ -320,7 +320,7 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error ChangeGameTableStyle " + ex.Message.ToString());
+                ModCommon.TraceLog("Error ChangeGameTableStyle " + ex.Message);
             }
         }
 
@@ -362,7 +362,7 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {                
-                ModCommon.TraceLog("Error OnImageBGTap " + ex.Message.ToString());
+                ModCommon.TraceLog("Error OnImageBGTap " + ex.Message);
             }
         }
 
@@ -392,7 +392,7 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error ItemClicked_Reset" + ex.Message.ToString());
+                ModCommon.TraceLog("Error ItemClicked_Reset" + ex.Message);
             }
 
         }
@@ -437,13 +437,13 @@ namespace WelmeRa.Views.Lobby
                     catch (Exception ex)
                     {
                         MessagingCenter.Send((App)Application.Current, "RemoveGameLoadingPage");
-                        ModCommon.TraceLog("Error Lobby-OpenTableFromActive [INNER] " + ex.Message.ToString() + ex.StackTrace.ToString());
+                        ModCommon.TraceLog("Error Lobby-OpenTableFromActive [INNER] " + ex.Message + ex.StackTrace.ToString());
                     }
                 });
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Lobby-OpenTableFromActive " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Lobby-OpenTableFromActive " + ex.Message);
             }
         }
         private void MenuOption_OnMenuClicked(bool IsClick)
@@ -481,7 +481,7 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error GameLobby-MenuOption_OnMenuClicked " + ex.Message.ToString());
+                ModCommon.TraceLog("Error GameLobby-MenuOption_OnMenuClicked " + ex.Message);
             }
         }
 
@@ -502,7 +502,7 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error GameLobby-OnNickname_Tapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error GameLobby-OnNickname_Tapped " + ex.Message);
             }
         }
 

@@ -52,7 +52,7 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error PasswordProtectedPanel OnTapPass" + ex.Message.ToString());
+                ModCommon.TraceLog("Error PasswordProtectedPanel OnTapPass" + ex.Message);
 
             }
 
@@ -70,7 +70,7 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error PasswordProtectedPanel OnBtnFoldPopup" + ex.Message.ToString());
+                ModCommon.TraceLog("Error PasswordProtectedPanel OnBtnFoldPopup" + ex.Message);
 
             }
 
@@ -96,7 +96,7 @@ namespace WelmeRa.Views.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error PasswordProtectedPanel OnBtnFoldPopup" + ex.Message.ToString());
+                ModCommon.TraceLog("Error PasswordProtectedPanel OnBtnFoldPopup" + ex.Message);
 
             }
 

@@ -42,7 +42,7 @@ namespace WelmeRa.Views.Menu
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message);
             }
         }
 
@@ -72,7 +72,7 @@ namespace WelmeRa.Views.Menu
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message);
             }
         }
     }

@@ -63,7 +63,7 @@ namespace WelmeRa.Views.Menu
 			}
 			catch (Exception ex)
 			{
-				ModCommon.TraceLog("Error Visualizer-Handle_ItemTapped " + ex.Message.ToString());
+				ModCommon.TraceLog("Error Visualizer-Handle_ItemTapped " + ex.Message);
 			}
 		}
 	}

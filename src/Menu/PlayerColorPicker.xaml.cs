@@ -45,7 +45,7 @@ namespace WelmeRa.Views.Menu {
             }
             catch (Exception ex)
             {
-                UtilityClasses.ModCommon.TraceLog("Error PlayerColorPicker-ItemTapped " + ex.Message.ToString());
+                UtilityClasses.ModCommon.TraceLog("Error PlayerColorPicker-ItemTapped " + ex.Message);
             }
         }
 
@@ -82,7 +82,7 @@ namespace WelmeRa.Views.Menu {
             }
             catch (Exception ex)
             {
-                UtilityClasses.ModCommon.TraceLog("Error PlayerColorPicker-BankListItemTapped " + ex.Message.ToString());
+                UtilityClasses.ModCommon.TraceLog("Error PlayerColorPicker-BankListItemTapped " + ex.Message);
             }
         }
 

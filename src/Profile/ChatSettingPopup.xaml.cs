@@ -60,7 +60,7 @@ namespace WelmeRa.Views.Profile
 			}
             catch (Exception Ex)
             {
-                ModCommon.TraceLog("Error ChatSettingPopup-OnAppearing " + Ex.Message.ToString());
+                ModCommon.TraceLog("Error ChatSettingPopup-OnAppearing " + Ex.Message);
             }
 		}
         private void OnDealerChatPicker(object sender, System.EventArgs args)
@@ -84,7 +84,7 @@ namespace WelmeRa.Views.Profile
             }
             catch(Exception Ex)
             {
-				ModCommon.TraceLog("Error ChatSettingPopup-OnDealerChatPicker " + Ex.Message.ToString());
+				ModCommon.TraceLog("Error ChatSettingPopup-OnDealerChatPicker " + Ex.Message);
 			}            
         }
         private void OnPlayerChatPicker(object sender, System.EventArgs args)
@@ -106,7 +106,7 @@ namespace WelmeRa.Views.Profile
 			}
 			catch (Exception Ex)
 			{
-				ModCommon.TraceLog("Error ChatSettingPopup-OnPlayerChatPicker " + Ex.Message.ToString());
+				ModCommon.TraceLog("Error ChatSettingPopup-OnPlayerChatPicker " + Ex.Message);
 			}
 			
 		}
@@ -129,7 +129,7 @@ namespace WelmeRa.Views.Profile
 			}
 			catch (Exception Ex)
 			{
-				ModCommon.TraceLog("Error ChatSettingPopup-OnWinningTextPicker " + Ex.Message.ToString());
+				ModCommon.TraceLog("Error ChatSettingPopup-OnWinningTextPicker " + Ex.Message);
 			}
 		}
 		private void OnFontSizePicker(object sender, System.EventArgs args)
@@ -150,7 +150,7 @@ namespace WelmeRa.Views.Profile
 			}
 			catch (Exception Ex)
 			{
-				ModCommon.TraceLog("Error ChatSettingPopup-OnFontSizePicker " + Ex.Message.ToString());
+				ModCommon.TraceLog("Error ChatSettingPopup-OnFontSizePicker " + Ex.Message);
 			}
 		}
 		private void FontSizeCommand(dynamic ObjParameter)
@@ -178,7 +178,7 @@ namespace WelmeRa.Views.Profile
 			}
 			catch (Exception Ex)
 			{
-				ModCommon.TraceLog("Error ChatSettingPopup FontSizeCommand " + Ex.Message.ToString() + Ex.StackTrace);
+				ModCommon.TraceLog("Error ChatSettingPopup FontSizeCommand " + Ex.Message + Ex.StackTrace);
 			}
 		}
 		private void HideRakeSlide()
@@ -207,7 +207,7 @@ namespace WelmeRa.Views.Profile
 			}
 			catch (Exception Ex)
 			{
-				ModCommon.TraceLog("Error ChatSettingPopup OnDisableEmo " + Ex.Message.ToString() + Ex.StackTrace);
+				ModCommon.TraceLog("Error ChatSettingPopup OnDisableEmo " + Ex.Message + Ex.StackTrace);
 			}
 		}
 		public void SaveChatSetting()
@@ -223,7 +223,7 @@ namespace WelmeRa.Views.Profile
 			}
 			catch (Exception Ex)
 			{
-				ModCommon.TraceLog("Error ChatSettingPopup SaveChatSetting " + Ex.Message.ToString() + Ex.StackTrace);
+				ModCommon.TraceLog("Error ChatSettingPopup SaveChatSetting " + Ex.Message + Ex.StackTrace);
 			}
 		}
 		private void HideAllSlides(object sender, System.EventArgs args)
@@ -237,7 +237,7 @@ namespace WelmeRa.Views.Profile
 			}
 			catch (Exception Ex)
 			{
-				ModCommon.TraceLog("Error ChatSettingPopup HideAllSlides " + Ex.Message.ToString() + Ex.StackTrace);
+				ModCommon.TraceLog("Error ChatSettingPopup HideAllSlides " + Ex.Message + Ex.StackTrace);
 			}
 		}
 		private void CancelHandle_TouchCompleted(Xamarin.Forms.VisualElement sender, TouchEffect.EventArgs.TouchCompletedEventArgs args)
@@ -264,7 +264,7 @@ namespace WelmeRa.Views.Profile
 			}
 			catch(Exception Ex)
 			{
-				ModCommon.TraceLog("Error ChatSettingPopup Handle_TouchCompleted " + Ex.Message.ToString() + Ex.StackTrace);
+				ModCommon.TraceLog("Error ChatSettingPopup Handle_TouchCompleted " + Ex.Message + Ex.StackTrace);
 			}
 		}
 		private void OnBtnClosePopup(object sender, System.EventArgs args)
@@ -305,7 +305,7 @@ namespace WelmeRa.Views.Profile
 			}
 			catch (Exception Ex)
 			{
-				ModCommon.TraceLog("Error ChatSettingPopup ResetSetting " + Ex.Message.ToString() + Ex.StackTrace);
+				ModCommon.TraceLog("Error ChatSettingPopup ResetSetting " + Ex.Message + Ex.StackTrace);
 			}
 		}
 		protected override void OnDisappearing()

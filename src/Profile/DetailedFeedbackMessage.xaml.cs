@@ -37,7 +37,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Tournament-OnBtnClosePopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Tournament-OnBtnClosePopup " + ex.Message);
             }
         }
         protected override bool OnBackButtonPressed()

@@ -78,7 +78,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-OnAppearing " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-OnAppearing " + ex.Message);
             }
         }
         public void OnDisableBtnClick(object sender, EventArgs args)
@@ -103,7 +103,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-OnDisableBtnClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-OnDisableBtnClick " + ex.Message);
             }
         }
         public void OnEnableSponsorBtnClick(object sender, EventArgs args)
@@ -125,7 +125,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-OnEnableSponsorBtnClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-OnEnableSponsorBtnClick " + ex.Message);
             }
         }
         public void OnBinvitationBtnClick(object sender, EventArgs args)
@@ -147,7 +147,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-OnBinvitationBtnClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-OnBinvitationBtnClick " + ex.Message);
             }
         }
         private void OnExitBtnClick(object sender, EventArgs args)
@@ -169,7 +169,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-OnExitBtnClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-OnExitBtnClick " + ex.Message);
             }
         }
         /// <summary>
@@ -189,7 +189,7 @@ namespace WelmeRa.Views.Profile
             }
             catch(Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-SaveGeneralSetting " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-SaveGeneralSetting " + ex.Message);
             }
         }
         /// <summary>
@@ -213,7 +213,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-Handle_TouchCompleted " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-Handle_TouchCompleted " + ex.Message);
             }
         }
         void CancelHandle_TouchCompleted(global::Xamarin.Forms.VisualElement sender, TouchCompletedEventArgs args)
@@ -267,7 +267,7 @@ namespace WelmeRa.Views.Profile
             }
             catch(Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-OnResetButton " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-OnResetButton " + ex.Message);
             }
         }
         /// <summary>

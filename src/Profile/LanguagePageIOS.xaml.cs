@@ -42,7 +42,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-OnAppearing " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-OnAppearing " + ex.Message);
             }
         }
         #endregion
@@ -56,7 +56,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-OnDisableBtnClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-OnDisableBtnClick " + ex.Message);
             }
         }
         #endregion
@@ -70,7 +70,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error General Settings-OnDisableBtnClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error General Settings-OnDisableBtnClick " + ex.Message);
             }
         }
         #endregion
@@ -102,7 +102,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Language Settings-SetLangTab " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Language Settings-SetLangTab " + ex.Message);
             }
         }
 
@@ -127,7 +127,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Language Settings-Handle_TouchCompleted " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Language Settings-Handle_TouchCompleted " + ex.Message);
             }
         }
 
@@ -144,7 +144,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Language Settings-OnSaveClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Language Settings-OnSaveClick " + ex.Message);
             }
         }
         #endregion
@@ -168,7 +168,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Language Settings-SaveLanguageSetting " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Language Settings-SaveLanguageSetting " + ex.Message);
             }
         }
 
@@ -186,7 +186,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Language Settings-OnResetButton " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Language Settings-OnResetButton " + ex.Message);
 
             }
         }

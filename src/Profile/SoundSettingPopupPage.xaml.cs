@@ -54,7 +54,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception opx)
             {
-                ModCommon.TraceLog("Error SoundSettings-OnAppearing " + opx.Message.ToString());
+                ModCommon.TraceLog("Error SoundSettings-OnAppearing " + opx.Message);
             }
         }
         public async void GetSoundList()
@@ -71,7 +71,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception opx)
             {
-                ModCommon.TraceLog("Error SoundSettings-GetSoundList " + opx.Message.ToString());
+                ModCommon.TraceLog("Error SoundSettings-GetSoundList " + opx.Message);
             }
         }
 
@@ -87,7 +87,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-BankItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-BankItemTapped " + ex.Message);
             }
         }
         public async void BankListItemTapped(dynamic ObjTemp)
@@ -119,7 +119,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message);
             }
         }
         public void OnSoundClick(object sender, EventArgs args)
@@ -140,7 +140,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnSoundClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error OnSoundClick " + ex.Message);
             }
         }
         public async void OnMuteClick(object sender, EventArgs args)
@@ -167,7 +167,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error OnMuteClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error OnMuteClick " + ex.Message);
             }
         }
 
@@ -179,7 +179,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error SoundSetting-PlaySound " + ex.Message.ToString());
+                ModCommon.TraceLog("Error SoundSetting-PlaySound " + ex.Message);
             }
         }
         public void SaveSoundSetting()
@@ -311,7 +311,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Handle_TouchCompleted " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Handle_TouchCompleted " + ex.Message);
             }
 
         }
@@ -336,7 +336,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception e)
             {
-                ModCommon.TraceLog("Error SoundSetting-OnReset " + e.Message.ToString());
+                ModCommon.TraceLog("Error SoundSetting-OnReset " + e.Message);
             }
         }
 

@@ -47,7 +47,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error SoundSettings-GetBackCardList " + ex.Message.ToString());
+                ModCommon.TraceLog("Error SoundSettings-GetBackCardList " + ex.Message);
             }
         }
 
@@ -61,7 +61,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error SoundSettings-GetFaceCardList " + ex.Message.ToString());
+                ModCommon.TraceLog("Error SoundSettings-GetFaceCardList " + ex.Message);
             }
         }
 
@@ -74,7 +74,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error SoundSettings-GetTableList " + ex.Message.ToString());
+                ModCommon.TraceLog("Error SoundSettings-GetTableList " + ex.Message);
             }
         }
         void ItemTapped(object sender, ItemTappedEventArgs e)
@@ -88,7 +88,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message);
             }
         }
         void FaceCardTapped(object sender, ItemTappedEventArgs e)
@@ -101,7 +101,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message);
             }
         }
         void BackCardTapped(object sender, ItemTappedEventArgs e)
@@ -114,7 +114,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error theme-ItemTapped " + ex.Message);
             }
         }
         private void BackItemTapped(object ObjTemp)
@@ -139,7 +139,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Cashier-BankListItemTapped " + ex.Message);
             }
         }
         private void FaceItemTapped(object ObjTemp)
@@ -158,7 +158,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Theme-FaceItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Theme-FaceItemTapped " + ex.Message);
             }
         }
         private void TableItemTapped(object ObjTemp)
@@ -177,7 +177,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Theme setting-TableItemTapped " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Theme setting-TableItemTapped " + ex.Message);
             }
         }
         private void CancelHandle_TouchCompleted(VisualElement sender, TouchCompletedEventArgs args)
@@ -198,7 +198,7 @@ namespace WelmeRa.Views.Profile
             catch (Exception ex)
             {
 
-                ModCommon.TraceLog("Error Theme-Handle_TouchCompleted " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Theme-Handle_TouchCompleted " + ex.Message);
             }
 
         }
@@ -217,7 +217,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Theme-SaveThemeSetting " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Theme-SaveThemeSetting " + ex.Message);
             }
 
         }
@@ -238,7 +238,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Theme-ClosePopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Theme-ClosePopup " + ex.Message);
             }
         }
 
@@ -260,7 +260,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Theme-OnTableResetClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Theme-OnTableResetClick " + ex.Message);
             }
         }
         public async void OnFaceCardResetClick(object sender, EventArgs args)
@@ -276,7 +276,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Theme-OnFaceCardResetClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Theme-OnFaceCardResetClick " + ex.Message);
             }
         }
         public async void OnBackCardResetClick(object sender, EventArgs args)
@@ -292,7 +292,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Theme-OnBackCardResetClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Theme-OnBackCardResetClick " + ex.Message);
             }
         }
         public void OnResetTapClick(object sender, EventArgs args)
@@ -324,7 +324,7 @@ namespace WelmeRa.Views.Profile
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error theme-OnResetClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error theme-OnResetClick " + ex.Message);
             }
         }
 

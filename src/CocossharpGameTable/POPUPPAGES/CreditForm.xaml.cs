@@ -60,7 +60,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TableCreditForm " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TableCreditForm " + ex.Message);
             }
         }
 
@@ -165,7 +165,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error LoadCreditSetting " + ex.Message.ToString());
+                ModCommon.TraceLog("Error LoadCreditSetting " + ex.Message);
             }
         }
 
@@ -177,7 +177,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error NewTable-BlindsRangeSliderOnUpperValueChanged " + ex.Message.ToString());
+                ModCommon.TraceLog("Error NewTable-BlindsRangeSliderOnUpperValueChanged " + ex.Message);
             }
         }
 
@@ -216,13 +216,13 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     }
                     catch (Exception ex)
                     {
-                        ModCommon.TraceLog("Error TableCreditForm-UpdateTime1 " + ex.Message.ToString());
+                        ModCommon.TraceLog("Error TableCreditForm-UpdateTime1 " + ex.Message);
                     }
                 });
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TableCreditForm-UpdateTime " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TableCreditForm-UpdateTime " + ex.Message);
             }
         }
 
@@ -286,7 +286,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TableCreditForm-OnBtnConfirmPopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TableCreditForm-OnBtnConfirmPopup " + ex.Message);
             }
         }
 
@@ -319,7 +319,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TableCreditForm-OnBtnConfirmPopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TableCreditForm-OnBtnConfirmPopup " + ex.Message);
             }
         }
 
@@ -340,7 +340,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TableCreditForm-OnBtnClosePopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TableCreditForm-OnBtnClosePopup " + ex.Message);
             }
         }
 
@@ -365,7 +365,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TableCreditForm-OnBtnCloseSeatOnTablePopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TableCreditForm-OnBtnCloseSeatOnTablePopup " + ex.Message);
             }
         }
 
@@ -427,7 +427,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                TraceLog("Error TableCreditForm-IsShowSeatButton " + ex.Message.ToString());
+                TraceLog("Error TableCreditForm-IsShowSeatButton " + ex.Message);
             }
         }
 
@@ -457,7 +457,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                TraceLog("Error CreditForm OnDisappearing " + ex.Message.ToString());
+                TraceLog("Error CreditForm OnDisappearing " + ex.Message);
             }
         }
 
@@ -537,7 +537,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TableCreditForm-OnMinAmountClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TableCreditForm-OnMinAmountClick " + ex.Message);
             }
         }
 
@@ -614,7 +614,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TableCreditForm-OnMaxAmountClick " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TableCreditForm-OnMaxAmountClick " + ex.Message);
             }
         }
 
@@ -639,7 +639,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TableCreditForm-OnBtnCloseSeatOnTablePopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TableCreditForm-OnBtnCloseSeatOnTablePopup " + ex.Message);
             }
             return false;
         }

@@ -94,7 +94,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                UtilityClasses.ModCommon.TraceLog("Error EditClub-ClubNotice_TextChanged " + ex.Message.ToString());
+                UtilityClasses.ModCommon.TraceLog("Error EditClub-ClubNotice_TextChanged " + ex.Message);
             }
         }
         private void OnBtnClosePopup(object sender, EventArgs args)
@@ -112,7 +112,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                UtilityClasses.ModCommon.TraceLog("Error OtherUserComplaintData-OnConfirmSubmit " + ex.Message.ToString());
+                UtilityClasses.ModCommon.TraceLog("Error OtherUserComplaintData-OnConfirmSubmit " + ex.Message);
             }
             
         }

@@ -96,7 +96,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Hand History-ShowLoder " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Hand History-ShowLoder " + ex.Message);
 
             }
         }
@@ -219,7 +219,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HandHistory-GetHandData " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HandHistory-GetHandData " + ex.Message);
 
 
             }
@@ -244,7 +244,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error HandHistory-GetTourneyHandData " + ex.Message.ToString());
+                ModCommon.TraceLog("Error HandHistory-GetTourneyHandData " + ex.Message);
 
 
             }

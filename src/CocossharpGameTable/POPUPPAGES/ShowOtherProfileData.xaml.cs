@@ -45,7 +45,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                 vm.FourNoteColor = "#f3595b"; vm.FifthNoteColor = "#ffc875"; vm.SixNoteColor = "#37c766"; vm.TagText = "";
                 BindingContext = vm; InitializeComponent(); EmojiItemList.FlowItemsSource = AnimationCLS.objEmojiSpriteBtn.ToList(); EmojiItemList.FlowScrollTo(0, ScrollToPosition.End, false);
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error  ShowEmojiPopup ShowEmojiPopup " + ex.Message.ToString() + ex.StackTrace); }
+            catch (Exception ex) { ModCommon.TraceLog("Error  ShowEmojiPopup ShowEmojiPopup " + ex.Message + ex.StackTrace); }
         }
 
         protected override void OnAppearing()
@@ -62,7 +62,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                 // SetSavedValues and GetPlayerAvatar read vm.NoteColorCode. Keep this order.
                 GetPlayerCodeData(); SetSavedValues(); GetPlayerAvatar(); GetProfileData();
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData OnAppearing " + ex.Message.ToString() + ex.StackTrace); }
+            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData OnAppearing " + ex.Message + ex.StackTrace); }
         }
         /// <summary>
         /// Stores, updates or removes this player's note in settings, then notifies the table.
@@ -98,7 +98,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     ListConvertToJson();
                 }
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData OnSaveColorCode " + ex.Message.ToString() + ex.StackTrace); }
+            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData OnSaveColorCode " + ex.Message + ex.StackTrace); }
         }
         public void GetPlayerAvatar()
         {
@@ -141,7 +141,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     BG_PlayerAvatar.Source = "AvatarBlack";
                 }
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData-GetPlayerAvatar " + ex.Message.ToString());  }
+            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData-GetPlayerAvatar " + ex.Message);  }
         }
         private void ClubNotice_TextChanged(object sender, TextChangedEventArgs e)
         {
@@ -158,7 +158,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     }
                 }
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData-ClubNotice_TextChanged " + ex.Message.ToString()); }
+            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData-ClubNotice_TextChanged " + ex.Message); }
         }
         private void CSTCheckBox_OnCheckedChanged(string arg1, bool arg2)
         {
@@ -171,7 +171,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     vm.IsPlayerMute = arg2;
                 }
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData CSTCheckBox_OnCheckedChanged " + ex.Message.ToString() + ex.StackTrace); }
+            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData CSTCheckBox_OnCheckedChanged " + ex.Message + ex.StackTrace); }
         }
         public async void OnReportAbuse(object sender, EventArgs args)
         {
@@ -180,7 +180,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                 // The complaint popup is pushed over this one, which stays on the popup stack.
                 await PopupNavigation.Instance.PushAsync(new OtherUserComplaintData(vm.lblUserName, vm.lblUserId));
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData OnReportAbuse " + ex.Message.ToString() + ex.StackTrace); }
+            catch (Exception ex) { ModCommon.TraceLog("Error ShowOtherProfileData OnReportAbuse " + ex.Message + ex.StackTrace); }
         }
         public async void GetProfileData()
         {
@@ -211,7 +211,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     PopupNavigation.Instance.PopAsync();
                 }
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error ShowEmojiPopup Handle_EmojiItemTapped " + ex.Message.ToString() + ex.StackTrace); }
+            catch (Exception ex) { ModCommon.TraceLog("Error ShowEmojiPopup Handle_EmojiItemTapped " + ex.Message + ex.StackTrace); }
         }
         private void OnBtnClosePopup(object sender, System.EventArgs args)
         {
@@ -222,7 +222,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                 OnSaveColorCode(); PopupClose?.Invoke(); if (PopupNavigation.Instance.PopupStack.Count > 0) { PopupNavigation.Instance.PopAsync(true); }
                 
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error ShowEmojiPopup OnBtnClosePopup " + ex.Message.ToString() + ex.StackTrace); }
+            catch (Exception ex) { ModCommon.TraceLog("Error ShowEmojiPopup OnBtnClosePopup " + ex.Message + ex.StackTrace); }
         }
         private void FirstTap(object sender, EventArgs args)
         {
@@ -302,7 +302,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     Tick1.Opacity = 0; Tick2.Opacity = 0; Tick3.Opacity = 0; Tick4.Opacity = 0; Tick5.Opacity = 0;
                 }
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error GameTable-SetColors " + ex.Message.ToString()); }
+            catch (Exception ex) { ModCommon.TraceLog("Error GameTable-SetColors " + ex.Message); }
         }
         /// <summary>
         /// Sets the ticks from vm.NoteColorCode only. It sets no colour of its own.
@@ -342,7 +342,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     }
                 }
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error PlayerColorNotePopup-SetSavedValues " + ex.Message.ToString()); }
+            catch (Exception ex) { ModCommon.TraceLog("Error PlayerColorNotePopup-SetSavedValues " + ex.Message); }
         }
         public void ListConvertToJson()
         {
@@ -356,7 +356,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                 string[] strArray = new string[] { SeatNo.ToString(), vm.NoteColorCode, vm.lblUserId.ToString() };
                 MessagingCenter.Send<App, string[]>((App)Application.Current, "SetPlayerNoteColor", strArray);
             }
-            catch (Exception ex) { ModCommon.TraceLog("Error PlayerColorNotePopup-ListConvertToJson " + ex.Message.ToString()); }
+            catch (Exception ex) { ModCommon.TraceLog("Error PlayerColorNotePopup-ListConvertToJson " + ex.Message); }
         }
         protected override void OnDisappearing()
         {

@@ -97,7 +97,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error TourneyInfo-GetTourneyInfoData " + ex.Message.ToString());
+                ModCommon.TraceLog("Error TourneyInfo-GetTourneyInfoData " + ex.Message);
             }
             return ObjTourneyInfo;
         }

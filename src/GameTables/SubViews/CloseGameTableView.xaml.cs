@@ -30,7 +30,7 @@ namespace WelmeRa.Views.GameTables.SubViews
             }
             catch(Exception ex)
             {
-                ModCommon.TraceLog("Error CloseGameTableView OnBtnClosePopup " + ex.Message.ToString()+ex.StackTrace);
+                ModCommon.TraceLog("Error CloseGameTableView OnBtnClosePopup " + ex.Message+ex.StackTrace);
             }
         }
         public void ClosePopup()
@@ -47,7 +47,7 @@ namespace WelmeRa.Views.GameTables.SubViews
             }
             catch(Exception ex)
             {
-                ModCommon.TraceLog("Error CloseGameTableView-ClosePopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error CloseGameTableView-ClosePopup " + ex.Message);
             }
         }
     }

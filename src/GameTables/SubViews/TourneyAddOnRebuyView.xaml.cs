@@ -115,7 +115,7 @@ namespace WelmeRa.Views.GameTables.SubViews
 					}
 					catch (Exception ex)
 					{
-						UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView " + ex.Message.ToString());
+						UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView " + ex.Message);
 					}
 				});
 			}
@@ -155,7 +155,7 @@ namespace WelmeRa.Views.GameTables.SubViews
 			}
 			catch (Exception ex)
 			{
-				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-UpdateTime " + ex.Message.ToString());
+				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-UpdateTime " + ex.Message);
 			}
 		}
 		#region Buttons
@@ -168,7 +168,7 @@ namespace WelmeRa.Views.GameTables.SubViews
 			}
 			catch (Exception ex)
 			{
-				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnRebuy1 " + ex.Message.ToString());
+				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnRebuy1 " + ex.Message);
 			}
 		}
 
@@ -181,7 +181,7 @@ namespace WelmeRa.Views.GameTables.SubViews
 			}
 			catch (Exception ex)
 			{
-				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnRebuy2 " + ex.Message.ToString());
+				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnRebuy2 " + ex.Message);
 			}
 		}
 
@@ -204,7 +204,7 @@ namespace WelmeRa.Views.GameTables.SubViews
 			}
 			catch (Exception ex)
 			{
-				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnAddOn " + ex.Message.ToString());
+				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnAddOn " + ex.Message);
 			}
 		}
 
@@ -217,7 +217,7 @@ namespace WelmeRa.Views.GameTables.SubViews
 			}
 			catch (Exception ex)
 			{
-				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnDeposit " + ex.Message.ToString());
+				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnDeposit " + ex.Message);
 			}
 		}
 
@@ -229,7 +229,7 @@ namespace WelmeRa.Views.GameTables.SubViews
 			}
 			catch (Exception ex)
 			{
-				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnClosePopup " + ex.Message.ToString());
+				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-OnBtnClosePopup " + ex.Message);
 			}
 		}
 		#endregion
@@ -254,13 +254,13 @@ namespace WelmeRa.Views.GameTables.SubViews
 					}
 					catch (Exception ex)
 					{
-						UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-ClosePopup INNER " + ex.Message.ToString());
+						UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-ClosePopup INNER " + ex.Message);
 					}
 				});
 			}
 			catch (Exception ex)
 			{
-				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-ClosePopup " + ex.Message.ToString());
+				UtilityClasses.ModCommon.TraceLog("Error TourneyAddOnRebuyView-ClosePopup " + ex.Message);
 			}
 		}
 	}

@@ -68,7 +68,7 @@ namespace WelmeRa.Views.GameTables.SubViews
                 }
                 catch (Exception ex)
                 {
-                    ModCommon.TraceLog("Error LoadTourneyDealInfo[INNER 1]" + ex.Message.ToString() + ex.StackTrace);
+                    ModCommon.TraceLog("Error LoadTourneyDealInfo[INNER 1]" + ex.Message + ex.StackTrace);
                 }
 
                 try
@@ -100,7 +100,7 @@ namespace WelmeRa.Views.GameTables.SubViews
                 }
                 catch (Exception ex)
                 {
-                    ModCommon.TraceLog("Error LoadTourneyDealInfo[INNER 2]" + ex.Message.ToString() + ex.StackTrace);
+                    ModCommon.TraceLog("Error LoadTourneyDealInfo[INNER 2]" + ex.Message + ex.StackTrace);
                 }
             });
         }
@@ -125,7 +125,7 @@ namespace WelmeRa.Views.GameTables.SubViews
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error LoadTourneyDealInfo-UpdateTime " + ex.Message.ToString());
+                ModCommon.TraceLog("Error LoadTourneyDealInfo-UpdateTime " + ex.Message);
             }
         }
         void OnBtnAccept(VisualElement sender, TouchEffect.EventArgs.TouchCompletedEventArgs args)
@@ -139,7 +139,7 @@ namespace WelmeRa.Views.GameTables.SubViews
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error LoadTourneyDealInfo OnBtnAccept " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error LoadTourneyDealInfo OnBtnAccept " + ex.Message + ex.StackTrace);
             }
         }
         void OnBtnReject(VisualElement sender, TouchEffect.EventArgs.TouchCompletedEventArgs args)
@@ -151,7 +151,7 @@ namespace WelmeRa.Views.GameTables.SubViews
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error LoadTourneyDealInfo OnBtnReject " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error LoadTourneyDealInfo OnBtnReject " + ex.Message + ex.StackTrace);
             }
         }
         void OnBtnClosePopup(System.Object sender, EventArgs args)
@@ -164,7 +164,7 @@ namespace WelmeRa.Views.GameTables.SubViews
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error LoadTourneyDealInfo OnBtnClosePopup " + ex.Message.ToString() + ex.StackTrace);
+                ModCommon.TraceLog("Error LoadTourneyDealInfo OnBtnClosePopup " + ex.Message + ex.StackTrace);
             }
         }
         public event PopupCommandDelegate PopupCommand;
@@ -190,13 +190,13 @@ namespace WelmeRa.Views.GameTables.SubViews
                    }
                    catch (Exception ex)
                    {
-                       ModCommon.TraceLog("Error LoadTourneyDealInfo-ClosePopup INNER " + ex.Message.ToString());
+                       ModCommon.TraceLog("Error LoadTourneyDealInfo-ClosePopup INNER " + ex.Message);
                    }
                });
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error LoadTourneyDealInfo-ClosePopup " + ex.Message.ToString());
+                ModCommon.TraceLog("Error LoadTourneyDealInfo-ClosePopup " + ex.Message);
             }
         }
     }

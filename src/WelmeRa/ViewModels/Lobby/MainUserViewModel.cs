@@ -421,7 +421,7 @@ namespace WelmeRa.ViewModels.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Login-GetMyIP " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Login-GetMyIP " + ex.Message);
             }
         }
 
@@ -478,7 +478,7 @@ namespace WelmeRa.ViewModels.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Login-GetVersion " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Login-GetVersion " + ex.Message);
             }
         }
 
@@ -520,7 +520,7 @@ namespace WelmeRa.ViewModels.Lobby
                 Tapped = false;
                 IsBusy = false;
                 InvalidLoginMsg("Интернет холболт байхгүй.");
-                ModCommon.TraceLog("Error Login-OnOpenLobby " + m.Message.ToString());
+                ModCommon.TraceLog("Error Login-OnOpenLobby " + m.Message);
             }
         }
 
@@ -605,7 +605,7 @@ namespace WelmeRa.ViewModels.Lobby
             }
             catch (Exception ex)
             {
-                ModCommon.TraceLog("Error Main-SocketReconnect " + ex.Message.ToString());
+                ModCommon.TraceLog("Error Main-SocketReconnect " + ex.Message);
             }
         }
 
