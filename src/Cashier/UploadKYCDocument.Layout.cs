@@ -363,7 +363,7 @@ namespace WelmeRa.Views.Cashier {
         /// provider.
         /// </summary>
         private static string Translate(string key) {
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
     }
 }

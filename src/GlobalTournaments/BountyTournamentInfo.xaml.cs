@@ -226,7 +226,7 @@ namespace WelmeRa.Views.GlobalTournaments
         /// The translate markup extension is run by hand with a null service provider, so a key can
         /// be resolved outside XAML.
         /// </summary>
-        static string Translate(string key) => (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+        static string Translate(string key) => (string)new TranslateExtension { Text = key }.ProvideValue(null);
 
         /// <summary>
         /// Captions carry translated fixed text. Values get their text from a binding path and sit

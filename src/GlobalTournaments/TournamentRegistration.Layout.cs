@@ -283,7 +283,7 @@ namespace WelmeRa.Views.GlobalTournaments
         /// </summary>
         private static string Translate(string key)
         {
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         /// <summary>

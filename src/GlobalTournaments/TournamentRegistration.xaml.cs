@@ -443,7 +443,7 @@ namespace WelmeRa.Views.GlobalTournaments
                     ///PLAYER IS REGISTERING FIRST TIME
 
                     //WITHOUT TICKET FREEROLLS
-                    if (Convert.ToDouble(tvm.playerRegStatus.MinLimit) == 0 && tvm.WithOutTicket == "true")
+                    if (tvm.playerRegStatus.MinLimit == 0 && tvm.WithOutTicket == "true")
                     {
                         // Commands are tab-separated and end in a newline. The fields are: verb,
                         // tour id, email, ticket field, "R", IP, pay mode and device. Only the
@@ -451,17 +451,17 @@ namespace WelmeRa.Views.GlobalTournaments
                         sendCommand = string.Format("REGISTERPLAYER\t{0}\t{1}\tFREEROLLTICKET\tR\t{2}\tO\t{3}\n",
                             tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
                     }
-                    else if (Convert.ToDouble(tvm.playerRegStatus.MinLimit) >= 0 && TournamentType == "R" && App.objMainUserViewModel.PlayerChip >= Convert.ToDouble(tvm.playerRegStatus.MinLimit))
+                    else if (tvm.playerRegStatus.MinLimit >= 0 && TournamentType == "R" && App.objMainUserViewModel.PlayerChip >= tvm.playerRegStatus.MinLimit)
                     {
                         sendCommand = string.Format("REGISTERPLAYER\t{0}\t{1}\t\tR\t{2}\tRM\t{3}\n",
                             tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
                     }
-                    else if (TournamentType == "TC" && App.objMainUserViewModel.PlayerTourneyChips >= Convert.ToDouble(tvm.playerRegStatus.MinLimit))
+                    else if (TournamentType == "TC" && App.objMainUserViewModel.PlayerTourneyChips >= tvm.playerRegStatus.MinLimit)
                     {
                         sendCommand = string.Format("REGISTERPLAYER\t{0}\t{1}\t\tR\t{2}\tTC\t{3}\n",
                             tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
                     }
-                    else if (TournamentType == "VP" && App.objMainUserViewModel.VIPChips >= Convert.ToDouble(tvm.playerRegStatus.MinLimit))
+                    else if (TournamentType == "VP" && App.objMainUserViewModel.VIPChips >= tvm.playerRegStatus.MinLimit)
                     {
                         sendCommand = string.Format("REGISTERPLAYER\t{0}\t{1}\t\tR\t{2}\tVP\t{3}\n",
                             tvm.TourID, App.objMainUserViewModel.UserEmail, ModCommon.MyIPAddress, ModCommon.CurrentDevice);
@@ -503,9 +503,9 @@ namespace WelmeRa.Views.GlobalTournaments
                         // placeholder for every event without tickets.
                         if (TournamentType == "TK" && (String.IsNullOrEmpty(tvm.TicketName) || tvm.TicketName == "Select Ticket" || tvm.TicketName == "No Ticket Found"))
                             CustomToast.ShortMessage("Танд энэ тэмцээнд оролцох тасалбар алга");
-                        else if (TournamentType == "TC" && App.objMainUserViewModel.PlayerTourneyChips < Convert.ToDouble(tvm.playerRegStatus.MinLimit))
+                        else if (TournamentType == "TC" && App.objMainUserViewModel.PlayerTourneyChips < tvm.playerRegStatus.MinLimit)
                             CustomToast.ShortMessage("Бүртгүүлэхэд хангалттай хэмжээний тэмцээний чип байхгүй");
-                        else if (TournamentType == "VP" && App.objMainUserViewModel.VIPChips < Convert.ToDouble(tvm.playerRegStatus.MinLimit))
+                        else if (TournamentType == "VP" && App.objMainUserViewModel.VIPChips < tvm.playerRegStatus.MinLimit)
                             CustomToast.ShortMessage("Бүртгүүлэхэд хангалттай VIP оноо байхгүй");
                         else
                             CustomToast.ShortMessage("Бүртгүүлэхэд хангалттай үлдэгдэл байхгүй");

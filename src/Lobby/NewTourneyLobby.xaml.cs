@@ -132,7 +132,7 @@ namespace WelmeRa.Views.Lobby {
             resources.Add("StartTimeVisibility", startTimeVisibility);
 
             SetValue(global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.UseSafeAreaProperty, true);
-            Title = (string)((IMarkupExtension)new global::WelmeRa.LanguageHelpers.TranslateExtension { Text = "TabTourney" }).ProvideValue(null);
+            Title = (string)new global::WelmeRa.LanguageHelpers.TranslateExtension { Text = "TabTourney" }.ProvideValue(null);
             ControlTemplate = (ControlTemplate)Application.Current.Resources["NavigationBarTemplate"];
 
             relativeLayout.Rotated += new System.EventHandler<global::MR.Gestures.RotateEventArgs>(this.Cell_Rotated);

@@ -50,7 +50,7 @@ namespace WelmeRa.Views.Profile
 
 			string Translate(string key)
 			{
-				return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+				return (string)new TranslateExtension { Text = key }.ProvideValue(null);
 			}
 
 			void AddTap(View view, EventHandler handler)

@@ -60,11 +60,10 @@ namespace WelmeRa.Views.Profile
 				if (!IsClicked)
 				{
 					IsClicked = true;
-					var popupNavigation = PopupNavigation.Instance;
 					// IsClicked is cleared only after PushAsync returns, so repeated taps during
 					// the open animation push nothing; if PushAsync throws, the flag stays set and
 					// later taps are ignored.
-					await popupNavigation.PushAsync(new DetailedFeedbackMessage((dynamic)TempObj), true);
+					await PopupNavigation.Instance.PushAsync(new DetailedFeedbackMessage(TempObj), true);
 					IsClicked = false;
 				}
 			}

@@ -57,7 +57,7 @@ namespace WelmeRa
             AddHandHistoryConverters();
             SettingsImplementationChanges.ObjPlayerNote = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<long, Models.PlayerNoteDetails>>(SettingsImplementationChanges.PlayerNoteData)
                 ?? new System.Collections.Generic.Dictionary<long, Models.PlayerNoteDetails>();
-            MainPage = SettingsImplementationChanges.ShowLangPopup == "NO" ? new LoginPage(new MainTabPage()) : (Page)new NavigationPage(new Views.Profile.LanguagePageIOS("App"));
+            MainPage = SettingsImplementationChanges.ShowLangPopup == "NO" ? new LoginPage(new MainTabPage()) : new NavigationPage(new Views.Profile.LanguagePageIOS("App"));
             SubscribeMessages();
             ModCommon.ImplemultiTable = new ObjInvokeGameTable();
             gameTabesContentPage = new Views.GameTables.GameTabsPage();

@@ -175,7 +175,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                 HorizontalOptions = LayoutOptions.FillAndExpand,
             };
             ColorNote.SetBinding(Entry.TextProperty, "TagText");
-            ColorNote.Placeholder = (string)((IMarkupExtension)new TranslateExtension() { Text = "lblTagText" }).ProvideValue(null);
+            ColorNote.Placeholder = (string)new TranslateExtension() { Text = "lblTagText" }.ProvideValue(null);
 
             ColorNote.SetDynamicResource(VisualElement.StyleProperty, "CommonEntryPlaceholder");
             ColorNote.FontSize = 14;
@@ -539,7 +539,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             chkMutePlayer.SetValue(Grid.ColumnSpanProperty, 2);
             chkMutePlayer.SetValue(Views.GameTables.SubViews.CSTCheckBox.CheckIDProperty, "MutePlayer");
             chkMutePlayer.OnCheckedChanged += CSTCheckBox_OnCheckedChanged;
-            chkMutePlayer.CheckText = (string)((IMarkupExtension)new TranslateExtension() { Text = "lblMutePlayer" }).ProvideValue(null);
+            chkMutePlayer.CheckText = (string)new TranslateExtension() { Text = "lblMutePlayer" }.ProvideValue(null);
             chkMutePlayer.VerticalOptions = LayoutOptions.Start;
             chkMutePlayer.HorizontalOptions = LayoutOptions.Start;
             ContentLayout.Children.Add(chkMutePlayer);

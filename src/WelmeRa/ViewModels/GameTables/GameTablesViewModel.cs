@@ -89,8 +89,7 @@ namespace WelmeRa.ViewModels.GameTables
                 try
                 {
                     strcmd = strcmd.Replace("\r", "");
-                    List<string> arr = strcmd.Split('\n').ToList();
-                    foreach (var cmd in arr.ToList())
+                    foreach (var cmd in strcmd.Split('\n'))
                     {
                         if (!string.IsNullOrWhiteSpace(cmd))
                         {

@@ -680,9 +680,8 @@ namespace WelmeRa.ViewModels.Lobby
                     {
                       MessageQueue.TryDequeue(out strcmd);
                     }                  
-                        var values = strcmd.Split('\t').ToArray();
-                        string actionTypes = values[0];
-                        switch (actionTypes)
+                        var values = strcmd.Split('\t');
+                        switch (values[0])
                         {
                             case "PLAYERCOUNT":
                                 PlayerCount = int.Parse(values[1]);
@@ -715,10 +714,10 @@ namespace WelmeRa.ViewModels.Lobby
                                     if (IsLoggedin == false)
                                     {
                                         IsLoggedin = true;
-                                        UserEmail = values[5].ToString();
+                                        UserEmail = values[5];
                                         UserId = Convert.ToInt32(values[6]);
 
-                                            IsEmailVerified = (values[7] == "1") ? true : false;
+                                            IsEmailVerified = values[7] == "1";
 
                                             if (IsDirectLogin == false)
                                             {
@@ -762,7 +761,7 @@ namespace WelmeRa.ViewModels.Lobby
                                         InvalidLoginMsg("Your account has been suspended. \nPlease contact the Administrator.");
                                         break;
                                     default:
-                                        InvalidLoginMsg(values[2].ToString());
+                                        InvalidLoginMsg(values[2]);
                                         break;
                                 }
                             }
@@ -787,7 +786,7 @@ namespace WelmeRa.ViewModels.Lobby
 
                                break;
                             case "USERSIGNUPTYPE":
-                                ModCommon.IsPlayMoneyUser = (values[1].ToUpper().Trim() == "P" ? true : false);
+                                ModCommon.IsPlayMoneyUser = values[1].ToUpper().Trim() == "P";
                                 HideCashierTab();
                                 break;
 
@@ -844,7 +843,7 @@ namespace WelmeRa.ViewModels.Lobby
                                     ModCommon.BlockTableChat = SettingsArray[0].Trim();
                                     ModCommon.AllowWatcherChat = SettingsArray[1].Trim();
                                     ModCommon.MaxTableOpenCount = Convert.ToInt32(SettingsArray[6]);
-                                    ModCommon.allowBelowMinRealodCredit = Convert.ToString(SettingsArray[5]);
+                                    ModCommon.allowBelowMinRealodCredit = SettingsArray[5];
                                 }
                                 catch (Exception ex)
                                 {
