@@ -114,10 +114,9 @@ namespace WelmeRa.Views.Cashier
                 ObjCancelRequestParam.NickName = App.objMainUserViewModel.UserEmail;
                 ObjCancelRequestParam.IPAddress = ModCommon.MyIPAddress;
 
-                const string UriString = "CancelPendingRequest";
                 // Any non-null JSON result counts as success, whatever it contains. A null result
                 // shows the retry toast and keeps the popup open.
-                Object ObjRecordResult = JsonConvert.DeserializeObject<object>(await WebServiceCall.GetDataFromAPI(UriString, ObjCancelRequestParam));
+                Object ObjRecordResult = JsonConvert.DeserializeObject<object>(await WebServiceCall.GetDataFromAPI("CancelPendingRequest", ObjCancelRequestParam));
 
                 if (ObjRecordResult != null)
                 {

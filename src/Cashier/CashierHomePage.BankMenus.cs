@@ -151,7 +151,7 @@ namespace WelmeRa.Views.Cashier
                         // example REFILLPLAYMONEY, tab, email, tab, skin id, newline.
                         App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("REFILLPLAYMONEY\t" + App.objMainUserViewModel.UserEmail + "\t" + App.objMainUserViewModel.SkinID.ToString() + "\n"));
                         // This is sent on the same socket right after the refill request.
-                        App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CREDITINFO\n"));
+                        App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
                         CustomToast.ShortMessage("Чипс амжилттай дахин ачааллаа");
                     });
                 }

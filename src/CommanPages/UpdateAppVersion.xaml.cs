@@ -79,8 +79,7 @@ namespace WelmeRa.Views.CommanPages
 					// before the app shuts.
 					Device.BeginInvokeOnMainThread(() =>
 					{
-						ICloseApplication closer = DependencyService.Get<ICloseApplication>();
-						closer?.closeApplication();
+						DependencyService.Get<ICloseApplication>()?.closeApplication();
 					});
 					App.objMainUserViewModel.CloseSocketConnection();
 				}
@@ -113,8 +112,7 @@ namespace WelmeRa.Views.CommanPages
 				}
 				Device.BeginInvokeOnMainThread(() =>
 				{
-					ICloseApplication closer = DependencyService.Get<ICloseApplication>();
-					closer?.closeApplication();
+					DependencyService.Get<ICloseApplication>()?.closeApplication();
 				});
 				App.objMainUserViewModel.CloseSocketConnection();
 

@@ -61,7 +61,7 @@ namespace WelmeRa.Views.GameTables
                     }
                     // CREDITINFO is sent on the main user socket without a null check, so it is
                     // sent even when the table socket's command is missing.
-                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CREDITINFO\n"));
+                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
                 }
                 else if (cmdArray[0] == "EMOJI")
                 {
@@ -185,7 +185,7 @@ namespace WelmeRa.Views.GameTables
                         // CREDITINFO goes through the main user socket, not the table socket, and
                         // runs even when the table socket's command is null. The inner catch keeps
                         // a failure here from reaching the outer handler.
-                        App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CREDITINFO\n"));
+                        App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
                     }
                     catch (Exception e1)
                     {
@@ -205,7 +205,7 @@ namespace WelmeRa.Views.GameTables
                                 cmdArray[2]));
                         }
                     }
-                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CREDITINFO\n"));
+                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
                 }
                 else if (cmdArray[0] == "EXITTABLE")
                 {

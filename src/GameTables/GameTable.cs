@@ -496,8 +496,7 @@ namespace WelmeRa.Views.GameTables
                 // the command. The server is sent the user id and seat number only.
                 if(objGameTablesViewModel.MySeatNo>0)
                 {
-                    string ChangeAvatar = $"MYAVATAR\t{App.objMainUserViewModel.UserId}\t{objGameTablesViewModel.MySeatNo}\n";
-                    objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(ChangeAvatar);
+                    objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute($"MYAVATAR\t{App.objMainUserViewModel.UserId}\t{objGameTablesViewModel.MySeatNo}\n");
                 }                                
             }
             catch (Exception ex)

@@ -289,9 +289,9 @@ namespace WelmeRa.Views.GameTables
                                     // instead of opening the credit popup; the last field is 2 for
                                     // a double rebuy and 1 otherwise.
                                     if (slideUp.IsRebuy2)
-                                        SendCommand += string.Format("REBUY\tY\t2\n");
+                                        SendCommand += "REBUY\tY\t2\n";
                                     else
-                                        SendCommand += string.Format("REBUY\tY\t1\n");
+                                        SendCommand += "REBUY\tY\t1\n";
 
                                     if (SendCommand != "" && objGameTablesViewModel.objAsyncSocketClient.SendCommand != null)
                                     {

@@ -489,8 +489,7 @@ namespace WelmeRa.Views.GlobalTournaments
 
                             // The credit info request goes out right after the registration
                             // command on the same socket.
-                            string cmdCrInfo = string.Format("CREDITINFO\n");
-                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(cmdCrInfo);
+                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
                             MessagingCenter.Send((App)Application.Current, "AddTourneyWatcherTables", tournamentInfo);
 
                             TournyRegisterCommand?.Invoke();

@@ -49,8 +49,7 @@ namespace WelmeRa.Views.GlobalTournaments
                 {
                     // Tab-separated line ending in a newline, for example
                     // "UNREGISTERPLAYER\t42\tM\n" for tour 42.
-                    string command = string.Format("UNREGISTERPLAYER\t{0}\t{1}\n", vm.TourID, "M");
-                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(command);
+                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("UNREGISTERPLAYER\t{0}\t{1}\n", vm.TourID, "M"));
                     // Credits are requested right after unregistering so the shown balance
                     // reflects the withdrawal.
                     App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");

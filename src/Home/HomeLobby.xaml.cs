@@ -475,9 +475,7 @@ namespace WelmeRa.Views.Home
         }
         internal Animation GiftAnimation()
         {
-            Animation ifAnimations = new Animation();
-
-            return ifAnimations;
+            return new Animation();
         }
 
         private void OnNickname_Tapped(object sender, EventArgs e)

@@ -83,7 +83,7 @@ namespace WelmeRa.Views.Lobby
                 BindDataToListView();
                 // Requests the server time over the socket. The command is tab-separated and ends
                 // with a newline.
-                App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CURRTIME\t0\n"));
+                App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CURRTIME\t0\n");
             }
             catch (Exception)
             {

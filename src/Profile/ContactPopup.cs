@@ -19,8 +19,7 @@ namespace WelmeRa.Views.Profile
             lblVersionNumber.Text = "V " + ModCommon.CurrentVersion;
             ModCommon.TraceLog("Height= " + App.DisplayScreenHeight.ToString() + " Width= " + App.DisplayScreenWidth.ToString() + " Density= " + App.DSF.ToString() + " ScaleX= " + App.DisplayScaleX.ToString() + " ScaleY= " + App.DisplayScaleY.ToString() + " BarHeight= " + App.BarHeight.ToString());
 
-            bool isPlayMoney = ModCommon.IsPlayMoneyUser;
-            lblPokerEmail.Text = isPlayMoney ? "info@cardroom.example" : "care@cardroom.example";
+            lblPokerEmail.Text = ModCommon.IsPlayMoneyUser ? "info@cardroom.example" : "care@cardroom.example";
 
         }
 

@@ -731,7 +731,7 @@ namespace WelmeRa.ViewModels.Lobby
                                             {
                                                 if (App.objMainUserViewModel.objAsyncSocketClient.Connected)
                                                 {
-                                                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CREDITINFO\n"));
+                                                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
                                                 }
 
                                             }
