@@ -281,15 +281,14 @@ namespace WelmeRa.Views.Lobby
                     return;
                 }
 
-                // TableData is set only on an accepted tap, and OnTableTap reads it
-                // later on the main thread.
-
                 // IsTapped blocks a second tap from opening another game while the loading popup
                 // is up. It is cleared in OnTableTap, in the catch below, and in OnAppearing, so a
                 // failed open does not lock out taps.
                 if (!IsTapped)
                 {
                     IsTapped = true;
+                    // TableData is set only on an accepted tap, and OnTableTap reads it later on
+                    // the main thread.
                     TableData = e.Item;
                     await ModCommon.ShowGamePageLoading();
 

@@ -262,7 +262,7 @@ namespace WelmeRa.Tests
                 bool? Answer()
                 {
                     lock (h.Server.Gate)
-                        return h.Server.Data.TableGames.Single(g => g.TableId == "T504-1").DealAnswers.TryGetValue("bold@welmera.test", out var yes) ? yes : (bool?)null;
+                        return h.Server.Data.TableGames.Single(g => g.TableId == "T504-1").DealAnswers.TryGetValue("bold@welmera.test", out var yes) ? yes : null;
                 }
                 h.Server.Command("deal 504");
                 Assert.True(h.Phone.WaitFor("\"bold@welmera.test\""), h.Phone.Screen());

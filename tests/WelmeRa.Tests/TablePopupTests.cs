@@ -76,7 +76,7 @@ namespace WelmeRa.Tests
                 h.Tap("ImgConfirm");
                 Assert.True(h.Phone.WaitFor("Cannot Buy-In, Chips are below Min Limit."), h.Phone.Screen());
                 Assert.True(timed.IsPageOpen);
-                Assert.True(h.Phone.WaitFor(_ => Closed(h), 10000), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(_ => Closed(h)), h.Phone.Screen());
                 Assert.False(timed.IsPageOpen);
                 Assert.Equal(2, sent.Count);
             }

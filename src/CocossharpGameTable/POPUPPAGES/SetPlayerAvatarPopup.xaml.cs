@@ -49,14 +49,12 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                         await ClosePopup();
 
                         var imgCropper = new ImageCropper();
+                        imgCropper.Success = imageFile =>
                         {
-                            imgCropper.Success = imageFile =>
-                            {
-                                ModCommon.TraceLog("SetPlayerAvatarPopup- From OnCameraIcon ");
-                                UploadPlayerAvatar(imageFile);
-                            };
-                            await imgCropper.ShowCamera(this, null);
-                        }
+                            ModCommon.TraceLog("SetPlayerAvatarPopup- From OnCameraIcon ");
+                            UploadPlayerAvatar(imageFile);
+                        };
+                        await imgCropper.ShowCamera(this, null);
                     }
                     catch (Exception Inner_ex)
                     {
@@ -87,14 +85,12 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                         await ClosePopup();
 
                         var imgCropper = new ImageCropper();
+                        imgCropper.Success = imageFile =>
                         {
-                            imgCropper.Success = imageFile =>
-                            {
-                                ModCommon.TraceLog("SetPlayerAvatarPopup- From OnGallaryIcon ");
-                                UploadPlayerAvatar(imageFile);
-                            };
-                            await imgCropper.ShowGallary(this, null);
-                        }
+                            ModCommon.TraceLog("SetPlayerAvatarPopup- From OnGallaryIcon ");
+                            UploadPlayerAvatar(imageFile);
+                        };
+                        await imgCropper.ShowGallary(this, null);
                     }
                     catch (Exception Inner_ex)
                     {

@@ -146,8 +146,8 @@ namespace WelmeRa.Views.GameTables.SubViews
 				}
 				
 				// Closes once minutes and seconds both reach zero; the hours component is not
-				// checked, so a start of 3600 closes after one tick, when 00:59:59 is not zero but
-				// 01:00:00 minus a second never shows zero minutes and seconds until much later.
+				// checked, so a start of 3601 closes after one tick, at 01:00:00, with an hour
+				// still to go.
 				if (tint.Minutes == 0 && tint.Seconds == 0)
 				{
 					ClosePopup();
