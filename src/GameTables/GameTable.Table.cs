@@ -94,7 +94,7 @@ namespace WelmeRa.Views.GameTables
 
         PlayerModel GetPlayerComponent(int SeatNo) => Seats[SeatNo - 1].OBJPlayerModel;
 
-        GameTablePlayer GetPlayerComponent2(int SeatNo) => Seats[SeatNo - 1];
+        GameTablePlayer GetPlayerView(int SeatNo) => Seats[SeatNo - 1];
 
         IEnumerable<PlayerModel> tablePlayerList => Seats.Where(s => s.IsVisible).Select(s => s.OBJPlayerModel).ToList();
 

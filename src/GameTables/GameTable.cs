@@ -61,10 +61,10 @@ namespace WelmeRa.Views.GameTables
         {
             try
             {
-                // The FromTable flag is stored as isStandup before the exit runs, so OnExit1 can
+                // The FromTable flag is stored as isStandup before the exit runs, so LeaveCurrentTable can
                 // read which path started it. Exceptions from the exit are swallowed.
                 objGameTablesViewModel.isStandup = FromTable;
-                await App.gameTabesContentPage.OnExit1();
+                await App.gameTabesContentPage.LeaveCurrentTable();
 
             }
             catch

@@ -340,7 +340,7 @@ namespace WelmeRa.Views.GameTables
                             {
                                 // The seat's current state decides the toggle: a sat-out player
                                 // asks to come back, anyone else asks to sit out.
-                                if (GetPlayerComponent2(objGameTablesViewModel.MySeatNo).PlayerControlState == PlayerState.SITOUT)
+                                if (GetPlayerView(objGameTablesViewModel.MySeatNo).PlayerControlState == PlayerState.SITOUT)
                                 {
                                     // Coming back needs more chips at the table than one big
                                     // blind; a stack equal to the big blind does not qualify.

@@ -102,7 +102,7 @@ namespace WelmeRa.Views.GameTables
         }
 
         /// <summary>The player leaves the table on show: it is closed, and the lobby comes back when no table is left.</summary>
-        public Task OnExit1()
+        public Task LeaveCurrentTable()
         {
             if (CurrentPage is GameTable table)
                 Close(table);
