@@ -13,7 +13,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
     public partial class CreditForm : PopupPage, IDisposable
     {
         public Models.AskCreditData ObjCreditBox;
-        TimeSpan tint;
+        TimeSpan timeLeft;
         public bool IsPageOpen = false;
         public bool IsSeated;
 
@@ -153,7 +153,7 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                     // field. 30 gives a 30-second span. TimeSpan.Parse rejects a seconds field of
                     // 60 or more, so timeToWait must stay within 0 to 59. Otherwise the catch
                     // below logs the error and the timer never starts.
-                    tint = TimeSpan.Parse(string.Format("00.00:00:{0}", timeToWait));
+                    timeLeft = TimeSpan.Parse(string.Format("00.00:00:{0}", timeToWait));
                     _timer.Interval = 1000;
                     _timer.Elapsed += UpdateTime;
                     _timer.Start();
@@ -186,22 +186,22 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
             try
             {
                 //reduce one second to the time remaining
-                tint = tint.Subtract(TimeSpan.FromSeconds(1));
+                timeLeft = timeLeft.Subtract(TimeSpan.FromSeconds(1));
 
                 // Timer.Elapsed runs on a thread-pool thread, so label updates and popping the
-                // page are marshalled to the UI thread. tint is decremented before that, off the
+                // page are marshalled to the UI thread. timeLeft is decremented before that, off the
                 // UI thread.
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     try
                     {
-                        // tint.Seconds is only the seconds component, so a countdown that starts
+                        // timeLeft.Seconds is only the seconds component, so a countdown that starts
                         // at 30 closes the page after 30 ticks. Once the timer is nulled, no later
                         // tick can pop a second page.
-                        lblTimeSpan.Text = tint.ToString("%s") + "s";
+                        lblTimeSpan.Text = timeLeft.ToString("%s") + "s";
 
                         //if timer is 0 stop the countdown
-                        if (tint.Seconds == 0)
+                        if (timeLeft.Seconds == 0)
                         {
                             //stop timer
                             IsPageOpen = false;

@@ -35,7 +35,7 @@ namespace WelmeRa.Views.GameTables.SubViews
 			get { return (bool)GetValue(IsVisibleAddOnProperty); }
 			set { SetValue(IsVisibleAddOnProperty, value); }
 		}
-		private TimeSpan tint;
+		private TimeSpan timeLeft;
 		public TournamentRebuyAddOnData ObjTourneyRebuyData = new TournamentRebuyAddOnData();
 		System.Timers.Timer _timer = new System.Timers.Timer();
 		public TourneyAddOnRebuyView()
@@ -104,7 +104,7 @@ namespace WelmeRa.Views.GameTables.SubViews
 						// is limited to whole seconds below a day; a TotalTime of 90 becomes
 						// 00:01:30.
 						string str = varTime.ToString(@"hh\:mm\:ss");
-						tint = TimeSpan.ParseExact(str, @"hh\:mm\:ss", CultureInfo.InvariantCulture);
+						timeLeft = TimeSpan.ParseExact(str, @"hh\:mm\:ss", CultureInfo.InvariantCulture);
 
 						_timer.Interval = 1000;
 						// Detaching first keeps a reused timer from getting UpdateTime twice,
@@ -131,24 +131,24 @@ namespace WelmeRa.Views.GameTables.SubViews
 			{
 				// Runs on a System.Timers thread pool thread, not the UI thread; TimerCount is a
 				// bindable property, so it is set on the main thread.
-				tint = tint.Subtract(TimeSpan.FromSeconds(1));
+				timeLeft = timeLeft.Subtract(TimeSpan.FromSeconds(1));
 				if (ObjTourneyRebuyData.HeaderText == "Rebuy")
 				{
 					// Rebuy shows seconds only, so a remaining time of 1:05 displays as "05 sec";
 					// add-on shows "01:05 sec".
-					string countText = tint.ToString("ss") + " sec";
+					string countText = timeLeft.ToString("ss") + " sec";
 					Device.BeginInvokeOnMainThread(() => TimerCount = countText);
 				}
 				else
 				{
-					string countText = tint.ToString(@"mm\:ss") + " sec";
+					string countText = timeLeft.ToString(@"mm\:ss") + " sec";
 					Device.BeginInvokeOnMainThread(() => TimerCount = countText);
 				}
 				
 				// Closes once minutes and seconds both reach zero; the hours component is not
 				// checked, so a start of 3601 closes after one tick, at 01:00:00, with an hour
 				// still to go.
-				if (tint.Minutes == 0 && tint.Seconds == 0)
+				if (timeLeft.Minutes == 0 && timeLeft.Seconds == 0)
 				{
 					ClosePopup();
 				}

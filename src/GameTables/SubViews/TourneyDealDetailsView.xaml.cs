@@ -27,7 +27,7 @@ namespace WelmeRa.Views.GameTables.SubViews
             get { return (string)GetValue(ReadyToDealProperty); }
             set { SetValue(ReadyToDealProperty, value); }
         }
-        TimeSpan tint;
+        TimeSpan timeLeft;
 
         public TourneyDealDetailsView()
         {
@@ -90,7 +90,7 @@ namespace WelmeRa.Views.GameTables.SubViews
                     TimeSpan time = TimeSpan.FromSeconds(Convert.ToInt32(result));
                     string str = time.ToString(@"hh\:mm\:ss");
 
-                    tint = TimeSpan.ParseExact(str, @"hh\:mm\:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    timeLeft = TimeSpan.ParseExact(str, @"hh\:mm\:ss", System.Globalization.CultureInfo.InvariantCulture);
 
                     DealPopupOpenTimer.Interval = 1000;
                     // Detaching first keeps a reused timer from counting down twice a tick.
@@ -112,13 +112,13 @@ namespace WelmeRa.Views.GameTables.SubViews
         {
             try
             {
-                tint = tint.Subtract(TimeSpan.FromSeconds(1));
-                string countText = string.Format("{0}", tint.ToString(@"mm\:ss")) + " sec";
+                timeLeft = timeLeft.Subtract(TimeSpan.FromSeconds(1));
+                string countText = string.Format("{0}", timeLeft.ToString(@"mm\:ss")) + " sec";
                 Device.BeginInvokeOnMainThread(() => TimerCount = countText);
 
                 // The popup closes when the countdown reaches zero, or below it if a tick arrives
                 // late.
-                if ((tint.Minutes == 0 && tint.Seconds == 0) || tint < TimeSpan.Zero)
+                if ((timeLeft.Minutes == 0 && timeLeft.Seconds == 0) || timeLeft < TimeSpan.Zero)
                 {
                     ClosePopup();
                 }
