@@ -61,8 +61,9 @@ namespace WelmeRa.Views.GameTables
         {
             try
             {
-                // The FromTable flag is stored as isStandup before the exit runs, so LeaveCurrentTable can
-                // read which path started it. Exceptions from the exit are swallowed.
+                // The FromTable flag is stored as isStandup before the exit runs, so
+                // LeaveCurrentTable can read which path started it. Exceptions from the exit are
+                // swallowed.
                 objGameTablesViewModel.isStandup = FromTable;
                 await App.gameTabesContentPage.LeaveCurrentTable();
 
