@@ -124,13 +124,15 @@ namespace WelmeRa.Tests
                 foreach (var text in new[] { "#lblHandStartTime \"2026-12-12 20:15:03\"", "\"facecards1_7\"", "\"140\"", "\"Two Pair, Kings and Sevens\"" })
                     Assert.Contains(text, screen);
 
-                // A hand kept without its first round has no start: the hand is not shown and the loader goes.
+                // A hand kept without its first round has no start: the hand is shown without one and the loader goes.
                 lock (h.Server.Gate)
                     h.Server.Data.Hands.Single(x => x.HandId == 9002).Rounds.RemoveAt(0);
                 h.Tap("OnClickHandHistoryImage");
                 h.Tap("Hands ID: 9002");
                 var vm = (GameTablePopupViewModel)typeof(PlayerHandHistory).GetField("vm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(history);
                 Assert.True(h.Phone.WaitFor(_ => vm.HHCurentHandNo == "9002"), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(s => s.Contains("#lblHandStartTime") && !s.Contains("#HandHistoryListGrid")), h.Phone.Screen());
+                Assert.DoesNotContain("2026-12-12 20:15:03", h.Phone.Screen());
                 Assert.DoesNotContain("#PageLoader", h.Phone.Screen());
 
                 // At a tournament's table the hand is asked for with the tournament.

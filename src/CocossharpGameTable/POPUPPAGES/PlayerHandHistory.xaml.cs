@@ -175,17 +175,17 @@ namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
                 else
                     HandData = await GetTourneyHandData(CurrentHandNo);
 
-                if (HandData.ObjGamestatus != null)
+                if (HandData?.ObjGamestatus != null)
                 {
                     LastHandDetailsListView.ItemsSource = HandData.ObjGamestatus.ToList();
                     if (HandData.ObjGamestatus.Count > 0)
                     {
                         // Only the status rows whose ActionValues is empty are used as date
                         // sources, and the first of them in server order becomes the hand's start
-                        // date. If no row matches, indexing throws and the catch logs it.
+                        // date. If no row matches, the hand has no start date.
                         var Hdate = HandData.ObjGamestatus.Where(x => x.ActionValues == "").Select(x => x.TransDate).ToList();
                         vm.HHCurentHandNo = Convert.ToString(CurrentHandNo);
-                        vm.HHCurentHandStartDate = Hdate[0].ToString();
+                        vm.HHCurentHandStartDate = Hdate.FirstOrDefault();
 
                     }
                 }
