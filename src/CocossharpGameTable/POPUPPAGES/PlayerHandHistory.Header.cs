@@ -10,7 +10,6 @@ using WelmeRa.Views.Homepage;
 
 namespace WelmeRa.Views.CocossharpGameTable.POPUPPAGES
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PlayerHandHistory : PopupPage, IDisposable
     {
         
