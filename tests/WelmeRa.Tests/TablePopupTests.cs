@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using WelmeRa.Models;
 using WelmeRa.UtilityClasses;
-using WelmeRa.ViewModels.GameTables;
 using WelmeRa.Views.CocossharpGameTable.POPUPPAGES;
 using Xamarin.Forms;
 using Xunit;
@@ -108,7 +106,7 @@ namespace WelmeRa.Tests
         {
             using (var h = new AppHarness())
             {
-                var history = Open(h, () => new PlayerHandHistory
+                Open(h, () => new PlayerHandHistory
                 {
                     IsPageOpen = true, IsTourney = false, HandGameId = "13", TourneyId = "0", Blinds = "5/10",
                     objHandHistoryList = new ObservableCollection<object> { new TableHand { HandNumber = 9002, PlayerName = "BoldBat" }, new TableHand { HandNumber = 9001, PlayerName = "BoldBat" } }
@@ -129,9 +127,7 @@ namespace WelmeRa.Tests
                     h.Server.Data.Hands.Single(x => x.HandId == 9002).Rounds.RemoveAt(0);
                 h.Tap("OnClickHandHistoryImage");
                 h.Tap("Hands ID: 9002");
-                var vm = (GameTablePopupViewModel)typeof(PlayerHandHistory).GetField("vm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(history);
-                Assert.True(h.Phone.WaitFor(_ => vm.HHCurentHandNo == "9002"), h.Phone.Screen());
-                Assert.True(h.Phone.WaitFor(s => s.Contains("#lblHandStartTime") && !s.Contains("#HandHistoryListGrid")), h.Phone.Screen());
+                Assert.True(h.Phone.WaitFor(s => s.Contains("#lblHandNumber \"Hand 9002\"") && s.Contains("#lblHandStartTime") && !s.Contains("#HandHistoryListGrid")), h.Phone.Screen());
                 Assert.DoesNotContain("2026-12-12 20:15:03", h.Phone.Screen());
                 Assert.DoesNotContain("#PageLoader", h.Phone.Screen());
 
